@@ -94,7 +94,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe FilePosition* InitNarrowFpos(NarrowCharTraits* c, FilePosition* e, int p, int s, int t)
     {
-        *((int*)e) = *BadOffset;
+        *((int*)e) = *BadOffFunc();
         *((long*)((byte*)e + 8)) = 0L;
         *((int*)((byte*)e + 16)) = 0;
         return e;
@@ -105,7 +105,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe FilePosition* InitNarrowFposFromState(NarrowCharTraits* c, FilePosition* e, FilePosition p, int s)
     {
-        *((int*)e) = *BadOffset;
+        *((int*)e) = *BadOffFunc();
         *((long*)((byte*)e + 8)) = 0L;
         *((int*)((byte*)e + 16)) = 0;
         return e;
@@ -157,7 +157,7 @@ internal partial class Module1
 
     internal static unsafe FilePosition* InitWideFpos(WideCharTraits* c, FilePosition* e, int p, int s, int t)
     {
-        *((int*)e) = *BadOffset;
+        *((int*)e) = *BadOffFunc();
         *((long*)((byte*)e + 8)) = 0L;
         *((int*)((byte*)e + 16)) = 0;
         return e;
@@ -165,7 +165,7 @@ internal partial class Module1
 
     internal static unsafe FilePosition* InitWideFposFromState(WideCharTraits* c, FilePosition* e, FilePosition p, int s)
     {
-        *((int*)e) = *BadOffset;
+        *((int*)e) = *BadOffFunc();
         *((long*)((byte*)e + 8)) = 0L;
         *((int*)((byte*)e + 16)) = 0;
         return e;
@@ -210,7 +210,7 @@ internal partial class Module1
 
     internal static unsafe FilePosition* InitUnsignedFpos(UnsignedCharTraits* c, FilePosition* e, int p, int s, int t)
     {
-        *((int*)e) = *BadOffset;
+        *((int*)e) = *BadOffFunc();
         *((long*)((byte*)e + 8)) = 0L;
         *((int*)((byte*)e + 16)) = 0;
         return e;
@@ -218,7 +218,7 @@ internal partial class Module1
 
     internal static unsafe FilePosition* InitUnsignedFposFromState(UnsignedCharTraits* c, FilePosition* e, FilePosition p, int s)
     {
-        *((int*)e) = *BadOffset;
+        *((int*)e) = *BadOffFunc();
         *((long*)((byte*)e + 8)) = 0L;
         *((int*)((byte*)e + 16)) = 0;
         return e;
@@ -508,7 +508,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetBlockCounter()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     /// <summary>
@@ -516,15 +516,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetFileCounter()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
-    /// Clears CachedLockFacet; nothing else in this file writes it.
+    /// Clears bly; nothing else in this file writes it.
     /// </summary>
     internal static unsafe void ResetLockCounter()
     {
-        CachedLockFacet = 0;
+        bly = null;
     }
 
     /// <summary>
@@ -574,13 +574,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Takes the module handle from the ModuleSupport.ThisModule type, so tokens passed to
+    /// Takes the module handle from the Module1 type, so tokens passed to
     /// ResolveMethodPointer are looked up in the module that defines that type.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     internal static System.ModuleHandle GetCurrentModuleHandle()
     {
-        return typeof(ModuleSupport.ThisModule).Module.ModuleHandle;
+        return typeof(Module1).Module.ModuleHandle;
     }
 
     /// <summary>
@@ -642,11 +642,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Forwards both pointers to strstr2 and returns its result unchanged.
+    /// Forwards both pointers to strstr and returns its result unchanged.
     /// </summary>
     internal static unsafe sbyte* FindSubstring(sbyte* _Str, sbyte* _SubStr)
     {
-        return strstr2(_Str, _SubStr);
+        return strstr(_Str, _SubStr);
     }
 
     /// <summary>
@@ -719,12 +719,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBlockCounterB()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetFileCounterB()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     internal static unsafe void* DeleteAdvert(apAdvert* c, uint e)
@@ -820,12 +820,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBlockCounterC()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetFileCounterC()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -1117,12 +1117,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBlockCounterD()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetFileCounterD()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -1241,12 +1241,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBlockCounterE()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetFileCounterE()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -1478,12 +1478,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBlockCounterF()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetFileCounterF()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ internal partial class Module1
             }
             else
             {
-                s = rhi(t, buffer);
+                s = ConstructString(t, buffer);
                 releaseOnFail2 = true;
             }
         }
@@ -39,7 +39,7 @@ internal partial class Module1
 
     internal static unsafe void SetSnippetFromTemporary(apBookmark* c)
     {
-        apString* temporary = smt();
+        apString* temporary = CreateTemporaryString();
         if (temporary != null)
         {
             NativeStringData* data = (NativeStringData*)((byte*)temporary + 12);
@@ -54,7 +54,7 @@ internal partial class Module1
             }
 
             SetSnippetFromText(c, text);
-            rhj(temporary);
+            DestroyString(temporary);
             delete((void*)temporary);
         }
     }
@@ -85,7 +85,7 @@ internal partial class Module1
             apString* old = *(apString**)((byte*)c + 40);
             if (old != null)
             {
-                rhj(old);
+                DestroyString(old);
                 delete((void*)old);
             }
 
@@ -103,7 +103,7 @@ internal partial class Module1
                 }
                 else
                 {
-                    id = rhi(t, buffer);
+                    id = ConstructString(t, buffer);
                     releaseOnFail2 = true;
                 }
             }
@@ -234,7 +234,7 @@ internal partial class Module1
                 }
                 else
                 {
-                    copy = rhi(t, name);
+                    copy = ConstructString(t, name);
                     releaseOnFail2 = true;
                 }
             }
@@ -281,7 +281,7 @@ internal partial class Module1
             apString* old = *(apString**)((byte*)c + 32);
             if (old != null)
             {
-                rhj(old);
+                DestroyString(old);
                 delete((void*)old);
             }
 
@@ -299,7 +299,7 @@ internal partial class Module1
                 }
                 else
                 {
-                    title = rhi(t, buffer);
+                    title = ConstructString(t, buffer);
                     releaseOnFail2 = true;
                 }
             }
@@ -326,7 +326,7 @@ internal partial class Module1
         {
             if (*(int*)((byte*)c + 12) > 0)
             {
-                gbn((apArrayList*)c, (void*)bkmk);
+                RemoveArrayItem((apArrayList*)c, (void*)bkmk);
             }
 
             _arraypart* node = (_arraypart*)malloc(8U);
@@ -414,7 +414,7 @@ internal partial class Module1
     internal static unsafe void MarkModifiedFromTemporary(apBookmarkSet* c)
     {
         *(byte*)((byte*)c + 36) = 1;
-        apString* temporary = smt();
+        apString* temporary = CreateTemporaryString();
         if (temporary != null)
         {
             NativeStringData* data = (NativeStringData*)((byte*)temporary + 12);
@@ -429,7 +429,7 @@ internal partial class Module1
             }
 
             SetDescriptionFromText(c, text);
-            rhj(temporary);
+            DestroyString(temporary);
             delete((void*)temporary);
         }
     }
@@ -751,7 +751,7 @@ internal partial class Module1
             {
                 while (found == null)
                 {
-                    apEbookChapter* chapter = icm(c, index);
+                    apEbookChapter* chapter = iGetChapter(c, index);
                     if (chapter != null &&
                         (*(double*)((byte*)chapter + 24) <= offset) &&
                         (offset < *(double*)((byte*)chapter + 32)))
@@ -778,7 +778,7 @@ internal partial class Module1
         int index = *(int*)((byte*)c + 72);
         if (index >= 0)
         {
-            apEbookChapter* chapter = icm(c, index);
+            apEbookChapter* chapter = iGetChapter(c, index);
             if (*(double*)((byte*)chapter + 24) <= offset && offset <= *(double*)((byte*)chapter + 32))
             {
                 inside = true;
@@ -929,7 +929,7 @@ internal partial class Module1
         double start = -1.0;
         if (*(int*)((byte*)c + 20) != 0)
         {
-            apEbookPage* page = ioi(c, num);
+            apEbookPage* page = iGetPage(c, num);
             if (page != null)
             {
                 start = *(double*)((byte*)page + 24);
@@ -1015,7 +1015,7 @@ internal partial class Module1
 
         while (index < ioj(c))
         {
-            apEbookPage* page = ioi(c, index);
+            apEbookPage* page = iGetPage(c, index);
             if ((page != null) &&
                 (*(double*)((byte*)page + 24) <= offset) &&
                 (offset < *(double*)((byte*)page + 32)))
@@ -1040,7 +1040,7 @@ internal partial class Module1
 
         while (index < ioj(c))
         {
-            apEbookPage* page = ioi(c, index);
+            apEbookPage* page = iGetPage(c, index);
             if (page != null && *(int*)((byte*)page + 16) <= line && line <= *(int*)((byte*)page + 20))
             {
                 found = page;
@@ -1191,7 +1191,7 @@ internal partial class Module1
         apString* old = *(apString**)((byte*)c + 48);
         if (old != null)
         {
-            rhj(old);
+            DestroyString(old);
             delete((void*)old);
         }
 
@@ -1221,7 +1221,7 @@ internal partial class Module1
         apString* old = *(apString**)((byte*)c + 48);
         if (old != null)
         {
-            rhj(old);
+            DestroyString(old);
             delete((void*)old);
         }
 
@@ -1240,7 +1240,7 @@ internal partial class Module1
                 }
                 else
                 {
-                    tagstr = rhi(t, buffer);
+                    tagstr = ConstructString(t, buffer);
                     releaseOnFail2 = true;
                 }
             }

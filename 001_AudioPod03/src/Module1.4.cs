@@ -31,7 +31,7 @@ internal partial class Module1
         old_text = (apString*)*(int*)((nint)para + 16);
         if ((old_text != null))
         {
-            rhj(old_text);
+            DestroyString(old_text);
             delete((void*)old_text);
         }
         *(int*)((nint)para + 16) = 0;
@@ -65,7 +65,7 @@ internal partial class Module1
                 {
                     if ((msgstr != null))
                     {
-                        tmpstr_4 = rhi(msgstr, p);
+                        tmpstr_4 = ConstructString(msgstr, p);
                     }
                     else
                     {
@@ -297,7 +297,7 @@ internal partial class Module1
             {
                 if ((tmpstr != null))
                 {
-                    recv_507_1776 = rhi(tmpstr, msgstr);
+                    recv_507_1776 = ConstructString(tmpstr, msgstr);
                 }
                 else
                 {
@@ -317,7 +317,7 @@ internal partial class Module1
                 else
                     content = (sbyte*)((nint)str + 4);
                 if ((content != null))
-                    gbf(*(int*)((nint)para + 72), (apObject*)recv_507_1776);
+                    AppendArrayItem((apArrayList*)*(int*)((nint)para + 72), (apObject*)recv_507_1776);
             }
             if ((msgstr != null))
                 free((void*)msgstr);
@@ -337,13 +337,13 @@ internal partial class Module1
 
     internal static unsafe void ResetBlu()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
         return;
     }
 
     internal static unsafe void ResetBfy()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
         return;
     }
 
@@ -359,13 +359,13 @@ internal partial class Module1
 
     internal static unsafe void ResetBluValue()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
         return;
     }
 
     internal static unsafe void ResetBfyValue()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
         return;
     }
 
@@ -471,19 +471,19 @@ internal partial class Module1
 
     internal static unsafe void ResetBluLevel()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
         return;
     }
 
     internal static unsafe void ResetBfyLevel()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
         return;
     }
 
     internal static unsafe sbyte* FindLastChar(sbyte* _Str, int _Ch)
     {
-        return yzo(_Str, _Ch);
+        return strrchr(_Str, _Ch);
     }
 
     internal static unsafe void FreeFileList(apFileListType* filelist)
@@ -617,7 +617,7 @@ internal partial class Module1
             {
                 while ((current_page < 0))
                 {
-                    if ((!kpi(filelist, book, current)))
+                    if ((!IsPartSpooled(filelist, book, current)))
                     {
                         current_page = current;
                     }
@@ -650,7 +650,7 @@ internal partial class Module1
             tmp = (uint)*(int*)((nint)book + 88);
             if ((tmp != 0U))
             {
-                start = (apAudioPart*)gbh(tmp, current_time);
+                start = (apAudioPart*)GetArrayItem((apArrayList*)tmp, current_time);
             }
         }
         era_start = *(double*)((nint)start + 32);
@@ -660,7 +660,7 @@ internal partial class Module1
             tmp = (uint)*(int*)((nint)book + 88);
             if ((tmp != 0U))
             {
-                part = (apAudioPart*)gbh(tmp, n);
+                part = (apAudioPart*)GetArrayItem((apArrayList*)tmp, n);
             }
         }
         return *(double*)((nint)part + 16) - era_start;
@@ -897,12 +897,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluMark()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyMark()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     internal static unsafe std._Mutex* InitializeMutex(std._Mutex* mutex)
@@ -913,7 +913,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* FindFirstChar(sbyte* _Str, int _Ch)
     {
-        return yzp(_Str, _Ch);
+        return strchr(_Str, _Ch);
     }
 
     internal static unsafe int NormalizeMetaValue(int* _Meta)
@@ -957,7 +957,7 @@ internal partial class Module1
                 }
                 finally
                 {
-                    yyf(lockKind);
+                    LockitCtor(lockKind);
                     locked = true;
                 }
                 if ((*(int*)id == 0))
@@ -969,7 +969,7 @@ internal partial class Module1
             finally
             {
                 if ((locked))
-                    yyg(lockKind);
+                    LockitDtor(lockKind);
             }
         }
         return (uint)*(int*)id;
@@ -982,8 +982,8 @@ internal partial class Module1
 
     internal static unsafe std.locale* InitializeLocale(std.locale* locale)
     {
-        *(int*)locale = (int)yyv();
-        eco((std.locale.facet*)yyu());
+        *(int*)locale = (int)InitLocale();
+        eco((std.locale.facet*)GetGlobalLocale());
         return locale;
     }
 
@@ -1013,7 +1013,7 @@ internal partial class Module1
 
     internal static unsafe void SetState(std.ios_base* stream, int _State)
     {
-        kzs(stream, _State, false);
+        SetState(stream, _State, false);
     }
 
     internal static unsafe int GetState(std.ios_base* stream)
@@ -1032,7 +1032,7 @@ internal partial class Module1
         *(int*)((nint)stream + 24) = 0;
         *(int*)((nint)stream + 28) = 0;
         *(int*)((nint)stream + 32) = 0;
-        kzs(stream, 0, false);
+        SetState(stream, 0, false);
         loc = (std.locale*)@new(4U);
         if ((loc != null))
             created = InitializeLocale(loc);
@@ -1085,7 +1085,7 @@ internal partial class Module1
             text = (sbyte*)*(int*)((nint)str + 4);
         else
             text = (sbyte*)((nint)str + 4);
-        return laq(manager, text);
+        return LoadProfile(manager, text);
     }
 
     internal static unsafe apString* GetProfileText(apFileManager* manager, apProfile* profile, int number)
@@ -1102,7 +1102,7 @@ internal partial class Module1
         {
             illustrations = (uint)*(int*)((nint)profile + 96);
             if ((illustrations != 0U))
-                illustration = (apIllustration*)gbh(illustrations, number);
+                illustration = (apIllustration*)GetArrayItem((apArrayList*)illustrations, number);
         }
         return lau(manager, profile, illustration);
     }
@@ -1110,7 +1110,7 @@ internal partial class Module1
     internal static unsafe apString* GetIllustrationText(apFileManager* manager, apProfile* profile)
     {
         apIllustration* illustration;
-        illustration = owg(profile, *(double*)((nint)profile + 120));
+        illustration = FindIllustrationAt(profile, *(double*)((nint)profile + 120));
         return lau(manager, profile, illustration);
     }
 
@@ -1164,7 +1164,7 @@ internal partial class Module1
     internal static unsafe void Signal(apFileManager* manager)
     {
         *(sbyte*)((nint)manager + 17) = 1;
-        SetEvent(*(int*)((nint)manager + 28));
+        SetEvent((void*)*(int*)((nint)manager + 28));
     }
 
     internal static unsafe void RequestProfile(apFileManager* manager, apProfile* profile, int index)
@@ -1172,7 +1172,7 @@ internal partial class Module1
         *(int*)((nint)manager + 24) = (int)profile;
         *(int*)((nint)manager + 20) = index;
         *(sbyte*)((nint)manager + 17) = 1;
-        SetEvent(*(int*)((nint)manager + 28));
+        SetEvent((void*)*(int*)((nint)manager + 28));
     }
 
     internal static unsafe void CopyString(sbyte* source, sbyte* destination)
@@ -1214,7 +1214,7 @@ internal partial class Module1
         if ((ftp != null))
         {
             if ((*(int*)((nint)ftp + 20) != 0))
-                lpe(ftp, 1);
+                AbortFtpTransfer(ftp, 1);
             else
                 *(int*)((nint)ftp + 24) = 1;
         }

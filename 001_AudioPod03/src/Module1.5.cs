@@ -4,7 +4,7 @@
  * transfer status, illustration timing, index lists, library card strings, name/value pairs and
  * socket handles. Most methods take the record pointer c and touch one offset, so each getter and
  * setter pair must agree on offset and width, and every offset assumes 32-bit pointers. String
- * setters allocate a 40-byte apString, construct it with rhi inside try/finally, and store the
+ * setters allocate a 40-byte apString, construct it with ConstructString inside try/finally, and store the
  * pointer only after construction returns. Illustration end time and duration are derived from the
  * stored start time, so the start time must be set before either of them.
  */
@@ -386,28 +386,28 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ResetBluSlotOne()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal unsafe static void ResetBfySlotOne()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     internal unsafe static void ResetCoqSlot()
     {
-        coq = 0;
+        coq = null;
     }
 
     /// <summary>
-    /// When the int at offset 20 is non-zero, the work goes to lpe with 1. Otherwise only the
+    /// When the int at offset 20 is non-zero, the work goes to AbortFtpTransfer with 1. Otherwise only the
     /// status at offset 24 is set to 1, which GetFtpStatus then returns.
     /// </summary>
     internal unsafe static void SetFtpPendingState(apFtpManager* c)
     {
         if (((int*)((IntPtr)c + 20))[0] != 0)
         {
-            lpe(c, 1);
+            AbortFtpTransfer(c, 1);
         }
         else
         {
@@ -548,12 +548,12 @@ internal partial class Module1
 
     internal unsafe static void ResetBluSlotTwo()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal unsafe static void ResetBfySlotTwo()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -677,12 +677,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluSlotThree()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfySlotThree()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -710,7 +710,7 @@ internal partial class Module1
                 // An apString embeds a string record at offset 12, so its text sits inline at +16,
                 // or behind the pointer stored there when the capacity at +36 is 16 or more, the
                 // same rule CopyStringTo uses.
-                value = rhi(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)name + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)name + 12 + 4))[0] : ((IntPtr)name + 12 + 4)));
+                value = ConstructString(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)name + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)name + 12 + 4))[0] : ((IntPtr)name + 12 + 4)));
                 flag = true;
             }
             else
@@ -722,7 +722,7 @@ internal partial class Module1
         finally
         {
             // flag is set on both paths before leaving the try, so the block is deleted only when
-            // rhi throws; the exception then propagates and offset 36 is left unchanged.
+            // ConstructString throws; the exception then propagates and offset 36 is left unchanged.
             if (!flag)
             {
                 delete(ptr);
@@ -744,7 +744,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, name);
+                value = ConstructString(ptr, name);
                 flag = true;
             }
             else
@@ -781,7 +781,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)desc + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)desc + 12 + 4))[0] : ((IntPtr)desc + 12 + 4)));
+                value = ConstructString(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)desc + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)desc + 12 + 4))[0] : ((IntPtr)desc + 12 + 4)));
                 flag = true;
             }
             else
@@ -812,7 +812,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, desc);
+                value = ConstructString(ptr, desc);
                 flag = true;
             }
             else
@@ -848,7 +848,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)filename + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)filename + 12 + 4))[0] : ((IntPtr)filename + 12 + 4)));
+                value = ConstructString(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)filename + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)filename + 12 + 4))[0] : ((IntPtr)filename + 12 + 4)));
                 flag = true;
             }
             else
@@ -879,7 +879,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, filename);
+                value = ConstructString(ptr, filename);
                 flag = true;
             }
             else
@@ -915,7 +915,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)tags + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)tags + 12 + 4))[0] : ((IntPtr)tags + 12 + 4)));
+                value = ConstructString(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)tags + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)tags + 12 + 4))[0] : ((IntPtr)tags + 12 + 4)));
                 flag = true;
             }
             else
@@ -946,7 +946,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, tags);
+                value = ConstructString(ptr, tags);
                 flag = true;
             }
             else
@@ -1044,12 +1044,12 @@ internal partial class Module1
 
     internal unsafe static void ResetBluSlotFour()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal unsafe static void ResetBfySlotFour()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -1068,7 +1068,7 @@ internal partial class Module1
 
     /// <summary>
     /// Copies the text of artistEntry into a new 40-byte apString and stores it at offset 16. If
-    /// rhi throws, the new block is deleted and offset 16 is left unchanged.
+    /// ConstructString throws, the new block is deleted and offset 16 is left unchanged.
     /// </summary>
     internal static unsafe void SetIndexEntryName(apIndexEntry* c, apString* artistEntry)
     {
@@ -1079,7 +1079,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)artistEntry + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)artistEntry + 12 + 4))[0] : ((IntPtr)artistEntry + 12 + 4)));
+                value = ConstructString(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)artistEntry + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)artistEntry + 12 + 4))[0] : ((IntPtr)artistEntry + 12 + 4)));
                 flag = true;
             }
             else
@@ -1110,7 +1110,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, artistEntry);
+                value = ConstructString(ptr, artistEntry);
                 flag = true;
             }
             else
@@ -1147,7 +1147,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)albumEntry + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)albumEntry + 12 + 4))[0] : ((IntPtr)albumEntry + 12 + 4)));
+                value = ConstructString(ptr, (sbyte*)((16u <= (uint)((int*)((IntPtr)albumEntry + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)albumEntry + 12 + 4))[0] : ((IntPtr)albumEntry + 12 + 4)));
                 flag = true;
             }
             else
@@ -1178,7 +1178,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                value = rhi(ptr, albumEntry);
+                value = ConstructString(ptr, albumEntry);
                 flag = true;
             }
             else
@@ -1204,12 +1204,12 @@ internal partial class Module1
 
     internal unsafe static void ResetBluSlotFive()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal unsafe static void ResetBfySlotFive()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -1464,17 +1464,17 @@ internal partial class Module1
 
     internal unsafe static void ResetBluSlotSix()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal unsafe static void ResetBfySlotSix()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
-    /// Replaces the name at offset 12. An existing apString is first passed to rhj and deleted,
-    /// then a new 40-byte apString built from str by rhi takes its place.
+    /// Replaces the name at offset 12. An existing apString is first passed to DestroyString and deleted,
+    /// then a new 40-byte apString built from str by ConstructString takes its place.
     /// </summary>
     internal static unsafe void SetNameValueName(apNameValuePair* c, sbyte* str)
     {
@@ -1482,7 +1482,7 @@ internal partial class Module1
         if (num != 0)
         {
             apString* ptr = (apString*)(void*)num;
-            rhj(ptr);
+            DestroyString(ptr);
             delete(ptr);
         }
         apString* ptr2 = (apString*)@new(40u);
@@ -1492,7 +1492,7 @@ internal partial class Module1
         {
             if (ptr2 != null)
             {
-                value = rhi(ptr2, str);
+                value = ConstructString(ptr2, str);
                 flag = true;
             }
             else
@@ -1525,7 +1525,7 @@ internal partial class Module1
         if (num != 0)
         {
             apString* ptr = (apString*)(void*)num;
-            rhj(ptr);
+            DestroyString(ptr);
             delete(ptr);
         }
         apString* ptr2 = (apString*)@new(40u);
@@ -1535,7 +1535,7 @@ internal partial class Module1
         {
             if (ptr2 != null)
             {
-                value = rhi(ptr2, str);
+                value = ConstructString(ptr2, str);
                 flag = true;
             }
             else
@@ -1561,12 +1561,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluSlotSeven()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfySlotSeven()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>

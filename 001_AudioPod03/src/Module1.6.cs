@@ -6,17 +6,17 @@ internal partial class Module1
 
 	internal static unsafe void ResetFirstFlag()
 	{
-		CachedLocaleFacet = 0;
+		CachedLocaleFacet = null;
 	}
 
 	internal static unsafe void ResetSecondFlag()
 	{
-		CachedCtypeFacet = 0;
+		CachedCtypeFacet = null;
 	}
 
 	internal static void ResetCounter()
 	{
-		Counter = 0;
+		cyg = 0;
 	}
 
 	/// <summary>
@@ -43,12 +43,12 @@ internal partial class Module1
 
 	internal static unsafe void ResetThirdFlag()
 	{
-		CachedLocaleFacet = 0;
+		CachedLocaleFacet = null;
 	}
 
 	internal static unsafe void ResetFourthFlag()
 	{
-		CachedCtypeFacet = 0;
+		CachedCtypeFacet = null;
 	}
 
 	/// <summary>
@@ -615,16 +615,16 @@ internal partial class Module1
 
 	internal static unsafe int GetCursorPartIndex(apProfile* c)
 	{
-		return FindPartIndexAtTime(c, *(double*)((nint)c + 120));
+		return FindPartIndexAt(c, *(double*)((nint)c + 120));
 	}
 
 	/// <summary>
-	/// This int overload goes through FindPartIndexAtTime, while FindPartIndexAt2 below uses the
+	/// This int overload goes through FindPartIndexAt, while FindPartIndexAt2 below uses the
 	/// double overload of FindPartIndexAt instead.
 	/// </summary>
 	internal static unsafe int FindPartIndexAt(apProfile* c, int pos)
 	{
-		return FindPartIndexAtTime(c, (double)pos);
+		return FindPartIndexAt(c, (double)pos);
 	}
 
 	internal static unsafe int FindPartIndexAt2(apProfile* c, int virtualPosition)
@@ -680,42 +680,42 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint NextRandom(apProfile* c, uint max)
 	{
-		if ((RandomSeedGuard & 1u) == 0u)
+		if ((czt & 1u) == 0u)
 		{
-			RandomSeedGuard = RandomSeedGuard | 1u;
-			RandomSeed = 0.7071067811865476;
+			czt = czt | 1u;
+			czs = 0.7071067811865476;
 		}
-		RandomSeed = RandomSeed * 31.41592653589793 * 27.182818284590454;
-		double value = RandomSeed;
-		RandomSeed = value - (uint)value;
-		if (RandomSeed < 0d)
+		czs = czs * 31.41592653589793 * 27.182818284590454;
+		double value = czs;
+		czs = value - (uint)value;
+		if (czs < 0d)
 		{
-			RandomSeed = RandomSeed * -1d;
+			czs = czs * -1d;
 		}
-		return (uint)(max * RandomSeed);
+		return (uint)(max * czs);
 	}
 
 	internal static unsafe uint NextRandom(apProfile* c, int seed, uint max)
 	{
-		if ((RandomSeedGuard & 1u) == 0u)
+		if ((czt & 1u) == 0u)
 		{
-			RandomSeedGuard = RandomSeedGuard | 1u;
-			RandomSeed = 0.7071067811865476;
+			czt = czt | 1u;
+			czs = 0.7071067811865476;
 		}
 		// A seed of zero or more restarts the sequence from seed+1, so the same seed and max
 		// always give the same result. A negative seed continues the shared sequence.
 		if (seed >= 0)
 		{
-			RandomSeed = seed + 1;
+			czs = seed + 1;
 		}
-		RandomSeed = RandomSeed * 31.41592653589793 * 27.182818284590454;
-		double value = RandomSeed;
-		RandomSeed = value - (uint)value;
-		if (RandomSeed < 0d)
+		czs = czs * 31.41592653589793 * 27.182818284590454;
+		double value = czs;
+		czs = value - (uint)value;
+		if (czs < 0d)
 		{
-			RandomSeed = RandomSeed * -1d;
+			czs = czs * -1d;
 		}
-		return (uint)(max * RandomSeed);
+		return (uint)(max * czs);
 	}
 
 	/// <summary>
@@ -786,12 +786,12 @@ internal partial class Module1
 
 	internal static unsafe void ResetFifthFlag()
 	{
-		CachedLocaleFacet = 0;
+		CachedLocaleFacet = null;
 	}
 
 	internal static unsafe void ResetSixthFlag()
 	{
-		CachedCtypeFacet = 0;
+		CachedCtypeFacet = null;
 	}
 
 	/// <summary>
@@ -853,7 +853,7 @@ internal partial class Module1
 				}
 				SetNameValueName(created, name);
 				SetNameValueValue(created, value);
-				AddArrayItem((apArrayList*)c, (apObject*)created);
+				AppendArrayItem((apArrayList*)c, (apObject*)created);
 			}
 		}
 	}
@@ -881,22 +881,22 @@ internal partial class Module1
 
 	internal static unsafe void ResetSeventhFlag()
 	{
-		CachedLocaleFacet = 0;
+		CachedLocaleFacet = null;
 	}
 
 	internal static unsafe void ResetEighthFlag()
 	{
-		CachedCtypeFacet = 0;
+		CachedCtypeFacet = null;
 	}
 
 	internal static unsafe void ResetNinthFlag()
 	{
-		CachedLocaleFacet = 0;
+		CachedLocaleFacet = null;
 	}
 
 	internal static unsafe void ResetTenthFlag()
 	{
-		CachedCtypeFacet = 0;
+		CachedCtypeFacet = null;
 	}
 
 	/// <summary>

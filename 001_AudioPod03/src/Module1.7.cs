@@ -205,7 +205,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetBluForServer()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     /// <summary>
@@ -213,7 +213,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetBfyForServer()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -241,12 +241,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForServerManager()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForServerManager()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -304,12 +304,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForStack()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForStack()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -576,12 +576,12 @@ internal partial class Module1
             // re-read, and the copy goes into the possibly moved buffer.
             if ((uint)(*(int*)((nint)self + 24)) < newLength)
             {
-                GrowBuffer(self, newLength, length);
+                GrowString(self, newLength, length);
                 copy = 0u < newLength;
             }
             else if (newLength == 0u)
             {
-                SetLength(self, 0u);
+                SetStringEnd(self, 0u);
                 copy = false;
             }
             else
@@ -596,7 +596,7 @@ internal partial class Module1
                 // limited to the remaining capacity. The length is updated only after the bytes
                 // are in place.
                 memcpy_s((void*)((nint)GetStringPointer(self) + (int)length), (uint)(*(int*)((nint)self + 24)) - length, (void*)((nint)GetStringBuffer(right) + (int)offset), count);
-                SetLength(self, newLength);
+                SetStringEnd(self, newLength);
             }
         }
 
@@ -608,7 +608,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void rid()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     /// <summary>
@@ -616,7 +616,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void rie()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -640,12 +640,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForTokenizer()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForTokenizer()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -793,12 +793,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForTableOfContents()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForTableOfContents()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     internal static unsafe void SetInterval(apTimer* timer, int interval)
@@ -837,12 +837,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForTimer()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForTimer()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     internal static unsafe apString* GetName(apXmlArg* arg)
@@ -875,12 +875,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForXmlArg()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForXmlArg()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -927,12 +927,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForXmlArgList()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForXmlArgList()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -964,12 +964,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForXmlDoc()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForXmlDoc()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     internal static unsafe apString* GetNodeName(apXmlNode* node)
@@ -1092,12 +1092,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForXmlNode()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForXmlNode()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>
@@ -1106,16 +1106,16 @@ internal partial class Module1
     /// </summary>
     internal static void ResetBestTime()
     {
-        PendingBestTime = double.PositiveInfinity;
+        MinimumTimecode = double.PositiveInfinity;
     }
 
     /// <summary>
-    /// Copies the pending best into BestTime. Until ResetBestTime has run, the pending value is
+    /// Copies the pending best into SavedMinimumTimecode. Until ResetBestTime has run, the pending value is
     /// whatever was last stored there.
     /// </summary>
     internal static void CommitBestTime()
     {
-        BestTime = PendingBestTime;
+        SavedMinimumTimecode = MinimumTimecode;
     }
 
     /// <summary>
@@ -1150,12 +1150,12 @@ internal partial class Module1
 
     internal static unsafe void ResetBluForBookmark()
     {
-        CachedLocaleFacet = 0;
+        CachedLocaleFacet = null;
     }
 
     internal static unsafe void ResetBfyForBookmark()
     {
-        CachedCtypeFacet = 0;
+        CachedCtypeFacet = null;
     }
 
     /// <summary>

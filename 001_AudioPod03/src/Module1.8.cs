@@ -468,7 +468,7 @@ unsafe partial class Module1
 				profile = LoadProfile(fm, profileName);
 				if (profile == null)
 				{
-					rm_book((apArrayList*) bookmarks, index);
+					RemoveAt((apArrayList*) bookmarks, index);
 					errorFound = true;
 				}
 				else
@@ -477,7 +477,7 @@ unsafe partial class Module1
 				}
 				if (profile != null)
 				{
-					free_profile(profile);
+					DestroyProfile(profile);
 					delete(profile);
 				}
 				count = *(int*) ((byte*) bookmarks + 12);
@@ -493,7 +493,7 @@ unsafe partial class Module1
 		modified = true;
 		if ((set1 != null) && (set2 != null))
 		{
-			modified = PropertyModified(get_prop(set1, prop), get_prop(set2, prop));
+			modified = PropertyModified(GetProperty(set1, prop), GetProperty(set2, prop));
 		}
 		return modified;
 	}
@@ -624,19 +624,19 @@ unsafe partial class Module1
 		if (prop != null)
 		{
 			valid = true;
-			if ((px != null) && (get_prop(prop, px) == null))
+			if ((px != null) && (GetProperty(prop, px) == null))
 			{
 				valid = false;
 			}
-			if ((py != null) && (get_prop(prop, py) == null))
+			if ((py != null) && (GetProperty(prop, py) == null))
 			{
 				valid = false;
 			}
-			if ((pdx != null) && (get_prop(prop, pdx) == null))
+			if ((pdx != null) && (GetProperty(prop, pdx) == null))
 			{
 				valid = false;
 			}
-			if ((pdy != null) && (get_prop(prop, pdy) == null))
+			if ((pdy != null) && (GetProperty(prop, pdy) == null))
 			{
 				valid = false;
 			}
@@ -644,19 +644,19 @@ unsafe partial class Module1
 			{
 				if (valid)
 				{
-					if ((px != null) && (atoi(get_prop(prop, px)) < -20))
+					if ((px != null) && (atoi(GetProperty(prop, px)) < -20))
 					{
 						valid = false;
 					}
-					if ((py != null) && (atoi(get_prop(prop, py)) < -20))
+					if ((py != null) && (atoi(GetProperty(prop, py)) < -20))
 					{
 						valid = false;
 					}
-					if ((pdx != null) && (atoi(get_prop(prop, pdx)) <= 0))
+					if ((pdx != null) && (atoi(GetProperty(prop, pdx)) <= 0))
 					{
 						valid = false;
 					}
-					if ((pdy != null) && (atoi(get_prop(prop, pdy)) <= 0))
+					if ((pdy != null) && (atoi(GetProperty(prop, pdy)) <= 0))
 					{
 						valid = false;
 					}

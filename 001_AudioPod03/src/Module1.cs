@@ -2247,14 +2247,14 @@ internal partial class Module1
 	/// into managed code that exception surfaces as SEHException.
 	/// </summary>
 	[DllImport("MSVCR80.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??2@YAPAXI@Z", ExactSpelling = false, SetLastError = true, BestFitMapping = false, ThrowOnUnmappableChar = false), SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void* OperatorNew(uint p0);
+	public unsafe extern static void* @new(uint p0);
 
 	/// <summary>
-	/// Frees memory obtained from OperatorNew; it must not receive blocks from malloc or calloc,
+	/// Frees memory obtained from @new; it must not receive blocks from malloc or calloc,
 	/// which go to free instead.
 	/// </summary>
 	[DllImport("MSVCR80.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??3@YAXPAX@Z", ExactSpelling = false, SetLastError = true, BestFitMapping = false, ThrowOnUnmappableChar = false), SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void OperatorDelete(void* p0);
+	public unsafe extern static void delete(void* p0);
 
 	/// <summary>
 	/// Releases a block from malloc, calloc or a _fullpath call that allocated its own buffer; null
@@ -2644,12 +2644,12 @@ internal partial class Module1
 	public unsafe extern static double atof(sbyte* p0);
 
 	/// <summary>
-	/// Bound to strstr under the managed name strstr2; returns a pointer into p0 at the first
+	/// Bound to strstr; returns a pointer into p0 at the first
 	/// occurrence of p1, or null when absent. The result aliases p0, so it is valid only while p0
 	/// is.
 	/// </summary>
 	[DllImport("MSVCR80.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "strstr", ExactSpelling = false, SetLastError = true, BestFitMapping = false, ThrowOnUnmappableChar = false), SuppressUnmanagedCodeSecurity]
-	public unsafe extern static sbyte* strstr2(sbyte* p0, sbyte* p1);
+	public unsafe extern static sbyte* strstr(sbyte* p0, sbyte* p1);
 
 	/// <summary>
 	/// Opens file p0 with mode string p1; returns null on failure, and each stream it returns must

@@ -340,7 +340,7 @@ namespace AudioPod03
                     if (pStr != (apString*)0)
                     {
                         NativeStringData* pString = (NativeStringData*)pStr;
-                        Module1.DestroyString(pString);
+                        Module1.DestroyString(pStr);
                         Module1.delete((void*)pString);
                     }
                     this.URL = (apString*)0;

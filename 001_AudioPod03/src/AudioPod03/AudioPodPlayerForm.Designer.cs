@@ -959,7 +959,7 @@ namespace AudioPod03
             {
                 try
                 {
-                    bitmap = new System.Drawing.Bitmap(new string(Module1.GetStringChars(fileName)));
+                    bitmap = new System.Drawing.Bitmap(new string(Module1.GetCString(fileName)));
                     this.BookCoverPictureBox.BackgroundImage = (System.Drawing.Image)new System.Drawing.Bitmap((System.Drawing.Image)bitmap);
                     this.BookCoverPictureBox.Refresh();
                     if (bitmap != null)
@@ -1311,7 +1311,7 @@ namespace AudioPod03
                     apBookmark* bookmark = Module1.FindBookmarkByText(activeBookmarks, key);
                     if (bookmark != null)
                     {
-                        Module1.RemoveListItem((apArrayList*)activeBookmarks, bookmark);
+                        Module1.RemoveArrayItem((apArrayList*)activeBookmarks, bookmark);
                         this.BookmarkFileWatcher.EnableRaisingEvents = false;
                         Module1.SaveBookmarks(this.fileManager, this.ActiveBookmarks);
                         this.BookmarkFileWatcher.EnableRaisingEvents = true;
@@ -1334,7 +1334,7 @@ namespace AudioPod03
                     apArrayList* parts = *(apArrayList**)((IntPtr)currentBook + 88);
                     if (parts != null)
                     {
-                        part = (apAudioPart*)Module1.GetListItem(parts, partIndex);
+                        part = (apAudioPart*)Module1.GetArrayItem(parts, partIndex);
                     }
                 }
                 currentPosition = *(double*)((IntPtr)part + 32) + currentPosition;
@@ -1439,7 +1439,7 @@ namespace AudioPod03
                 if (updateDisplay)
                 {
                     this.UpdateTimeCounter();
-                    this.UpdatePageCounter(Module1.FindPartByPosition(this.CurrentBook, (double)position));
+                    this.UpdatePageCounter(Module1.FindPartIndexAt(this.CurrentBook, (double)position));
                     this.UpdateVirtualPositionSlider();
                     this.IllustrationProcess();
                     if (advanced)
@@ -1738,14 +1738,14 @@ namespace AudioPod03
                 else
                 {
                     currentBook = this.CurrentBook;
-                    partIndex = Module1.FindPartByPosition(currentBook, position);
+                    partIndex = Module1.FindPartIndexAt(currentBook, position);
                     apAudioPart* part = null;
                     if (partIndex >= 0)
                     {
                         apArrayList* parts = *(apArrayList**)((IntPtr)currentBook + 88);
                         if (parts != null)
                         {
-                            part = (apAudioPart*)Module1.GetListItem(parts, partIndex);
+                            part = (apAudioPart*)Module1.GetArrayItem(parts, partIndex);
                         }
                     }
                     position -= *(double*)((IntPtr)part + 32);
@@ -2156,7 +2156,7 @@ namespace AudioPod03
             {
                 apProfile* currentBook = this.CurrentBook;
                 apFileManager* manager = this.fileManager;
-                apIllustration* illustration = Module1.FindIllustrationByPosition(currentBook, *(double*)((IntPtr)currentBook + 120));
+                apIllustration* illustration = Module1.FindIllustrationAt(currentBook, *(double*)((IntPtr)currentBook + 120));
                 apString* fileName = Module1.GetIllustrationText(manager, currentBook, illustration);
                 if (fileName != null)
                 {
@@ -2537,7 +2537,7 @@ namespace AudioPod03
                         {
                             slots = advertCount;
                         }
-                        apAdvert* advert = (apAdvert*)Module1.GetListItem((apArrayList*)adSet, minute % slots);
+                        apAdvert* advert = (apAdvert*)Module1.GetArrayItem((apArrayList*)adSet, minute % slots);
                         if (advert != null)
                         {
                             int showFrom = 60 - *(int*)((IntPtr)advert + 20);

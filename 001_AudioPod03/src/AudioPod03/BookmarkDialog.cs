@@ -240,14 +240,14 @@ namespace AudioPod03
                 apBookmarkSet* oldBookmarks = ActiveBookmarks;
 
                 // clear out the old, and replace with the latest...
-                Module1.ClearBookmarks(oldBookmarks);
+                Module1.DestroyBookmarkSet(oldBookmarks);
                 Module1.delete(oldBookmarks);
             }
             ActiveBookmarks = null;
 
             if (fileManager != null)
             {
-                ActiveBookmarks = Module1.ReadBookmarks(fileManager);
+                ActiveBookmarks = Module1.LoadBookmarks(fileManager);
             }
             else
             {

@@ -146,7 +146,7 @@ namespace AudioPod03
                             }
                             if (file != null)
                             {
-                                Module1.delete_string(file);
+                                Module1.DestroyString(file);
                                 Module1.delete((void*)file);
                             }
                         }
@@ -534,7 +534,7 @@ namespace AudioPod03
                 {
                     Module1.WriteBufferToFile(tmp, tags);
                 }
-                Module1.delete_string(tmp);
+                Module1.DestroyString(tmp);
                 Module1.delete((void*)tmp);
             }
         }

@@ -1,0 +1,218 @@
+/*
+ * Stand-in for the Windows DLLs that the programs' externs name (MSVCR80, KERNEL32, ...), built
+ * 32-bit as libwin32standin.so and mapped by the Mono dllmap config beside each exe. Entries
+ * whose glibc function behaves as the MSVC one (malloc, free, strlen, strstr, strchr, atoi, ...)
+ * are not repeated here: the dllmap points at this library and its libc dependency answers them.
+ * What differs from glibc is written below; see shared/gaps/native-imports.md.
+ */
+#define _GNU_SOURCE
+#include <errno.h>
+#include <fcntl.h>
+#include <locale.h>
+#include <pthread.h>
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <sys/file.h>
+#include <time.h>
+#include <unistd.h>
+
+#define WINAPI __attribute__((stdcall))
+#define EXPORT __attribute__((visibility("default")))
+
+/* ---- C++ operators new and delete (dllentry ??2@YAPAXI@Z / ??3@YAXPAX@Z): one heap with malloc. */
+EXPORT void *op_new(unsigned n) { return malloc(n ? n : 1); }
+EXPORT void op_delete(void *p) { free(p); }
+
+/* ---- C runtime entries whose MSVC meaning differs from glibc's. */
+EXPORT double ms_atof(const char *s)
+{
+    static locale_t c_locale;
+    if (!c_locale) c_locale = newlocale(LC_NUMERIC_MASK, "C", (locale_t)0);
+    return strtod_l(s, NULL, c_locale);
+}
+
+EXPORT long ms_clock(void)
+{
+    static struct timespec start;
+    struct timespec now;
+    if (!start.tv_sec && !start.tv_nsec) clock_gettime(CLOCK_MONOTONIC, &start);
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    return (long)((now.tv_sec - start.tv_sec) * 1000 + (now.tv_nsec - start.tv_nsec) / 1000000);
+}
+
+EXPORT int64_t _time64(int64_t *out)
+{
+    int64_t now = (int64_t)time(NULL);
+    if (out) *out = now;
+    return now;
+}
+
+/* MSVC's tm is the first nine ints of glibc's. */
+EXPORT struct tm *_localtime64(const int64_t *t)
+{
+    static __thread struct tm result;
+    time_t value = (time_t)*t;
+    return localtime_r(&value, &result) ? &result : NULL;
+}
+
+EXPORT int strcpy_s(char *d, size_t n, const char *s)
+{
+    if (!d || !s || !n) { if (d && n) d[0] = 0; return EINVAL; }
+    if (strlen(s) >= n) { d[0] = 0; return ERANGE; }
+    strcpy(d, s);
+    return 0;
+}
+
+EXPORT int strncpy_s(char *d, size_t n, const char *s, size_t count)
+{
+    if (!d || !n) return EINVAL;
+    if (!s) { d[0] = 0; return EINVAL; }
+    size_t len = strnlen(s, count);
+    if (count == (size_t)-1 && len >= n) { memcpy(d, s, n - 1); d[n - 1] = 0; return 80; /* STRUNCATE */ }
+    if (len >= n) { d[0] = 0; return ERANGE; }
+    memcpy(d, s, len);
+    d[len] = 0;
+    return 0;
+}
+
+EXPORT int memcpy_s(void *d, size_t size, const void *s, size_t count)
+{
+    if (!count) return 0;
+    if (!d || !s) { if (d) memset(d, 0, size); return EINVAL; }
+    if (count > size) { memset(d, 0, size); return ERANGE; }
+    memcpy(d, s, count);
+    return 0;
+}
+
+EXPORT int memmove_s(void *d, size_t size, const void *s, size_t count)
+{
+    if (!count) return 0;
+    if (!d || !s) return EINVAL;
+    if (count > size) return ERANGE;
+    memmove(d, s, count);
+    return 0;
+}
+
+/* ---- KERNEL32: handles, named mutexes, events, critical sections, ticks. */
+static __thread unsigned last_error;
+EXPORT unsigned WINAPI GetLastError(void) { return last_error; }
+
+EXPORT unsigned WINAPI GetTickCount(void)
+{
+    struct timespec now;
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    return (unsigned)((uint64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000);
+}
+
+enum { H_MUTEX = 1, H_EVENT = 2 };
+typedef struct handle { int kind; int fd; pthread_mutex_t lock; pthread_cond_t cond; int signaled, manual; } handle;
+
+/* A named mutex is an flock on NAME.lock in the temp folder: a second holder, in this process or
+ * another, finds it taken and gets last error 183 (ERROR_ALREADY_EXISTS). */
+EXPORT void *WINAPI CreateMutexA(void *attributes, int initialOwner, const char *name)
+{
+    (void)attributes; (void)initialOwner;
+    handle *h = calloc(1, sizeof *h);
+    h->kind = H_MUTEX;
+    h->fd = -1;
+    last_error = 0;
+    if (name) {
+        char path[512];
+        const char *dir = getenv("TMPDIR");
+        int n = snprintf(path, sizeof path, "%s/", dir && *dir ? dir : "/tmp");
+        for (const char *c = name; *c && n < (int)sizeof path - 6; c++)
+            path[n++] = (*c == '/' || *c == '\\') ? '_' : *c;
+        strcpy(path + n, ".lock");
+        h->fd = open(path, O_RDWR | O_CREAT | O_CLOEXEC, 0666);
+        if (h->fd >= 0 && flock(h->fd, LOCK_EX | LOCK_NB) != 0) last_error = 183;
+    }
+    return h;
+}
+
+EXPORT int WINAPI ReleaseMutex(void *p)
+{
+    handle *h = p;
+    if (!h || h->kind != H_MUTEX) return 0;
+    if (h->fd >= 0) flock(h->fd, LOCK_UN);
+    return 1;
+}
+
+EXPORT void *WINAPI CreateEventA(void *attributes, int manualReset, int initialState, const char *name)
+{
+    (void)attributes; (void)name;
+    handle *h = calloc(1, sizeof *h);
+    h->kind = H_EVENT;
+    h->manual = manualReset;
+    h->signaled = initialState;
+    pthread_mutex_init(&h->lock, NULL);
+    pthread_cond_init(&h->cond, NULL);
+    return h;
+}
+
+EXPORT int WINAPI SetEvent(void *p)
+{
+    handle *h = p;
+    if (!h || h->kind != H_EVENT) return 0;
+    pthread_mutex_lock(&h->lock);
+    h->signaled = 1;
+    pthread_cond_broadcast(&h->cond);
+    pthread_mutex_unlock(&h->lock);
+    return 1;
+}
+
+EXPORT int WINAPI ResetEvent(void *p)
+{
+    handle *h = p;
+    if (!h || h->kind != H_EVENT) return 0;
+    pthread_mutex_lock(&h->lock);
+    h->signaled = 0;
+    pthread_mutex_unlock(&h->lock);
+    return 1;
+}
+
+/* WAIT_OBJECT_0 0, WAIT_TIMEOUT 0x102; INFINITE is ~0. */
+EXPORT unsigned WINAPI WaitForSingleObject(void *p, unsigned ms)
+{
+    handle *h = p;
+    if (!h || h->kind != H_EVENT) return 0xFFFFFFFF;
+    struct timespec until;
+    clock_gettime(CLOCK_REALTIME, &until);
+    until.tv_sec += ms / 1000;
+    until.tv_nsec += (long)(ms % 1000) * 1000000;
+    if (until.tv_nsec >= 1000000000) { until.tv_sec++; until.tv_nsec -= 1000000000; }
+    unsigned result = 0;
+    pthread_mutex_lock(&h->lock);
+    while (!h->signaled && result == 0)
+        if (ms == 0xFFFFFFFF) pthread_cond_wait(&h->cond, &h->lock);
+        else if (pthread_cond_timedwait(&h->cond, &h->lock, &until) == ETIMEDOUT) result = 0x102;
+    if (result == 0 && !h->manual) h->signaled = 0;
+    pthread_mutex_unlock(&h->lock);
+    return result;
+}
+
+EXPORT int WINAPI CloseHandle(void *p)
+{
+    handle *h = p;
+    if (!h) return 0;
+    if (h->kind == H_MUTEX && h->fd >= 0) close(h->fd);
+    if (h->kind == H_EVENT) { pthread_cond_destroy(&h->cond); pthread_mutex_destroy(&h->lock); }
+    free(h);
+    return 1;
+}
+
+EXPORT void WINAPI Sleep(unsigned ms) { usleep(ms * 1000u); }
+
+/* CRITICAL_SECTION is 24 bytes, as is pthread_mutex_t on 32-bit: a recursive mutex in place. */
+EXPORT void WINAPI InitializeCriticalSection(pthread_mutex_t *m)
+{
+    pthread_mutexattr_t attr;
+    pthread_mutexattr_init(&attr);
+    pthread_mutexattr_settype(&attr, PTHREAD_MUTEX_RECURSIVE);
+    pthread_mutex_init(m, &attr);
+    pthread_mutexattr_destroy(&attr);
+}
+EXPORT void WINAPI EnterCriticalSection(pthread_mutex_t *m) { pthread_mutex_lock(m); }
+EXPORT void WINAPI LeaveCriticalSection(pthread_mutex_t *m) { pthread_mutex_unlock(m); }
+EXPORT void WINAPI DeleteCriticalSection(pthread_mutex_t *m) { pthread_mutex_destroy(m); }
