@@ -717,4 +717,468 @@ internal unsafe partial class Module1
         }
         delete(node);
     }
+
+    /// <summary>Appends "&lt;tag&gt;value&lt;/tag&gt;" to output.</summary>
+    private static void AppendElement(apString* output, string tag, string value)
+    {
+        sbyte* name = NativeText(tag);
+        sbyte* text = NativeText(value);
+        AppendXmlOpenTag(output, 0, false, name, null);
+        Append(output, text);
+        AppendXmlCloseTag(output, 0, false, name);
+        free(text);
+        free(name);
+    }
+
+    /// <summary>
+    /// The tags that carry a book position out of the program (clipboard, drag): NOLOT, CHAPTER,
+    /// PAGE and POSITION (seconds, three decimals).
+    /// </summary>
+    internal static apString* CreateDragTags(sbyte* nolot, int chapter, int page, double position)
+    {
+        if (nolot == null)
+        {
+            return null;
+        }
+        apString* result = ConstructString((apString*)@new(40u), null);
+        AppendElement(result, "NOLOT", ManagedText(nolot));
+        AppendElement(result, "CHAPTER", chapter.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        AppendElement(result, "PAGE", page.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        AppendElement(result, "POSITION", position.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture));
+        return result;
+    }
+
+    /// <summary>The same tags, with a CONTEXT line where one is given.</summary>
+    internal static apString* CreateDragTags(sbyte* nolot, int chapter, sbyte* context, double position)
+    {
+        apString* result = CreateDragTags(nolot, chapter, 0, position);
+        if (result != null && context != null)
+        {
+            AppendElement(result, "CONTEXT", ManagedText(context));
+        }
+        return result;
+    }
+
+    /// <summary>Replaces each character that a file name can't hold (\ / : * ? " &lt; &gt; |) by '_'.</summary>
+    internal static void ReplaceIllegalChars(sbyte* filename)
+    {
+        for (sbyte* p = filename; p != null && *p != 0; p++)
+        {
+            if (*p == '\\' || *p == '/' || *p == ':' || *p == '*' || *p == '?' || *p == '"' || *p == '<' || *p == '>' || *p == '|')
+            {
+                *p = (sbyte)'_';
+            }
+        }
+    }
+
+    /// <summary>True when the list's text holds nolot as a whole number (numbers apart by any non-digit).</summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool BookOnFreeList(apString* list, int nolot)
+    {
+        if (list == null)
+        {
+            return false;
+        }
+        foreach (string number in System.Text.RegularExpressions.Regex.Split(ManagedText(GetCString(list)), "[^0-9]+"))
+        {
+            if (number.Length > 0 && int.TryParse(number, out int value) && value == nolot)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>A book number as six digits, zeros in front ("42" gives "000042").</summary>
+    internal static apString* FormatCharNolot(sbyte* nolot)
+    {
+        if (nolot == null)
+        {
+            return null;
+        }
+        sbyte* text = NativeText(atoi(nolot).ToString("000000", System.Globalization.CultureInfo.InvariantCulture));
+        apString* result = ConstructString((apString*)@new(40u), text);
+        free(text);
+        return result;
+    }
+
+    /// <summary>
+    /// Fetches request ("http://host[:port]/path") through WinINet and returns the body as a new
+    /// string, or null when the page can't be had.
+    /// </summary>
+    internal static apString* GetWebPage(sbyte* request)
+    {
+        Uri uri;
+        if (request == null || !Uri.TryCreate(ManagedText(request), UriKind.Absolute, out uri) || uri.Scheme != "http")
+        {
+            return null;
+        }
+        sbyte* agent = NativeText("AudioPod");
+        sbyte* host = NativeText(uri.Host);
+        sbyte* verb = NativeText("GET");
+        sbyte* path = NativeText(uri.PathAndQuery);
+        apString* result = null;
+        void* session = InternetOpenA(agent, 0u, null, null, 0u);
+        void* connection = session == null ? null : InternetConnectA(session, host, (ushort)uri.Port, null, null, 3u, 0u, 0u);
+        void* page = connection == null ? null : HttpOpenRequestA(connection, verb, path, null, null, null, 0u, 0u);
+        if (page != null && HttpSendRequestA(page, null, 0u, null, 0u) != 0)
+        {
+            result = ConstructString((apString*)@new(40u), null);
+            sbyte* buffer = stackalloc sbyte[4096];
+            uint read;
+            while (InternetReadFile(page, buffer, 4096u, &read) != 0 && read != 0u)
+            {
+                Append((NativeStringData*)((byte*)result + 12), buffer, read);
+            }
+        }
+        if (page != null)
+        {
+            InternetCloseHandle(page);
+        }
+        if (connection != null)
+        {
+            InternetCloseHandle(connection);
+        }
+        if (session != null)
+        {
+            InternetCloseHandle(session);
+        }
+        free(agent);
+        free(host);
+        free(verb);
+        free(path);
+        return result;
+    }
+
+    /// <summary>A malloc'd C string holding value (the caller frees it).</summary>
+    internal static sbyte* NativeText(string value)
+    {
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(value);
+        sbyte* text = (sbyte*)malloc((uint)bytes.Length + 1u);
+        Marshal.Copy(bytes, 0, (IntPtr)text, bytes.Length);
+        text[bytes.Length] = 0;
+        return text;
+    }
+
+    /// <summary>The managed text of a C string ("" for null).</summary>
+    internal static string ManagedText(sbyte* text)
+    {
+        if (text == null)
+        {
+            return "";
+        }
+        int length = 0;
+        while (text[length] != 0)
+        {
+            length++;
+        }
+        return new string(text, 0, length, System.Text.Encoding.UTF8);
+    }
+
+    /// <summary>Item index of a list (count at 12, head at 24), or null outside it.</summary>
+    private static void* ItemAt(apArrayList* list, int index)
+    {
+        if (index < 0 || *(int*)((nint)list + 12) <= index)
+        {
+            return null;
+        }
+        _arraypart* part = (_arraypart*)*(int*)((nint)list + 24);
+        for (int step = 0; step < index; step++)
+        {
+            part = (_arraypart*)*(int*)((nint)part + 4);
+        }
+        return (void*)*(int*)part;
+    }
+
+    /// <summary>A new apString holding value.</summary>
+    private static apString* NewStringFrom(string value)
+    {
+        sbyte* text = NativeText(value);
+        apString* result = ConstructString((apString*)@new(40u), text);
+        free(text);
+        return result;
+    }
+
+    private static apString* NewStringFrom(sbyte* text)
+    {
+        return ConstructString((apString*)@new(40u), text);
+    }
+
+    /// <summary>The value of the named setting in a name/value list (pairs: +12 name, +16 value), or null.</summary>
+    internal static string PropertyText(apProperties* properties, string name)
+    {
+        for (int index = 0; index < *(int*)((nint)properties + 12); index++)
+        {
+            apNameValuePair* pair = (apNameValuePair*)ItemAt((apArrayList*)properties, index);
+            apString* key = (apString*)*(int*)((nint)pair + 12);
+            apString* value = (apString*)*(int*)((nint)pair + 16);
+            if (key != null && ManagedText(GetCString(key)) == name)
+            {
+                return value == null ? null : ManagedText(GetCString(value));
+            }
+        }
+        return null;
+    }
+
+    private static void FreeString(nint slot)
+    {
+        apString* text = (apString*)*(int*)slot;
+        if (text != null)
+        {
+            DestroyString(text);
+            delete(text);
+        }
+        *(int*)slot = 0;
+    }
+
+    /// <summary>Frees the list's nodes (not its items) and empties it.</summary>
+    internal static void DestroyArrayList(apArrayList* c)
+    {
+        _arraypart* part = (_arraypart*)*(int*)((nint)c + 24);
+        while (part != null)
+        {
+            _arraypart* next = (_arraypart*)*(int*)((nint)part + 4);
+            free(part);
+            part = next;
+        }
+        *(int*)((nint)c + 12) = 0;
+        *(int*)((nint)c + 20) = 0;
+        *(int*)((nint)c + 24) = 0;
+    }
+
+    /// <summary>Frees each item of a list with freeItem, then the nodes and the list itself.</summary>
+    private static void FreeListAt(nint slot, delegate*<void*, void> freeItem)
+    {
+        apArrayList* list = (apArrayList*)*(int*)slot;
+        if (list != null)
+        {
+            for (int index = *(int*)((nint)list + 12) - 1; index >= 0; index--)
+            {
+                freeItem(ItemAt(list, index));
+            }
+            DestroyArrayList(list);
+            delete(list);
+        }
+        *(int*)slot = 0;
+    }
+
+    private static void FreeAudioPart(void* part)
+    {
+        FreeString((nint)part + 12);
+        delete(part);
+    }
+
+    private static void FreeStringItem(void* text)
+    {
+        DestroyString((apString*)text);
+        delete(text);
+    }
+
+    private static void FreeRecord(void* record)
+    {
+        delete(record);
+    }
+
+    private static void FreeIndexEntry(void* entry)
+    {
+        FreeString((nint)entry + 16);
+        FreeString((nint)entry + 20);
+        delete(entry);
+    }
+
+    /// <summary>Frees the profile's strings, parts, notes, illustrations, index and comment.</summary>
+    internal static void DestroyProfile(apProfile* c)
+    {
+        for (int offset = 12; offset <= 52; offset += 4)
+        {
+            FreeString((nint)c + offset);
+        }
+        FreeListAt((nint)c + 88, &FreeAudioPart);
+        FreeListAt((nint)c + 92, &FreeStringItem);
+        FreeListAt((nint)c + 96, &FreeRecord);
+        apIndex* index = (apIndex*)*(int*)((nint)c + 80);
+        if (index != null)
+        {
+            for (int entry = *(int*)((nint)index + 12) - 1; entry >= 0; entry--)
+            {
+                FreeIndexEntry(ItemAt((apArrayList*)index, entry));
+            }
+            DestroyArrayList((apArrayList*)index);
+            FreeString((nint)index + 40);
+            delete(index);
+            *(int*)((nint)c + 80) = 0;
+        }
+        FreeString((nint)c + 100);
+        *(int*)((nint)c + 64) = 0;
+    }
+
+    /// <summary>Frees the bookmark's book number, title and snippet.</summary>
+    internal static void DestroyBookmark(apBookmark* c)
+    {
+        FreeString((nint)c + 32);
+        FreeString((nint)c + 36);
+        FreeString((nint)c + 40);
+    }
+
+    /// <summary>The workspace folder: the Workspace setting of the manager's properties (offset 12).</summary>
+    internal static string WorkspaceFolder(apFileManager* manager)
+    {
+        apProperties* properties = manager == null ? null : (apProperties*)*(int*)((nint)manager + 12);
+        string value = properties == null ? null : PropertyText(properties, "Workspace");
+        return !string.IsNullOrEmpty(value) ? value : DefaultWorkspace();
+    }
+
+    /// <summary>~/AudioPod, where no setting names the workspace.</summary>
+    internal static string DefaultWorkspace()
+    {
+        return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "AudioPod");
+    }
+
+    private static string ChildText(apXmlNode* node, string name)
+    {
+        apArrayList* children = (apArrayList*)*(int*)((nint)node + 24);
+        int count = children == null ? 0 : *(int*)((nint)children + 12);
+        for (int index = 0; index < count; index++)
+        {
+            apXmlNode* child = GetChildNode(node, index);
+            if (ManagedText(GetCString(GetNodeName(child))) == name)
+            {
+                apString* value = GetNodeValue(child);
+                return value == null ? "" : ManagedText(GetCString(value)).Trim();
+            }
+        }
+        return null;
+    }
+
+    private static double ChildTime(apXmlNode* node, string name)
+    {
+        string text = ChildText(node, name);
+        double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double value);
+        return value;
+    }
+
+    /// <summary>
+    /// Loads the profile Books/NOLOT/Profile.xml: its NOLOT, TITLE, SUBTITLE, AUTHOR, CAPTION,
+    /// NOTE, REMARK, TAG, GENRE, LOCATION, SUMMARY and COMMENT, its PARTs (SOURCE, START,
+    /// DURATION), which give the part count and the duration, and its ILLUSTRATIONs (START,
+    /// DURATION). Null when the file is missing or not well formed.
+    /// </summary>
+    internal static apProfile* LoadProfile(apFileManager* manager, sbyte* name)
+    {
+        if (name == null)
+        {
+            return null;
+        }
+        string path = System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(name).Trim(), "Profile.xml");
+        sbyte* file = NativeText(path);
+        sbyte* buffer = ImportFileAsBuffer(file);
+        free(file);
+        if (buffer == null)
+        {
+            return null;
+        }
+        apString* raw = NewStringFrom(buffer);
+        free(buffer);
+        apXmlDoc* document = (apXmlDoc*)@new(28u);
+        for (int offset = 0; offset < 28; offset += 4)
+        {
+            *(int*)((nint)document + offset) = 0;
+        }
+        LoadRawData(document, raw);
+        apXmlNode* root = GetRootNode(document);
+        apProfile* profile = null;
+        if (root != null && ChildText(root, "NOLOT") != null)
+        {
+            profile = (apProfile*)@new(140u);
+            for (int offset = 0; offset < 140; offset += 4)
+            {
+                *(int*)((nint)profile + offset) = 0;
+            }
+            string[] tags = { "NOLOT", "TAG", "REMARK", "AUTHOR", "CAPTION", "NOTE", "LOCATION", "GENRE", "SUMMARY", "SUBTITLE", "TITLE" };
+            for (int field = 0; field < tags.Length; field++)
+            {
+                string text = ChildText(root, tags[field]);
+                *(int*)((nint)profile + 12 + 4 * field) = (int)NewStringFrom(text ?? "");
+            }
+            string comment = ChildText(root, "COMMENT");
+            if (comment != null)
+            {
+                *(int*)((nint)profile + 100) = (int)NewStringFrom(comment);
+            }
+            apArrayList* parts = (apArrayList*)@new(28u);
+            apArrayList* illustrations = (apArrayList*)@new(28u);
+            apArrayList* notes = (apArrayList*)@new(28u);
+            for (int offset = 0; offset < 28; offset += 4)
+            {
+                *(int*)((nint)parts + offset) = 0;
+                *(int*)((nint)illustrations + offset) = 0;
+                *(int*)((nint)notes + offset) = 0;
+            }
+            *(int*)((nint)profile + 88) = (int)parts;
+            *(int*)((nint)profile + 92) = (int)notes;
+            *(int*)((nint)profile + 96) = (int)illustrations;
+            apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
+            double end = 0.0;
+            int number = 0;
+            // Lists add at their head, so the children are taken last first to keep index 0 first.
+            for (int index = *(int*)((nint)children + 12) - 1; index >= 0; index--)
+            {
+                apXmlNode* child = GetChildNode(root, index);
+                string tag = ManagedText(GetCString(GetNodeName(child)));
+                double start = ChildTime(child, "START");
+                double duration = ChildTime(child, "DURATION");
+                if (tag == "PART")
+                {
+                    apAudioPart* part = (apAudioPart*)@new(40u);
+                    for (int offset = 0; offset < 40; offset += 4)
+                    {
+                        *(int*)((nint)part + offset) = 0;
+                    }
+                    *(int*)((nint)part + 12) = (int)NewStringFrom(ChildText(child, "SOURCE") ?? "");
+                    *(double*)((nint)part + 32) = start;
+                    *(double*)((nint)part + 16) = start + duration;
+                    *(double*)((nint)part + 24) = start + duration;
+                    PushItem(parts, (apObject*)part);
+                    end = Math.Max(end, start + duration);
+                }
+                else if (tag == "ILLUSTRATION")
+                {
+                    apIllustration* illustration = (apIllustration*)@new(48u);
+                    for (int offset = 0; offset < 48; offset += 4)
+                    {
+                        *(int*)((nint)illustration + offset) = 0;
+                    }
+                    *(int*)((nint)illustration + 12) = atoi((sbyte*)GetCString((apString*)*(int*)((nint)profile + 12)));
+                    *(double*)((nint)illustration + 24) = start;
+                    *(double*)((nint)illustration + 32) = start + duration;
+                    *(double*)((nint)illustration + 40) = duration;
+                    PushItem(illustrations, (apObject*)illustration);
+                }
+            }
+            for (int index = 0; index < *(int*)((nint)illustrations + 12); index++)
+            {
+                *(int*)((nint)ItemAt(illustrations, index) + 16) = index;
+            }
+            *(int*)((nint)profile + 64) = *(int*)((nint)parts + 12);
+            *(double*)((nint)profile + 72) = end;
+            *(double*)((nint)profile + 56) = end;
+            *(double*)((nint)profile + 128) = end;
+        }
+        DestroyXmlNodeTree(document);
+        delete(document);
+        DestroyString(raw);
+        delete(raw);
+        return profile;
+    }
+
+    private static void DestroyXmlNodeTree(apXmlDoc* document)
+    {
+        apXmlNode* root = GetRootNode(document);
+        if (root != null)
+        {
+            DestroyXmlNode(root);
+        }
+        *(int*)((nint)document + 24) = 0;
+    }
+
 }

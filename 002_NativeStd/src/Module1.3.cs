@@ -1,0 +1,241 @@
+/*
+ * The loader's names for members that its Module1 files call and no file held. Most are the
+ * player's shared code (001_AudioPod03/src/Module1.9.cs, compiled here too) under the loader's
+ * names and its string-body type, NativeStd.StringBuffer, which is the player's NativeStringData.
+ */
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal unsafe partial class Module1
+{
+    [FixedAddressValueType]
+    internal static void* LocaleFacetOne;
+
+    [FixedAddressValueType]
+    internal static void* LocaleFacetTwo;
+
+    internal static NativeStd.StringBuffer* AppendChars(NativeStd.StringBuffer* buffer, sbyte* text, uint count)
+    {
+        return (NativeStd.StringBuffer*)Append((NativeStringData*)buffer, text, count);
+    }
+
+    internal static void AppendRepeated(NativeStd.StringBuffer* buffer, uint count, sbyte ch)
+    {
+        Append((NativeStringData*)buffer, count, ch);
+    }
+
+    internal static NativeStd.StringBuffer* Erase(NativeStd.StringBuffer* buffer, uint position, uint count)
+    {
+        return (NativeStd.StringBuffer*)EraseRange((NativeStringData*)buffer, position, count);
+    }
+
+    internal static void SetSize(NativeStd.StringBuffer* buffer, uint size)
+    {
+        SetStringEnd((NativeStringData*)buffer, size);
+    }
+
+    /// <summary>string::_Grow: room for newSize characters; with trim a short string moves back inline.</summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool Grow(NativeStd.StringBuffer* buffer, uint newSize, [MarshalAs(UnmanagedType.U1)] bool trim)
+    {
+        if (4294967294u < newSize)
+        {
+            ThrowLengthError();
+        }
+        uint capacity = *(uint*)((byte*)buffer + 24);
+        uint length = *(uint*)((byte*)buffer + 20);
+        if (capacity < newSize)
+        {
+            GrowString((NativeStringData*)buffer, newSize, length);
+        }
+        else if (trim && newSize < 16u)
+        {
+            uint keep = newSize < length ? newSize : length;
+            if (16u <= capacity)
+            {
+                sbyte* heap = (sbyte*)*(int*)((byte*)buffer + 4);
+                if (0u < keep)
+                {
+                    memcpy_s((byte*)buffer + 4, 16u, heap, keep);
+                }
+                @delete(heap);
+            }
+            *(int*)((byte*)buffer + 24) = 15;
+            SetSize(buffer, keep);
+        }
+        else if (newSize == 0u)
+        {
+            SetSize(buffer, 0u);
+            return false;
+        }
+        return 0u < newSize;
+    }
+
+    internal static sbyte* GetStringPointer(NativeStd.StringBuffer* buffer)
+    {
+        if (*(uint*)((byte*)buffer + 24) >= 16) return (sbyte*)*(int*)((byte*)buffer + 4);
+        return (sbyte*)((byte*)buffer + 4);
+    }
+
+    internal static sbyte* GetStringChars(NativeStd.StringBuffer* buffer)
+    {
+        return GetStringPointer(buffer);
+    }
+
+    internal static void rnp(apString* text)
+    {
+        DestroyString(text);
+    }
+
+    internal static void iak(apArrayList* list, int index)
+    {
+        RemoveAt(list, index);
+    }
+
+    internal static void pbr(apProfile* profile)
+    {
+        DestroyProfile(profile);
+    }
+
+    internal static void iuy(apBookmark* bookmark)
+    {
+        DestroyBookmark(bookmark);
+    }
+
+    /// <summary>Frees the library card's barcode, pin, holder and note (malloc'd C strings).</summary>
+    internal static void nlz(apLibraryCard* card)
+    {
+        foreach (int offset in new[] { 12, 16, 20, 28 })
+        {
+            sbyte* text = (sbyte*)*(int*)((byte*)card + offset);
+            if (text != null)
+            {
+                free(text);
+            }
+            *(int*)((byte*)card + offset) = 0;
+        }
+    }
+
+    internal static apProfile* FindProfile(apFileManager* manager, sbyte* name)
+    {
+        return LoadProfile(manager, name);
+    }
+
+    internal static sbyte* GetPropertyValue(apProperties* properties, sbyte* name)
+    {
+        string wanted = ManagedText(name);
+        int count = *(int*)((byte*)properties + 12);
+        _arraypart* part = (_arraypart*)*(int*)((byte*)properties + 24);
+        for (int index = 0; index < count && part != null; index++, part = (_arraypart*)*(int*)((byte*)part + 4))
+        {
+            apString* key = (apString*)*(int*)(*(int*)part + 12);
+            apString* value = (apString*)*(int*)(*(int*)part + 16);
+            if (key != null && ManagedText(GetCString(key)) == wanted)
+            {
+                return value == null ? null : GetCString(value);
+            }
+        }
+        return null;
+    }
+
+    internal static sbyte* FindFirstOccurrence(sbyte* text, int ch)
+    {
+        return strchr(text, ch);
+    }
+
+    internal static sbyte* FindSubstring2(sbyte* text, sbyte* part)
+    {
+        return strstr(text, part);
+    }
+
+    internal static void AppendTagOpen(apString* output, int indent, [MarshalAs(UnmanagedType.U1)] bool newLine, sbyte* tag, sbyte* attributes)
+    {
+        AppendXmlOpenTag(output, indent, newLine, tag, attributes);
+    }
+
+    internal static void AppendTagClose(apString* output, int indent, [MarshalAs(UnmanagedType.U1)] bool newLine, sbyte* tag)
+    {
+        AppendXmlCloseTag(output, indent, newLine, tag);
+    }
+
+    internal static void LoadRawData(apXmlDoc* document)
+    {
+        Parse(document);
+    }
+
+    /// <summary>Reads a server from its tags: LIMIT, HOST, PORT, DIR, LOGIN, XFER (the timing means).</summary>
+    internal static void ResetDefaults(apServer* server, sbyte* xmlTags)
+    {
+        string[] tags = { "LIMIT", "HOST", "PORT", "DIR", "LOGIN", "XFER" };
+        foreach (string tag in tags)
+        {
+            sbyte* name = NativeText(tag);
+            sbyte* value = GetTagValueFromBuffer(xmlTags, name);
+            free(name);
+            if (value == null)
+            {
+                continue;
+            }
+            switch (tag)
+            {
+                case "LIMIT": *(int*)((byte*)server + 12) = atoi(value); break;
+                case "HOST": SetHostName(server, value); break;
+                case "PORT": *(int*)((byte*)server + 20) = atoi(value); break;
+                case "DIR": SetRootDirectory(server, value); break;
+                case "LOGIN": *(int*)((byte*)server + 28) = atoi(value); break;
+                default: *(int*)((byte*)server + 32) = atoi(value); break;
+            }
+            free(value);
+        }
+    }
+
+    /// <summary>A new list of the manager's servers (list at offset 12) whose host name is name.</summary>
+    internal static apArrayList* GetServerList(apServerManager* manager, sbyte* name)
+    {
+        apArrayList* found = (apArrayList*)@new(28u);
+        for (int offset = 0; offset < 28; offset += 4)
+        {
+            *(int*)((byte*)found + offset) = 0;
+        }
+        apArrayList* servers = (apArrayList*)*(int*)((byte*)manager + 12);
+        int count = servers == null ? 0 : *(int*)((byte*)servers + 12);
+        _arraypart* part = servers == null ? null : (_arraypart*)*(int*)((byte*)servers + 24);
+        for (int index = 0; index < count && part != null; index++, part = (_arraypart*)*(int*)((byte*)part + 4))
+        {
+            apServer* server = (apServer*)*(int*)part;
+            apString* host = GetHostName(server);
+            if (name != null && host != null && CompareTo(host, name) == 0)
+            {
+                _arraypart* node = (_arraypart*)malloc(8u);
+                *(int*)node = (int)server;
+                *(int*)((byte*)node + 4) = *(int*)((byte*)found + 24);
+                *(int*)((byte*)found + 24) = (int)node;
+                *(int*)((byte*)found + 12) = *(int*)((byte*)found + 12) + 1;
+            }
+        }
+        return found;
+    }
+
+    /// <summary>
+    /// A DAISY (SMIL) audio clip element for file from start for duration seconds, appended to
+    /// target, or as a new string where target is null.
+    /// </summary>
+    internal static apString* DaisyAudioSegmentTag(apString* target, sbyte* file, double start, double duration)
+    {
+        if (file == null)
+        {
+            return target;
+        }
+        if (target == null)
+        {
+            target = ConstructString((apString*)@new(40u), null);
+        }
+        var culture = System.Globalization.CultureInfo.InvariantCulture;
+        sbyte* text = NativeText("<audio src=\"" + ManagedText(file) + "\" clipBegin=\"npt=" + start.ToString("0.000", culture)
+            + "s\" clipEnd=\"npt=" + (start + duration).ToString("0.000", culture) + "s\" />");
+        Append(target, text);
+        free(text);
+        return target;
+    }
+}
