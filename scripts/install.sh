@@ -13,7 +13,7 @@ case "$(uname -m)" in
 esac
 
 need=0
-for c in mono xvfb-run gcc dotnet; do command -v "$c" >/dev/null || need=1; done
+for c in mono xvfb-run gcc; do command -v "$c" >/dev/null || need=1; done
 dpkg --print-foreign-architectures | grep -qx "$arch" || need=1
 dpkg -s "libcairo2:$arch" >/dev/null 2>&1 || need=1
 [ -x "$out/usr/bin/mono-sgen" ] || need=1
@@ -23,8 +23,8 @@ export DEBIAN_FRONTEND=noninteractive
 dpkg --add-architecture "$arch"
 apt-get update -qq
 apt-get install -y -qq --no-install-recommends \
-  mono-runtime libmono-system-windows-forms4.0-cil libmono-microsoft-visualc10.0-cil \
-  libmono-system-xml4.0-cil ca-certificates-mono xvfb xauth x11-utils xdotool imagemagick sox >/dev/null
+  mono-devel libmono-system-windows-forms4.0-cil libmono-microsoft-visualc10.0-cil \
+  ca-certificates-mono xvfb xauth x11-utils xdotool imagemagick sox >/dev/null
 if [ "$arch" = i386 ]; then gccpkg=gcc-multilib; else gccpkg=gcc-arm-linux-gnueabihf; fi
 apt-get install -y -qq --no-install-recommends $gccpkg \
   libc6:$arch libgcc-s1:$arch libglib2.0-0:$arch libcairo2:$arch libpango-1.0-0:$arch \
@@ -32,7 +32,7 @@ apt-get install -y -qq --no-install-recommends $gccpkg \
   libpng16-16:$arch libx11-6:$arch libfontconfig1:$arch libharfbuzz0b:$arch \
   libgssapi-krb5-2:$arch libstdc++6:$arch zlib1g:$arch >/dev/null
 
-mkdir -p "$out" && tmp=$(mktemp -d)
+mkdir -p "$out" && tmp=$(mktemp -d) && chmod 755 "$tmp"
 (cd "$tmp" && apt-get download -qq "mono-runtime-sgen:$arch" "mono-runtime-common:$arch" "libgdiplus:$arch")
 for deb in "$tmp"/*.deb; do dpkg -x "$deb" "$out"; done
 rm -rf "$tmp"

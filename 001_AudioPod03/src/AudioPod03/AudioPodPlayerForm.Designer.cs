@@ -954,7 +954,7 @@ namespace AudioPod03
             this.BookCoverPictureBox.BackgroundImage = this.SplashScreen.BackgroundImage;
             this.BookCoverPictureBox.Refresh();
             Bitmap bitmap;
-            apString* fileName = Module1.GetCoverArtFileName(this.fileManager, book);
+            apString* fileName = Module1.GetDisplayText(this.fileManager, book);
             if (fileName != null)
             {
                 try
@@ -2157,7 +2157,7 @@ namespace AudioPod03
                 apProfile* currentBook = this.CurrentBook;
                 apFileManager* manager = this.fileManager;
                 apIllustration* illustration = Module1.FindIllustrationAt(currentBook, *(double*)((IntPtr)currentBook + 120));
-                apString* fileName = Module1.GetIllustrationText(manager, currentBook, illustration);
+                apString* fileName = Module1.lau(manager, currentBook, illustration);
                 if (fileName != null)
                 {
                     NativeStringData* item = (NativeStringData*)((IntPtr)fileName + 12);

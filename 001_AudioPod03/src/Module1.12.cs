@@ -1,0 +1,344 @@
+/*
+ * The player's native members that only its forms call: the library manager, the bookmark file,
+ * the library-card test, the drag object, the launches of the browser and the community page,
+ * and the ebook helpers of the reader.
+ *
+ * Bookmarks.xml in the workspace:
+ *   <BOOKMARKS><NAME>..</NAME><DESCRIPTION>..</DESCRIPTION>
+ *     <BOOKMARK><NOLOT>..</NOLOT><AUDIO>seconds</AUDIO><EBOOK>seconds</EBOOK><TITLE>..</TITLE><SNIPPET>..</SNIPPET></BOOKMARK> ...
+ *   </BOOKMARKS>
+ */
+using System;
+using System.Globalization;
+using System.Runtime.InteropServices;
+
+internal unsafe partial class Module1
+{
+    // ---- The library manager --------------------------------------------------------------------
+
+    /// <summary>
+    /// A new file manager for the settings: properties at +12, an event at +28 for its worker,
+    /// and an FTP manager at +32 set to the first of the servers, fetching into Books/ of the
+    /// workspace.
+    /// </summary>
+    internal static apFileManager* CreateLibraryAccessManager(apProperties* properties, apServerManager* servers)
+    {
+        apFileManager* manager = (apFileManager*)@new(36u);
+        for (int offset = 0; offset < 36; offset += 4)
+        {
+            *(int*)((nint)manager + offset) = 0;
+        }
+        *(int*)((nint)manager + 12) = (int)properties;
+        *(int*)((nint)manager + 20) = -1;
+        *(int*)((nint)manager + 28) = (int)CreateEventA(null, 0, 0, null);
+        apFtpManager* ftp = (apFtpManager*)@new(52u);
+        for (int offset = 0; offset < 52; offset += 4)
+        {
+            *(int*)((nint)ftp + offset) = 0;
+        }
+        apArrayList* list = servers == null ? null : (apArrayList*)*(int*)((nint)servers + 12);
+        *(int*)((nint)ftp + 12) = list == null ? 0 : (int)GetArrayItem(list, 0);
+        *(int*)((nint)ftp + 16) = (int)NativeText(System.IO.Path.Combine(WorkspaceFolder(manager), "Books"));
+        *(int*)((nint)ftp + 28) = 30;
+        *(int*)((nint)ftp + 48) = 1;
+        *(int*)((nint)manager + 32) = (int)ftp;
+        *(byte*)((nint)manager + 16) = 1;
+        return manager;
+    }
+
+    /// <summary>Frees the manager, its event and its FTP manager; returns null for the caller's field.</summary>
+    internal static apFileManager* DeleteLibraryAccessManager(apFileManager* manager)
+    {
+        if (manager != null)
+        {
+            apFtpManager* ftp = (apFtpManager*)*(int*)((nint)manager + 32);
+            if (ftp != null)
+            {
+                free((void*)*(int*)((nint)ftp + 16));
+                delete(ftp);
+            }
+            void* signal = (void*)*(int*)((nint)manager + 28);
+            if (signal != null)
+            {
+                CloseHandle(signal);
+            }
+            delete(manager);
+        }
+        return null;
+    }
+
+    /// <summary>The path of the update file at url, fetched into Updates/ of the workspace; null when it can't be had.</summary>
+    internal static apString* GetUpdateFile(apFileManager* manager, sbyte* url)
+    {
+        throw new NotImplementedException("downloads come with their own issue");
+    }
+
+    // ---- Bookmarks ------------------------------------------------------------------------------
+
+    internal static string BookmarkFileName(apFileManager* manager)
+    {
+        return System.IO.Path.Combine(WorkspaceFolder(manager), "Bookmarks.xml");
+    }
+
+    private static string Escape(string text)
+    {
+        return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+    }
+
+    private static string Unescape(string text)
+    {
+        return text == null ? null : text.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&amp;", "&");
+    }
+
+    private static string TextOf(apString* text)
+    {
+        return text == null ? "" : ManagedText(GetCString(text));
+    }
+
+    /// <summary>
+    /// Reads Bookmarks.xml of the workspace into a new set, the first bookmark of the file at
+    /// index 0; a missing or malformed file gives an empty set.
+    /// </summary>
+    internal static apBookmarkSet* LoadBookmarks(apFileManager* manager)
+    {
+        apBookmarkSet* set = (apBookmarkSet*)@new(40u);
+        for (int offset = 0; offset < 40; offset += 4)
+        {
+            *(int*)((nint)set + offset) = 0;
+        }
+        sbyte* path = NativeText(BookmarkFileName(manager));
+        sbyte* buffer = ImportFileAsBuffer(path);
+        free(path);
+        if (buffer == null)
+        {
+            return set;
+        }
+        apString* raw = NewString(buffer);
+        free(buffer);
+        apXmlDoc* document = (apXmlDoc*)@new(28u);
+        for (int offset = 0; offset < 28; offset += 4)
+        {
+            *(int*)((nint)document + offset) = 0;
+        }
+        LoadRawData(document, raw);
+        apXmlNode* root = GetRootNode(document);
+        if (root != null && TextOf(GetNodeName(root)) == "BOOKMARKS")
+        {
+            string name = Unescape(ChildText(root, "NAME"));
+            string description = Unescape(ChildText(root, "DESCRIPTION"));
+            if (name != null)
+            {
+                *(int*)((nint)set + 28) = (int)NewString(name);
+            }
+            if (description != null)
+            {
+                *(int*)((nint)set + 32) = (int)NewString(description);
+            }
+            apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
+            for (int index = (children == null ? 0 : *(int*)((nint)children + 12)) - 1; index >= 0; index--)
+            {
+                apXmlNode* child = GetChildNode(root, index);
+                string nolot = ChildText(child, "NOLOT");
+                if (TextOf(GetNodeName(child)) != "BOOKMARK" || string.IsNullOrEmpty(nolot))
+                {
+                    continue;
+                }
+                apBookmark* bookmark = (apBookmark*)@new(44u);
+                for (int offset = 0; offset < 44; offset += 4)
+                {
+                    *(int*)((nint)bookmark + offset) = 0;
+                }
+                *(double*)((nint)bookmark + 16) = ChildTime(child, "AUDIO");
+                *(double*)((nint)bookmark + 24) = ChildTime(child, "EBOOK");
+                *(int*)((nint)bookmark + 32) = (int)NewString(Unescape(nolot));
+                *(int*)((nint)bookmark + 36) = (int)NewString(Unescape(ChildText(child, "TITLE") ?? ""));
+                *(int*)((nint)bookmark + 40) = (int)NewString(Unescape(ChildText(child, "SNIPPET") ?? ""));
+                AppendArrayItem((apArrayList*)set, (apObject*)bookmark);
+            }
+        }
+        DestroyXmlNodeTree(document);
+        delete(document);
+        DestroyString(raw);
+        delete(raw);
+        return set;
+    }
+
+    /// <summary>Writes the set to Bookmarks.xml of the workspace and clears its modified flag.</summary>
+    internal static void SaveBookmarks(apFileManager* manager, apBookmarkSet* bookmarks)
+    {
+        if (bookmarks == null)
+        {
+            return;
+        }
+        var text = new System.Text.StringBuilder("<BOOKMARKS>\n");
+        text.Append("<NAME>").Append(Escape(TextOf(GetName(bookmarks)))).Append("</NAME>\n");
+        text.Append("<DESCRIPTION>").Append(Escape(TextOf(GetDescription(bookmarks)))).Append("</DESCRIPTION>\n");
+        int count = *(int*)((nint)bookmarks + 12);
+        for (int index = 0; index < count; index++)
+        {
+            apBookmark* bookmark = (apBookmark*)GetArrayItem((apArrayList*)bookmarks, index);
+            text.Append("<BOOKMARK><NOLOT>").Append(Escape(TextOf(GetBookmarkLabel(bookmark)))).Append("</NOLOT>")
+                .Append("<AUDIO>").Append(GetBookmarkTimeA(bookmark).ToString("0.000", CultureInfo.InvariantCulture)).Append("</AUDIO>")
+                .Append("<EBOOK>").Append(GetBookmarkTimeB(bookmark).ToString("0.000", CultureInfo.InvariantCulture)).Append("</EBOOK>")
+                .Append("<TITLE>").Append(Escape(TextOf(GetTitleText(bookmark)))).Append("</TITLE>")
+                .Append("<SNIPPET>").Append(Escape(TextOf(GetSnippet(bookmark)))).Append("</SNIPPET></BOOKMARK>\n");
+        }
+        text.Append("</BOOKMARKS>\n");
+        System.IO.Directory.CreateDirectory(WorkspaceFolder(manager));
+        sbyte* path = NativeText(BookmarkFileName(manager));
+        sbyte* buffer = NativeText(text.ToString());
+        if (WriteBufferToFile(path, buffer))
+        {
+            ClearModifiedFlag(bookmarks);
+        }
+        free(buffer);
+        free(path);
+    }
+
+    // ---- Settings, launches ---------------------------------------------------------------------
+
+    /// <summary>True while no library card is held (the LibraryCard setting is empty).</summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool GuestID(apProperties* properties)
+    {
+        return properties == null || string.IsNullOrEmpty(PropertyText(properties, "LibraryCard"));
+    }
+
+    /// <summary>Opens url with the system's opener.</summary>
+    internal static void LaunchBrowser(sbyte* url)
+    {
+        if (url != null && *url != 0)
+        {
+            sbyte* verb = NativeText("open");
+            ShellExecuteA(null, verb, url, null, null, 1);
+            free(verb);
+        }
+    }
+
+    /// <summary>Opens the community page that the SocialSpace setting names.</summary>
+    internal static void LaunchSocialSpace(apProperties* properties)
+    {
+        string address = properties == null ? null : PropertyText(properties, "SocialSpace");
+        if (!string.IsNullOrEmpty(address))
+        {
+            sbyte* url = NativeText(address);
+            LaunchBrowser(url);
+            free(url);
+        }
+    }
+
+    // ---- The drag object ------------------------------------------------------------------------
+
+    /// <summary>A drag object in mem for the book at position: its number, the time and its title as tagline.</summary>
+    internal static apDragObject* ConstructDragObject(apDragObject* mem, apProfile* book, double position)
+    {
+        *(int*)mem = 0;
+        *(int*)((nint)mem + 4) = 0;
+        *(int*)((nint)mem + 8) = 0;
+        ResetDragState(mem);
+        if (book != null)
+        {
+            SetDragSlot(mem, ParseNumber(book));
+            SetDragTimecode(mem, position);
+            apString* title = GetTitle(book);
+            if (title != null)
+            {
+                SetDragTagline(mem, GetCString(title));
+            }
+        }
+        return mem;
+    }
+
+    /// <summary>Frees the tagline and context line; the object too where bit 0 of flags is set.</summary>
+    internal static void* DeleteDragObject(apDragObject* c, uint flags)
+    {
+        for (int offset = 24; offset <= 28; offset += 4)
+        {
+            sbyte* line = (sbyte*)*(int*)((nint)c + offset);
+            if (line != null)
+            {
+                free(line);
+            }
+            *(int*)((nint)c + offset) = 0;
+        }
+        if ((flags & 1u) != 0u)
+        {
+            delete(c);
+        }
+        return c;
+    }
+
+    /// <summary>The text that carries the drag object out: its drag tags and, where set, a TITLE tag.</summary>
+    internal static apString* CreateExternalDragBuffer(apDragObject* c)
+    {
+        sbyte* nolot = NativeText(GetDragSlot(c).ToString(CultureInfo.InvariantCulture));
+        apString* buffer = CreateDragTags(nolot, 0, 0, GetDragTimecode(c));
+        free(nolot);
+        sbyte* tagline = GetDragTagline(c);
+        if (tagline != null)
+        {
+            sbyte* tag = NativeText("TITLE");
+            apString* title = CreateXMLTag(tag, tagline);
+            free(tag);
+            Append(buffer, title);
+            DestroyString(title);
+            delete(title);
+        }
+        return buffer;
+    }
+
+    /// <summary>The drag file for the object: Drag/NOLOT.apd in the workspace.</summary>
+    internal static apString* CreateDragFileName(apProperties* properties, apDragObject* c)
+    {
+        string workspace = properties == null ? null : PropertyText(properties, "Workspace");
+        string folder = System.IO.Path.Combine(string.IsNullOrEmpty(workspace) ? DefaultWorkspace() : workspace, "Drag");
+        System.IO.Directory.CreateDirectory(folder);
+        return NewString(System.IO.Path.Combine(folder, GetDragSlot(c).ToString(CultureInfo.InvariantCulture) + ".apd"));
+    }
+
+    // ---- Ebook helpers of the reader ------------------------------------------------------------
+
+    /// <summary>The path of chapter number (from 0) of the book's text: chapterN.txt, N from 1.</summary>
+    internal static apString* cGetFileName(apFileManager* manager, apProfile* book, int chapter)
+    {
+        return book == null ? null : BookFile(manager, book, "chapter" + (chapter + 1).ToString(CultureInfo.InvariantCulture) + ".txt");
+    }
+
+    internal static apEbookChapter* iGetCurrentChapter(apEbook* c)
+    {
+        return iGetChapter(c, GetCurrentChapterIndex(c));
+    }
+
+    /// <summary>Empties the paragraph's line list (offset 72), making it where there is none.</summary>
+    internal static void iInitializeParagraph(apEbookPara* para)
+    {
+        apArrayList* lines = (apArrayList*)*(int*)((nint)para + 72);
+        if (lines == null)
+        {
+            lines = (apArrayList*)@new(28u);
+            for (int offset = 0; offset < 28; offset += 4)
+            {
+                *(int*)((nint)lines + offset) = 0;
+            }
+            *(int*)((nint)para + 72) = (int)lines;
+        }
+        while (0 < *(int*)((nint)lines + 12))
+        {
+            apString* line = (apString*)GetArrayItem(lines, 0);
+            RemoveAt(lines, 0);
+            DestroyString(line);
+            delete(line);
+        }
+        jjq(para);
+    }
+
+    internal static void cGenerateParagraphs(apEbook* ebook, sbyte* text, apProfile* book)
+    {
+        throw new NotImplementedException("the eBook reader comes with its own issue");
+    }
+
+    internal static int iFindLineForTimeOffset(apEbookChapter* chapter, double offset)
+    {
+        throw new NotImplementedException("the eBook reader comes with its own issue");
+    }
+}
