@@ -266,11 +266,7 @@ internal unsafe partial class Module1
     /// <summary>A new list of the manager's servers (list at offset 12) whose host name is name.</summary>
     internal static apArrayList* FindServersByName(apServerManager* manager, sbyte* name)
     {
-        apArrayList* found = (apArrayList*)@new(28u);
-        for (int offset = 0; offset < 28; offset += 4)
-        {
-            *(int*)((nint)found + offset) = 0;
-        }
+        apArrayList* found = (apArrayList*)NewZeroed(28u);
         apArrayList* servers = (apArrayList*)*(int*)((nint)manager + 12);
         if (servers != null && name != null)
         {
@@ -576,31 +572,16 @@ internal unsafe partial class Module1
     /// </summary>
     internal static apIndex* lal(apFileManager* manager, sbyte* nolot)
     {
-        string path = System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(nolot).Trim(), "index.xml");
-        sbyte* file = NativeText(path);
-        sbyte* buffer = ImportFileAsBuffer(file);
-        free(file);
-        if (buffer == null)
+        apXmlDoc* document = LoadXmlFile(System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(nolot).Trim(), "index.xml"));
+        if (document == null)
         {
             return null;
         }
-        apString* raw = NewString(buffer);
-        free(buffer);
-        apXmlDoc* document = (apXmlDoc*)@new(28u);
-        for (int offset = 0; offset < 28; offset += 4)
-        {
-            *(int*)((nint)document + offset) = 0;
-        }
-        LoadRawData(document, raw);
         apXmlNode* root = GetRootNode(document);
         apIndex* index = null;
         if (root != null)
         {
-            index = (apIndex*)@new(48u);
-            for (int offset = 0; offset < 48; offset += 4)
-            {
-                *(int*)((nint)index + offset) = 0;
-            }
+            index = (apIndex*)NewZeroed(48u);
             *(int*)((nint)index + 40) = (int)NewString(nolot);
             apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
             for (int position = (children == null ? 0 : *(int*)((nint)children + 12)) - 1; position >= 0; position--)
@@ -616,10 +597,7 @@ internal unsafe partial class Module1
                 AppendArrayItem((apArrayList*)index, (apObject*)entry);
             }
         }
-        DestroyXmlNodeTree(document);
-        delete(document);
-        DestroyString(raw);
-        delete(raw);
+        FreeXmlFile(document);
         return index;
     }
 

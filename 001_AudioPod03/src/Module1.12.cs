@@ -23,19 +23,11 @@ internal unsafe partial class Module1
     /// </summary>
     internal static apFileManager* CreateLibraryAccessManager(apProperties* properties, apServerManager* servers)
     {
-        apFileManager* manager = (apFileManager*)@new(36u);
-        for (int offset = 0; offset < 36; offset += 4)
-        {
-            *(int*)((nint)manager + offset) = 0;
-        }
+        apFileManager* manager = (apFileManager*)NewZeroed(36u);
         *(int*)((nint)manager + 12) = (int)properties;
         *(int*)((nint)manager + 20) = -1;
         *(int*)((nint)manager + 28) = (int)CreateEventA(null, 0, 0, null);
-        apFtpManager* ftp = (apFtpManager*)@new(52u);
-        for (int offset = 0; offset < 52; offset += 4)
-        {
-            *(int*)((nint)ftp + offset) = 0;
-        }
+        apFtpManager* ftp = (apFtpManager*)NewZeroed(52u);
         apArrayList* list = servers == null ? null : (apArrayList*)*(int*)((nint)servers + 12);
         *(int*)((nint)ftp + 12) = list == null ? 0 : (int)GetArrayItem(list, 0);
         *(int*)((nint)ftp + 16) = (int)NativeText(System.IO.Path.Combine(WorkspaceFolder(manager), "Books"));
@@ -101,26 +93,12 @@ internal unsafe partial class Module1
     /// </summary>
     internal static apBookmarkSet* LoadBookmarks(apFileManager* manager)
     {
-        apBookmarkSet* set = (apBookmarkSet*)@new(40u);
-        for (int offset = 0; offset < 40; offset += 4)
-        {
-            *(int*)((nint)set + offset) = 0;
-        }
-        sbyte* path = NativeText(BookmarkFileName(manager));
-        sbyte* buffer = ImportFileAsBuffer(path);
-        free(path);
-        if (buffer == null)
+        apBookmarkSet* set = (apBookmarkSet*)NewZeroed(40u);
+        apXmlDoc* document = LoadXmlFile(BookmarkFileName(manager));
+        if (document == null)
         {
             return set;
         }
-        apString* raw = NewString(buffer);
-        free(buffer);
-        apXmlDoc* document = (apXmlDoc*)@new(28u);
-        for (int offset = 0; offset < 28; offset += 4)
-        {
-            *(int*)((nint)document + offset) = 0;
-        }
-        LoadRawData(document, raw);
         apXmlNode* root = GetRootNode(document);
         if (root != null && TextOf(GetNodeName(root)) == "BOOKMARKS")
         {
@@ -143,11 +121,7 @@ internal unsafe partial class Module1
                 {
                     continue;
                 }
-                apBookmark* bookmark = (apBookmark*)@new(44u);
-                for (int offset = 0; offset < 44; offset += 4)
-                {
-                    *(int*)((nint)bookmark + offset) = 0;
-                }
+                apBookmark* bookmark = (apBookmark*)NewZeroed(44u);
                 *(double*)((nint)bookmark + 16) = ChildTime(child, "AUDIO");
                 *(double*)((nint)bookmark + 24) = ChildTime(child, "EBOOK");
                 *(int*)((nint)bookmark + 32) = (int)NewString(Unescape(nolot));
@@ -156,10 +130,7 @@ internal unsafe partial class Module1
                 AppendArrayItem((apArrayList*)set, (apObject*)bookmark);
             }
         }
-        DestroyXmlNodeTree(document);
-        delete(document);
-        DestroyString(raw);
-        delete(raw);
+        FreeXmlFile(document);
         return set;
     }
 
@@ -315,11 +286,7 @@ internal unsafe partial class Module1
         apArrayList* lines = (apArrayList*)*(int*)((nint)para + 72);
         if (lines == null)
         {
-            lines = (apArrayList*)@new(28u);
-            for (int offset = 0; offset < 28; offset += 4)
-            {
-                *(int*)((nint)lines + offset) = 0;
-            }
+            lines = (apArrayList*)NewZeroed(28u);
             *(int*)((nint)para + 72) = (int)lines;
         }
         while (0 < *(int*)((nint)lines + 12))

@@ -1619,5 +1619,6 @@ internal partial class Module1
 
     internal static unsafe void SetNetConnectionHandle(apNetConnection* c, int socket)
     {
+        ((int*)((IntPtr)c + 12))[0] = socket;
     }
 }

@@ -432,12 +432,48 @@ internal unsafe partial class Module1
     /// <summary>A new, empty 28-byte list record (apArrayList, apXmlArgList).</summary>
     private static apArrayList* NewList()
     {
-        apArrayList* list = (apArrayList*)@new(28u);
-        for (int offset = 0; offset < 28; offset += 4)
+        return (apArrayList*)NewZeroed(28u);
+    }
+
+    /// <summary>size bytes from @new, all zero (size a multiple of 4).</summary>
+    internal static void* NewZeroed(uint size)
+    {
+        int* memory = (int*)@new(size);
+        for (uint index = 0u; index < size / 4u; index++)
         {
-            *(int*)((byte*)list + offset) = 0;
+            memory[index] = 0;
         }
-        return list;
+        return memory;
+    }
+
+    /// <summary>Parses the XML file at path into a new document (its text at +12, its root at +24);
+    /// null when the file can't be read. FreeXmlFile frees it.</summary>
+    internal static apXmlDoc* LoadXmlFile(string path)
+    {
+        sbyte* file = NativeText(path);
+        sbyte* buffer = ImportFileAsBuffer(file);
+        free(file);
+        if (buffer == null)
+        {
+            return null;
+        }
+        apString* raw = NewStringFrom(buffer);
+        free(buffer);
+        apXmlDoc* document = (apXmlDoc*)NewZeroed(28u);
+        LoadRawData(document, raw);
+        return document;
+    }
+
+    /// <summary>Frees a document of LoadXmlFile: its nodes, its text and itself.</summary>
+    internal static void FreeXmlFile(apXmlDoc* document)
+    {
+        apXmlNode* root = GetRootNode(document);
+        if (root != null)
+        {
+            DestroyXmlNode(root);
+        }
+        DeleteOwnedString(*(int*)((byte*)document + 12));
+        delete(document);
     }
 
     private static bool IsXmlSpace(sbyte c)
@@ -517,11 +553,7 @@ internal unsafe partial class Module1
         {
             return null;
         }
-        apXmlNode* node = (apXmlNode*)@new(28u);
-        for (int offset = 0; offset < 28; offset += 4)
-        {
-            *(int*)((byte*)node + offset) = 0;
-        }
+        apXmlNode* node = (apXmlNode*)NewZeroed(28u);
         *(int*)((byte*)node + 12) = (int)NewStringFrom(name, (int)(p - name));
         apArrayList* args = NewList();
         *(int*)((byte*)node + 16) = (int)args;
@@ -1069,31 +1101,16 @@ internal unsafe partial class Module1
         {
             return null;
         }
-        string path = System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(name).Trim(), "Profile.xml");
-        sbyte* file = NativeText(path);
-        sbyte* buffer = ImportFileAsBuffer(file);
-        free(file);
-        if (buffer == null)
+        apXmlDoc* document = LoadXmlFile(System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(name).Trim(), "Profile.xml"));
+        if (document == null)
         {
             return null;
         }
-        apString* raw = NewStringFrom(buffer);
-        free(buffer);
-        apXmlDoc* document = (apXmlDoc*)@new(28u);
-        for (int offset = 0; offset < 28; offset += 4)
-        {
-            *(int*)((nint)document + offset) = 0;
-        }
-        LoadRawData(document, raw);
         apXmlNode* root = GetRootNode(document);
         apProfile* profile = null;
         if (root != null && ChildText(root, "NOLOT") != null)
         {
-            profile = (apProfile*)@new(140u);
-            for (int offset = 0; offset < 140; offset += 4)
-            {
-                *(int*)((nint)profile + offset) = 0;
-            }
+            profile = (apProfile*)NewZeroed(140u);
             string[] tags = { "NOLOT", "TAG", "REMARK", "AUTHOR", "CAPTION", "NOTE", "LOCATION", "GENRE", "SUMMARY", "SUBTITLE", "TITLE" };
             for (int field = 0; field < tags.Length; field++)
             {
@@ -1105,15 +1122,9 @@ internal unsafe partial class Module1
             {
                 *(int*)((nint)profile + 100) = (int)NewStringFrom(comment);
             }
-            apArrayList* parts = (apArrayList*)@new(28u);
-            apArrayList* illustrations = (apArrayList*)@new(28u);
-            apArrayList* notes = (apArrayList*)@new(28u);
-            for (int offset = 0; offset < 28; offset += 4)
-            {
-                *(int*)((nint)parts + offset) = 0;
-                *(int*)((nint)illustrations + offset) = 0;
-                *(int*)((nint)notes + offset) = 0;
-            }
+            apArrayList* parts = NewList();
+            apArrayList* illustrations = NewList();
+            apArrayList* notes = NewList();
             *(int*)((nint)profile + 88) = (int)parts;
             *(int*)((nint)profile + 92) = (int)notes;
             *(int*)((nint)profile + 96) = (int)illustrations;
@@ -1129,11 +1140,7 @@ internal unsafe partial class Module1
                 double duration = ChildTime(child, "DURATION");
                 if (tag == "PART")
                 {
-                    apAudioPart* part = (apAudioPart*)@new(40u);
-                    for (int offset = 0; offset < 40; offset += 4)
-                    {
-                        *(int*)((nint)part + offset) = 0;
-                    }
+                    apAudioPart* part = (apAudioPart*)NewZeroed(40u);
                     *(int*)((nint)part + 12) = (int)NewStringFrom(ChildText(child, "SOURCE") ?? "");
                     *(double*)((nint)part + 32) = start;
                     *(double*)((nint)part + 16) = start + duration;
@@ -1143,11 +1150,7 @@ internal unsafe partial class Module1
                 }
                 else if (tag == "ILLUSTRATION")
                 {
-                    apIllustration* illustration = (apIllustration*)@new(48u);
-                    for (int offset = 0; offset < 48; offset += 4)
-                    {
-                        *(int*)((nint)illustration + offset) = 0;
-                    }
+                    apIllustration* illustration = (apIllustration*)NewZeroed(48u);
                     *(int*)((nint)illustration + 12) = atoi((sbyte*)GetCString((apString*)*(int*)((nint)profile + 12)));
                     *(double*)((nint)illustration + 24) = start;
                     *(double*)((nint)illustration + 32) = start + duration;
@@ -1164,21 +1167,8 @@ internal unsafe partial class Module1
             *(double*)((nint)profile + 56) = end;
             *(double*)((nint)profile + 128) = end;
         }
-        DestroyXmlNodeTree(document);
-        delete(document);
-        DestroyString(raw);
-        delete(raw);
+        FreeXmlFile(document);
         return profile;
-    }
-
-    private static void DestroyXmlNodeTree(apXmlDoc* document)
-    {
-        apXmlNode* root = GetRootNode(document);
-        if (root != null)
-        {
-            DestroyXmlNode(root);
-        }
-        *(int*)((nint)document + 24) = 0;
     }
 
 }

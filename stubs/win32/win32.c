@@ -6,6 +6,7 @@
  * What differs from glibc is written below; see shared/gaps/native-imports.md.
  */
 #define _GNU_SOURCE
+#define _FILE_OFFSET_BITS 64
 #include <errno.h>
 #include <fcntl.h>
 #include <locale.h>
@@ -93,6 +94,42 @@ EXPORT int memmove_s(void *d, size_t size, const void *s, size_t count)
     if (count > size) return ERANGE;
     memmove(d, s, count);
     return 0;
+}
+
+/* ---- MSVC FILE: fopen hands out a 32-byte record in MSVC's _iobuf layout (+0 _ptr, +4 _cnt,
+ * +8 _base, ...) whose count stays 0, so code that reads those fields in place (the filebuf's
+ * AttachFile) always falls through to the calls below; each one unwraps the glibc FILE behind it.
+ * They are mapped by entry (ms_NAME) so that this library's own stdio calls reach glibc. */
+typedef struct msfile { char *ptr; int cnt; char *base; int flag, file, charbuf, bufsiz; char *tmpfname; FILE *real; } msfile;
+#define REAL(f) (((msfile *)(f))->real)
+
+EXPORT msfile *ms_fopen(const char *name, const char *mode)
+{
+    FILE *real = fopen(name, mode);
+    if (!real) return NULL;
+    msfile *f = calloc(1, sizeof *f);
+    f->file = fileno(real);
+    f->real = real;
+    return f;
+}
+EXPORT int ms_fclose(msfile *f) { int r = fclose(REAL(f)); free(f); return r; }
+EXPORT int ms_fgetc(msfile *f) { return fgetc(REAL(f)); }
+EXPORT int ms_fputc(int c, msfile *f) { return fputc(c, REAL(f)); }
+EXPORT int ms_ungetc(int c, msfile *f) { return ungetc(c, REAL(f)); }
+EXPORT size_t ms_fread(void *b, size_t s, size_t n, msfile *f) { return fread(b, s, n, REAL(f)); }
+EXPORT size_t ms_fwrite(const void *b, size_t s, size_t n, msfile *f) { return fwrite(b, s, n, REAL(f)); }
+EXPORT int ms_fseek(msfile *f, long o, int w) { return fseek(REAL(f), o, w); }
+EXPORT long ms_ftell(msfile *f) { return ftell(REAL(f)); }
+EXPORT int ms_fflush(msfile *f) { return fflush(f ? REAL(f) : NULL); }
+EXPORT char *ms_fgets(char *b, int n, msfile *f) { return fgets(b, n, REAL(f)); }
+EXPORT int ms_fputs(const char *s, msfile *f) { return fputs(s, REAL(f)); }
+/* MSVC fpos_t is a 64-bit offset. */
+EXPORT int ms_fgetpos(msfile *f, int64_t *pos) { off_t o = ftello(REAL(f)); if (o < 0) return -1; *pos = o; return 0; }
+EXPORT int ms_fsetpos(msfile *f, const int64_t *pos) { return fseeko(REAL(f), (off_t)*pos, SEEK_SET); }
+/* MSVC modes: _IOFBF 0, _IOLBF 0x40, _IONBF 4. */
+EXPORT int ms_setvbuf(msfile *f, char *b, int mode, size_t n)
+{
+    return setvbuf(REAL(f), b, mode == 4 ? _IONBF : mode == 0x40 ? _IOLBF : _IOFBF, n);
 }
 
 /* ---- KERNEL32: handles, named mutexes, events, critical sections, ticks. */
