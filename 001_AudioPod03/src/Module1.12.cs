@@ -168,6 +168,103 @@ internal unsafe partial class Module1
 
     // ---- Settings, launches ---------------------------------------------------------------------
 
+    /// <summary>
+    /// The settings of AudioPod.ini in folder (one name=value a line, # starts a comment) as a
+    /// new name/value list; a missing file is first written with the defaults.
+    /// </summary>
+    internal static apProperties* LoadSettings(string folder)
+    {
+        string path = System.IO.Path.Combine(folder, "AudioPod.ini");
+        if (!System.IO.File.Exists(path))
+        {
+            System.IO.Directory.CreateDirectory(folder);
+            sbyte* file = NativeText(path);
+            sbyte* defaults = NativeText("Workspace=" + folder + "\nVolume=50\nReadSpeed=1.0\nLibraryCard=\nSocialSpace=\nServerHost=\nServerPort=21\nServerFolder=/\n");
+            WriteBufferToFile(file, defaults);
+            free(defaults);
+            free(file);
+        }
+        apProperties* properties = (apProperties*)NewZeroed(28u);
+        sbyte* name = NativeText(path);
+        sbyte* buffer = ImportFileAsBuffer(name);
+        free(name);
+        foreach (string line in ManagedText(buffer).Split('\n'))
+        {
+            int equals = line.IndexOf('=');
+            if (line.TrimStart().StartsWith("#") || equals <= 0)
+            {
+                continue;
+            }
+            sbyte* key = NativeText(line.Substring(0, equals).Trim());
+            sbyte* value = NativeText(line.Substring(equals + 1).Trim());
+            SetProperty(properties, key, value);
+            free(key);
+            free(value);
+        }
+        if (buffer != null)
+        {
+            free(buffer);
+        }
+        return properties;
+    }
+
+    /// <summary>Frees the settings: each pair's name and value, the pairs, the list.</summary>
+    internal static void DestroyProperties(apProperties* properties)
+    {
+        for (int index = *(int*)((nint)properties + 12) - 1; index >= 0; index--)
+        {
+            apNameValuePair* pair = (apNameValuePair*)GetArrayItem((apArrayList*)properties, index);
+            FreeString((nint)pair + 12);
+            FreeString((nint)pair + 16);
+            delete(pair);
+        }
+        DestroyArrayList((apArrayList*)properties);
+        delete(properties);
+    }
+
+    /// <summary>
+    /// The library servers of the settings (ServerHost, ServerPort, ServerFolder): a manager
+    /// with its server list at +12 and their count at +16; no server where no host is set.
+    /// </summary>
+    internal static apServerManager* CreateServerManager(apProperties* properties)
+    {
+        apServerManager* manager = (apServerManager*)NewZeroed(20u);
+        apArrayList* servers = (apArrayList*)NewZeroed(28u);
+        *(int*)((nint)manager + 12) = (int)servers;
+        string host = PropertyText(properties, "ServerHost");
+        if (!string.IsNullOrEmpty(host))
+        {
+            apServer* server = (apServer*)NewZeroed(48u);
+            ResetServer(server);
+            sbyte* text = NativeText(host);
+            SetDnsName(server, text);
+            free(text);
+            int.TryParse(PropertyText(properties, "ServerPort"), out int port);
+            SetPort(server, port > 0 ? port : 21);
+            text = NativeText(PropertyText(properties, "ServerFolder") ?? "/");
+            SetRootDir(server, text);
+            free(text);
+            AppendArrayItem(servers, (apObject*)server);
+        }
+        *(int*)((nint)manager + 16) = *(int*)((nint)servers + 12);
+        return manager;
+    }
+
+    internal static void DestroyServerManager(apServerManager* manager)
+    {
+        apArrayList* servers = (apArrayList*)*(int*)((nint)manager + 12);
+        for (int index = *(int*)((nint)servers + 12) - 1; index >= 0; index--)
+        {
+            apServer* server = (apServer*)GetArrayItem(servers, index);
+            FreeString((nint)server + 16);
+            FreeString((nint)server + 24);
+            delete(server);
+        }
+        DestroyArrayList(servers);
+        delete(servers);
+        delete(manager);
+    }
+
     /// <summary>True while no library card is held (the LibraryCard setting is empty).</summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GuestID(apProperties* properties)

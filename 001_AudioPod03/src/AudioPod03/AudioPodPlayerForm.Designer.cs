@@ -1497,7 +1497,8 @@ namespace AudioPod03
 
         public unsafe sbyte* GetCommandLineArgument(int num)
         {
-            return null;
+            string[] arguments = Environment.GetCommandLineArgs();
+            return (num >= 0 && num < arguments.Length) ? StringToCharBuffer(arguments[num]) : null;
         }
 
         public unsafe void* MutexCreate(sbyte* mutexName)

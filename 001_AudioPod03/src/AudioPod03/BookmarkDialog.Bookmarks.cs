@@ -7,6 +7,11 @@ namespace AudioPod03
     /// <summary>The bookmark dialog's members that its file calls and no file held.</summary>
     public partial class BookmarkDialog
     {
+        public BookmarkDialog()
+        {
+            InitializeComponent();
+        }
+
         private static Exception Pending()
         {
             return new NotImplementedException("the bookmark dialog comes with its own issue");

@@ -6,6 +6,11 @@ namespace AudioPod03
     /// <summary>The reader's members that its files call and no file held.</summary>
     public unsafe partial class eBookReader
     {
+        public eBookReader()
+        {
+            InitializeComponent();
+        }
+
         private static Exception Pending()
         {
             return new NotImplementedException("the eBook reader comes with its own issue");

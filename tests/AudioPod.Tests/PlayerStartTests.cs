@@ -1,0 +1,44 @@
+extern alias player;
+using System;
+using System.IO;
+using Xunit;
+using M = player::Module1;
+using PlayerForm = player::AudioPod03.AudioPodPlayerForm;
+
+namespace AudioPod.Tests
+{
+    /// <summary>The player's start: its settings, its bookmarks and the single-instance rule.</summary>
+    public unsafe class PlayerStartTests
+    {
+        [Fact]
+        public void StartReadsTheSettingsFileAndOpensAnEmptyBookmarkSetAndASecondStartFindsTheFirst()
+        {
+            string folder = M.DefaultWorkspace();
+            string workspace = Path.Combine(Path.GetTempPath(), "audiopod-start-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "AudioPod.ini"), "# made by the test\nWorkspace=" + workspace + "\nVolume=35\nReadSpeed=1.5\n");
+            using (var first = new PlayerForm())
+            {
+                Assert.Equal(workspace, M.PropertyText(first.properties, "Workspace"));
+                Assert.Equal("35", M.PropertyText(first.properties, "Volume"));
+                Assert.Equal(1.5, first.ReadSpeed());
+                Assert.True(first.ActiveBookmarks != null);
+                Assert.Equal(0, *(int*)((byte*)first.ActiveBookmarks + 12));
+                Assert.True(Directory.Exists(Path.Combine(workspace, "Books")));
+                Assert.True(first.AudioPodInstanceHandle != null);
+                using (var second = new PlayerForm())
+                {
+                    Assert.True(second.AudioPodInstanceHandle == null);
+                    Assert.True(second.properties == null);
+                }
+            }
+            // Once the first has ended, a new start holds the instance again.
+            using (var again = new PlayerForm())
+            {
+                Assert.True(again.AudioPodInstanceHandle != null);
+            }
+            File.Delete(Path.Combine(folder, "AudioPod.ini"));
+            Directory.Delete(workspace, true);
+        }
+    }
+}
