@@ -15,7 +15,7 @@ namespace AudioPod03
         /// Builds the window, then the player's own state: the settings of AudioPod.ini in the
         /// default workspace (~/AudioPod, written on first start), the library servers and
         /// managers, the bookmarks, the watchers on the workspace, the background worker and the
-        /// volume; with no bookmark the splash shows. A second start finds the first one's mutex
+        /// volume; with no bookmark the cover shows the splash. A second start finds the first one's mutex
         /// and closes at once.
         /// </summary>
         public unsafe AudioPodPlayerForm()
@@ -50,8 +50,11 @@ namespace AudioPod03
             int volume;
             this.SetVolumeSlider(int.TryParse(Module1.PropertyText(this.properties, "Volume"), out volume) ? volume : 50);
             this.ReadPreference();
-            this.SplashScreen.Visible = *(int*)((IntPtr)this.ActiveBookmarks + 12) == 0;
-            if (!this.SplashScreen.Visible)
+            if (*(int*)((IntPtr)this.ActiveBookmarks + 12) == 0)
+            {
+                this.LoadCoverArt(null);
+            }
+            else
             {
                 this.LoadBookFromBookmark(0);
             }
