@@ -1,6 +1,7 @@
 /*
  * The FTP transfer of the library manager over Winsock: a passive-mode RETR of one file from the
- * manager's server into its local folder, with the server's login and transfer timing kept.
+ * manager's server (root/dir/file) into its local folder (dir/file), with the server's login and
+ * transfer timing kept.
  *
  * apFtpManager (52 bytes): +12 apServer*, +16 local folder (malloc'd C string), +20 the control
  * socket while a transfer runs (0 when idle), +24 status, +28 timeout in seconds, +32 fraction
@@ -178,7 +179,7 @@ internal unsafe partial class Module1
             result = code;
             if (code == 150 || code == 125)
             {
-                result = ReceiveFile(c, data, ManagedText(fileName), size);
+                result = ReceiveFile(c, data, System.IO.Path.Combine(sub, ManagedText(fileName)), size);
                 if (((int*)((IntPtr)c + 44))[0] != 0)
                 {
                     ((int*)((IntPtr)c + 44))[0] = 0;
@@ -210,7 +211,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    /// <summary>Writes what the data socket sends into the local folder; 0 once all has come.</summary>
+    /// <summary>Writes what the data socket sends to fileName under the local folder; 0 once all has come.</summary>
     private static int ReceiveFile(apFtpManager* c, uint data, string fileName, long size)
     {
         sbyte* folder = (sbyte*)((int*)((IntPtr)c + 16))[0];

@@ -1124,9 +1124,7 @@ internal unsafe partial class Module1
             }
             apArrayList* parts = NewList();
             apArrayList* illustrations = NewList();
-            apArrayList* notes = NewList();
             *(int*)((nint)profile + 88) = (int)parts;
-            *(int*)((nint)profile + 92) = (int)notes;
             *(int*)((nint)profile + 96) = (int)illustrations;
             apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
             double end = 0.0;
@@ -1161,6 +1159,12 @@ internal unsafe partial class Module1
             for (int index = 0; index < *(int*)((nint)illustrations + 12); index++)
             {
                 *(int*)((nint)ItemAt(illustrations, index) + 16) = index;
+            }
+            // A book without illustrations keeps no list for them.
+            if (*(int*)((nint)illustrations + 12) == 0)
+            {
+                delete(illustrations);
+                *(int*)((nint)profile + 96) = 0;
             }
             *(int*)((nint)profile + 64) = *(int*)((nint)parts + 12);
             *(double*)((nint)profile + 72) = end;

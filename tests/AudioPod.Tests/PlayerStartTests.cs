@@ -20,6 +20,7 @@ namespace AudioPod.Tests
             using (var first = new PlayerForm())
             {
                 Assert.Equal(workspace, M.PropertyText(first.properties, "Workspace"));
+                Assert.True(first.CurrentBook == null);
                 Assert.Equal("35", M.PropertyText(first.properties, "Volume"));
                 Assert.Equal(1.5, first.ReadSpeed());
                 Assert.True(first.ActiveBookmarks != null);

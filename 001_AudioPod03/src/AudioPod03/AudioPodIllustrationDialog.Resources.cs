@@ -5,6 +5,16 @@ namespace AudioPod03
     /// <summary>The illustration dialog's member that its file calls and no file held.</summary>
     public partial class AudioPodIllustrationDialog
     {
-        public void ReleaseResources() { throw new NotImplementedException("illustrations come with their own issue"); }
+        /// <summary>Lets the shown picture go.</summary>
+        public void ReleaseResources()
+        {
+            System.Drawing.Image picture = this.IllustrationPictureBox.BackgroundImage;
+            this.IllustrationPictureBox.BackgroundImage = null;
+            this.IllustrationPictureBox.Tag = null;
+            if (picture != null)
+            {
+                picture.Dispose();
+            }
+        }
     }
 }

@@ -50,13 +50,20 @@ namespace AudioPod03
             int volume;
             this.SetVolumeSlider(int.TryParse(Module1.PropertyText(this.properties, "Volume"), out volume) ? volume : 50);
             this.ReadPreference();
-            if (*(int*)((IntPtr)this.ActiveBookmarks + 12) == 0)
+            // A book number on the command line, else the last bookmark, else the splash.
+            sbyte* argument = this.GetCommandLineArgument(1);
+            bool loaded = argument != null && this.LoadBook(argument, 0.0);
+            if (argument != null)
             {
-                this.LoadCoverArt(null);
+                Module1.free(argument);
             }
-            else
+            if (!loaded && *(int*)((IntPtr)this.ActiveBookmarks + 12) > 0)
             {
                 this.LoadBookFromBookmark(0);
+            }
+            if (this.CurrentBook == null)
+            {
+                this.LoadCoverArt(null);
             }
         }
 
@@ -186,38 +193,368 @@ namespace AudioPod03
             }
         }
 
+        /// <summary>
+        /// Loads the book numbered bookIdentifier from the workspace and sets it going from
+        /// startPosition (seconds, kept inside the book): the title, the cover, the labels, the
+        /// position slider and the first parts in the players. False, with the current book kept,
+        /// where the workspace has no such book.
+        /// </summary>
+        public unsafe bool LoadBook(sbyte* bookIdentifier, double startPosition)
+        {
+            apProfile* book = Module1.LoadProfile(this.fileManager, bookIdentifier);
+            if (book == null)
+            {
+                return false;
+            }
+            if (this.CurrentBook != null)
+            {
+                this.SetPlayerMode(2);
+                this.StopVirtualMediaStream();
+                Module1.DeleteProfile(this.CurrentBook, 1u);
+            }
+            this.CurrentPlayerMode = 2;
+            this.CurrentBook = book;
+            this.SetApplicationTitle(*(apString**)((IntPtr)book + 52));
+            this.TitleAndChapterLabel.Text = this.SafeStringCreate(*(apString**)((IntPtr)book + 52));
+            this.LoadCoverArt(book);
+            this.PositionVirtualMediaStream(startPosition);
+            return true;
+        }
+
+        private unsafe string PartFile(int part)
+        {
+            apString* file = Module1.GetProfileText(this.fileManager, this.CurrentBook, part);
+            if (file == null)
+            {
+                return null;
+            }
+            string name = this.SafeStringCreate(file);
+            Module1.DestroyString(file);
+            Module1.delete(file);
+            return name;
+        }
+
+        /// <summary>
+        /// Puts the part's file in its player, not playing, at the book's offset where it is the
+        /// current part and else at its start; a part not in the workspace leaves the player empty.
+        /// </summary>
+        public unsafe void LoadAudioSegment(int part)
+        {
+            apProfile* book = this.CurrentBook;
+            if (book == null || part < 0 || part >= *(int*)((IntPtr)book + 64))
+            {
+                return;
+            }
+            AxWMPLib.AxWindowsMediaPlayer player = this.SelectPlayer(part);
+            string file = this.PartFile(part) ?? "";
+            if (player.URL != file)
+            {
+                player.settings.autoStart = false;
+                player.URL = file;
+            }
+            if (player.playState != WMPLib.WMPPlayState.wmppsPlaying)
+            {
+                player.Ctlcontrols.currentPosition = part == *(int*)((IntPtr)book + 104) ? *(double*)((IntPtr)book + 112) : 0.0;
+            }
+        }
+
+        /// <summary>Plays the part from start seconds into it; the book's part, offset and position follow.</summary>
+        public unsafe void PlayAudioSegment(int part, double start)
+        {
+            apProfile* book = this.CurrentBook;
+            if (book == null || part < 0 || part >= *(int*)((IntPtr)book + 64))
+            {
+                return;
+            }
+            *(int*)((IntPtr)book + 104) = part;
+            *(double*)((IntPtr)book + 112) = start;
+            *(double*)((IntPtr)book + 120) = *(double*)((IntPtr)Module1.GetAudioPart(book, part) + 32) + start;
+            this.LoadAudioSegment(part);
+            AxWMPLib.AxWindowsMediaPlayer player = this.SelectPlayer(part);
+            player.Ctlcontrols.currentPosition = start;
+            player.Ctlcontrols.play();
+            this.UpdatePageCounter(part);
+            this.UpdateTimeCounter();
+        }
+
+        /// <summary>The end of the book: the players stop at its end and the cover shows the end picture.</summary>
+        public unsafe void DoTheEnd()
+        {
+            this.SetPlayerMode(2);
+            apProfile* book = this.CurrentBook;
+            *(double*)((IntPtr)book + 120) = *(double*)((IntPtr)book + 56);
+            this.BookCoverPictureBox.BackgroundImage = this.TheEndPictureBox.BackgroundImage;
+            this.BookCoverPictureBox.Refresh();
+            this.UpdateTimeCounter();
+            this.UpdateVirtualPositionSlider();
+        }
+
+        /// <summary>The part counter: the part (from 1) and the book's part count.</summary>
+        public unsafe void UpdatePageCounter(int part)
+        {
+            if (this.CurrentBook != null)
+            {
+                this.CurrentPageLabel.Text = (part + 1).ToString() + " / " + *(int*)((IntPtr)this.CurrentBook + 64);
+            }
+        }
+
+        private static string Clock(double seconds)
+        {
+            TimeSpan time = TimeSpan.FromSeconds(Math.Max(0.0, Math.Floor(seconds)));
+            return ((int)time.TotalHours).ToString("00") + ":" + time.Minutes.ToString("00") + ":" + time.Seconds.ToString("00");
+        }
+
+        /// <summary>The time counter: the position in the book and its duration.</summary>
+        public unsafe void UpdateTimeCounter()
+        {
+            apProfile* book = this.CurrentBook;
+            if (book != null)
+            {
+                this.BookDurationLabel.Text = Clock(*(double*)((IntPtr)book + 120)) + " / " + Clock(*(double*)((IntPtr)book + 56));
+            }
+        }
+
+        /// <summary>Marks on the crawler which parts of the book are in the workspace.</summary>
+        public unsafe void UpdateContentBitmap()
+        {
+            apProfile* book = this.CurrentBook;
+            if (book == null)
+            {
+                return;
+            }
+            apFileListType* spooler = (apFileListType*)Module1.NewZeroed(8u);
+            string folder = Path.Combine(Module1.WorkspaceFolder(this.fileManager), "Books", Module1.ParseNumber(book).ToString());
+            if (Directory.Exists(folder))
+            {
+                foreach (string file in Directory.GetFiles(folder))
+                {
+                    sbyte* name = Module1.NativeText(file);
+                    Module1.kpa(spooler, name);
+                    Module1.free(name);
+                }
+            }
+            this.UpdateContentBitmap(spooler);
+            Module1.DeleteFileListType(spooler, 1u);
+        }
+
+        /// <summary>
+        /// The content worker: fetches from the library server, in turn from the current part,
+        /// each part of the book that the workspace lacks, until it is cancelled.
+        /// </summary>
+        private unsafe void ContentWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            apProfile* book = this.CurrentBook;
+            apFileManager* manager = this.backgroundFileManager;
+            apFtpManager* ftp = manager == null ? null : *(apFtpManager**)((IntPtr)manager + 32);
+            if (book == null || ftp == null || *(int*)((IntPtr)ftp + 12) == 0)
+            {
+                return;
+            }
+            sbyte* nolot = Module1.NativeText(Module1.ParseNumber(book).ToString());
+            for (int part = Math.Max(0, *(int*)((IntPtr)book + 104)); part < *(int*)((IntPtr)book + 64) && !this.ContentWorker.CancellationPending && book == this.CurrentBook; part++)
+            {
+                apString* local = Module1.GetProfileText(manager, book, part);
+                if (local != null)
+                {
+                    Module1.DestroyString(local);
+                    Module1.delete(local);
+                    continue;
+                }
+                apString* source = Module1.GetAudioSource(Module1.GetAudioPart(book, part));
+                if (source != null)
+                {
+                    Module1.FtpCommandWithRetries(ftp, nolot, Module1.GetCString(source));
+                }
+            }
+            Module1.free(nolot);
+        }
+
+        /// <summary>Starts the content worker, unless it runs.</summary>
+        public void StartBackgroundWorker()
+        {
+            if (!this.ContentWorker.IsBusy)
+            {
+                this.ContentWorker.RunWorkerAsync();
+            }
+        }
+
+        /// <summary>
+        /// Keys, from the player or forwarded by its dialogs (null is the reader's audio toggle):
+        /// Space toggles play and stop, Left rewinds, Right fast-forwards, Escape stops, Up and
+        /// Down change the volume, Page Up and Page Down move a part.
+        /// </summary>
+        public void ProcessKeyboardHit(KeyEventArgs e)
+        {
+            Keys key = e == null ? Keys.Space : e.KeyCode;
+            switch (key)
+            {
+                case Keys.Space:
+                    this.SetPlayerMode(this.CurrentPlayerMode == 3 ? 2 : 3);
+                    break;
+                case Keys.Left:
+                    this.SetPlayerMode(1);
+                    break;
+                case Keys.Right:
+                    this.SetPlayerMode(4);
+                    break;
+                case Keys.Escape:
+                    this.SetPlayerMode(2);
+                    break;
+                case Keys.Up:
+                    this.SetVolumeSlider(this.MediaPlayer1.settings.volume + 10);
+                    break;
+                case Keys.Down:
+                    this.SetVolumeSlider(this.MediaPlayer1.settings.volume - 10);
+                    break;
+                case Keys.PageUp:
+                    this.PageUp();
+                    break;
+                case Keys.PageDown:
+                    this.PageDown();
+                    break;
+                default:
+                    return;
+            }
+            if (e != null)
+            {
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>A drop of a file or of text is taken.</summary>
+        public void apDragEnter(DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop) || e.Data.GetDataPresent(DataFormats.Text))
+            {
+                e.Effect = DragDropEffects.Copy;
+            }
+        }
+
+        /// <summary>
+        /// A dropped library card updates the card; otherwise a dropped book position (its drag
+        /// tags, from a file or as text) or book number loads that book there.
+        /// </summary>
+        public unsafe void apDragDrop(DragEventArgs e)
+        {
+            if (this.LibraryCardUpdateFromDragEvent(e))
+            {
+                return;
+            }
+            sbyte* buffer = null;
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
+            {
+                sbyte* path = StringToCharBuffer(((string[])e.Data.GetData(DataFormats.FileDrop))[0]);
+                buffer = Module1.ImportFileAsBuffer(path);
+                Module1.free(path);
+            }
+            else if (e.Data.GetDataPresent(DataFormats.Text))
+            {
+                buffer = StringToCharBuffer(e.Data.GetData(DataFormats.Text).ToString());
+            }
+            if (buffer == null)
+            {
+                return;
+            }
+            sbyte* nolot = Module1.TagValue(buffer, "NOLOT");
+            sbyte* position = Module1.TagValue(buffer, "POSITION");
+            bool wasPlaying = this.CurrentPlayerMode == 3;
+            if (this.LoadBook(nolot != null ? nolot : buffer, position != null ? Module1.atof(position) : 0.0) && wasPlaying)
+            {
+                this.SetPlayerMode(3);
+            }
+            Module1.free(buffer);
+            Module1.free(nolot);
+            Module1.free(position);
+        }
+
+        /// <summary>Adds or moves the book's bookmark to position and saves the bookmarks.</summary>
+        public unsafe void BookmarkBook(apString* book, double position, double delta)
+        {
+            if (book == null || this.ActiveBookmarks == null)
+            {
+                return;
+            }
+            apBookmark* bookmark = Module1.FindBookmarkByString(this.ActiveBookmarks, book);
+            if (bookmark == null)
+            {
+                bookmark = (apBookmark*)Module1.NewZeroed(44u);
+                Module1.SetBookmarkLabelFromText(bookmark, Module1.GetCString(book));
+                if (this.CurrentBook != null && *(apString**)((IntPtr)this.CurrentBook + 52) != null)
+                {
+                    Module1.SetTitleText(bookmark, Module1.GetCString(*(apString**)((IntPtr)this.CurrentBook + 52)));
+                }
+            }
+            Module1.SetBookmarkTimeA(bookmark, Math.Max(0.0, position + delta));
+            Module1.SetBookmarkTimeB(bookmark, Math.Max(0.0, position + delta));
+            // The latest bookmark goes first, as the one the next start loads.
+            Module1.AddBookmark(this.ActiveBookmarks, bookmark);
+            this.BookmarkFileWatcher.EnableRaisingEvents = false;
+            Module1.SaveBookmarks(this.fileManager, this.ActiveBookmarks);
+            this.BookmarkFileWatcher.EnableRaisingEvents = true;
+        }
+
+        /// <summary>Opens the table of contents, made once and owned by the player.</summary>
+        public unsafe void LaunchTableOfContentDialog()
+        {
+            if (this.TableOfContentDlg == null)
+            {
+                this.TableOfContentDlg = new TableOfContentDialog();
+                this.TableOfContentDlg.myParentForm = this;
+                this.TableOfContentDlg.HandleDestroyed += (sender, e) =>
+                {
+                    this.RemoveOwnedForm(this.TableOfContentDlg);
+                    this.TableOfContentDlg = null;
+                };
+                this.AddOwnedForm(this.TableOfContentDlg);
+                this.TableOfContentDlg.Location = new System.Drawing.Point(this.Location.X + 30, this.Location.Y + 20);
+            }
+            this.TableOfContentDlg.LoadParts();
+            this.TableOfContentDlg.Show();
+            if (this.CurrentBook != null)
+            {
+                this.TableOfContentDlg.SetSelectionByVirtualPosition(*(double*)((IntPtr)this.CurrentBook + 120));
+            }
+        }
+
+        /// <summary>Opens the illustration dialog, made once and owned by the player.</summary>
+        public unsafe void LaunchIllustrationDialog()
+        {
+            if (this.IllustrationDlg == null)
+            {
+                this.IllustrationDlg = new AudioPodIllustrationDialog();
+                this.IllustrationDlg.myParentForm = this;
+                this.IllustrationDlg.properties = this.properties;
+                this.IllustrationDlg.fileManager = this.fileManager;
+                this.IllustrationDlg.globalServers = this.globalServers;
+                this.IllustrationDlg.HandleDestroyed += (sender, e) =>
+                {
+                    this.RemoveOwnedForm(this.IllustrationDlg);
+                    this.IllustrationDlg = null;
+                };
+                this.AddOwnedForm(this.IllustrationDlg);
+                this.IllustrationDlg.Location = new System.Drawing.Point(this.Location.X + this.Width, this.Location.Y);
+            }
+            this.IllustrationDlg.Show();
+            this.IllustrationProcess();
+        }
+
         private static Exception Pending(string job)
         {
             return new NotImplementedException(job + " comes with its own issue");
         }
 
-        public unsafe bool LoadBook(sbyte* bookIdentifier, double startPosition) { throw Pending("loading a book"); }
-        public void PlayAudioSegment(int part, double start) { throw Pending("playing"); }
-        public void LoadAudioSegment(int part) { throw Pending("playing"); }
-        public void DoTheEnd() { throw Pending("the end of a book"); }
-        public void UpdatePageCounter(int part) { throw Pending("the page counter"); }
-        public void UpdateTimeCounter() { throw Pending("the time counter"); }
-        public void UpdateContentBitmap() { throw Pending("the content bitmap"); }
-        public unsafe void BookmarkBook(apString* book, double position, double delta) { throw Pending("bookmarks"); }
         public unsafe void SendBookmarksToServer(apBookmarkSet* bookmarks) { throw Pending("downloads"); }
         public void LoadGlobalBookmarks(bool reload) { throw Pending("downloads"); }
         public bool SendDebugToServer(bool full) { throw Pending("downloads"); }
         public void LauncheBookReader(bool visible) { throw Pending("the eBook reader"); }
         public bool RunAsEbookReader() { throw Pending("the eBook reader"); }
         public void LaunchBookmarkDialog() { throw Pending("the bookmark dialog"); }
-        public void LaunchTableOfContentDialog() { throw Pending("the table of contents"); }
         public void LaunchFindDialog() { throw Pending("the find dialog"); }
-        public void LaunchIllustrationDialog() { throw Pending("illustrations"); }
         public void LaunchPodLoader() { throw Pending("the loader launch"); }
-        public void ProcessKeyboardHit(KeyEventArgs e) { throw Pending("keyboard control"); }
-        public void apDragEnter(DragEventArgs e) { throw Pending("drops"); }
-        public void apDragDrop(DragEventArgs e) { throw Pending("drops"); }
         public unsafe bool LibraryCardUpdateFromBuffer(sbyte* buffer) { throw Pending("the library card"); }
         public void DragObjectExternally() { throw Pending("drags"); }
         private void BookCover_MouseDown(object sender, MouseEventArgs e) { throw Pending("drags"); }
         private void BookCover_MouseUp(object sender, MouseEventArgs e) { throw Pending("drags"); }
-        private void ContentWorker_DoWork(object sender, DoWorkEventArgs e) { throw Pending("downloads"); }
-        public void StartBackgroundWorker() { throw Pending("downloads"); }
         public void DownloadImageFiles() { throw Pending("downloads"); }
         public unsafe void LoadGraphicAdvertisment(apAdvert* advert) { throw Pending("adverts"); }
         public unsafe void ReportAdvertisingClickThrough(apAdvert* advert) { throw Pending("adverts"); }

@@ -1,0 +1,18 @@
+#!/usr/bin/env bash
+# Puts the test book (tests/data/Books) into a workspace (default ~/AudioPod), with its audio
+# parts made as tones by sox and its cover by ImageMagick.
+set -euo pipefail
+root=$(cd "$(dirname "$0")/.." && pwd)
+workspace=${1:-$HOME/AudioPod}
+for book in "$root"/tests/data/Books/*/; do
+  target="$workspace/Books/$(basename "$book")"
+  mkdir -p "$target"
+  cp -r "$book". "$target/"
+  n=0
+  for part in $(grep -o '<SOURCE>[^<]*</SOURCE>' "$book/Profile.xml" | sed 's/<[^>]*>//g'); do
+    n=$((n + 1))
+    sox -n -r 8000 -c 1 -b 16 "$target/$part" synth 4 sine $((300 + 100 * n)) vol 0.2
+  done
+  convert -size 120x160 gradient:steelblue-navy "$target/cover.png"
+done
+echo "test book in $workspace/Books"

@@ -1,0 +1,55 @@
+extern alias player;
+using System;
+using System.IO;
+using M = player::Module1;
+
+namespace AudioPod.Tests
+{
+    /// <summary>
+    /// A workspace of its own for a test: the test book of tests/data with silent WAV parts, and
+    /// ~/AudioPod/AudioPod.ini naming it, so that the player and its Module1 code find it.
+    /// </summary>
+    internal sealed unsafe class TestWorkspace : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "audiopod-" + Guid.NewGuid().ToString("N"));
+        public player::apProperties* Properties;
+        public player::apFileManager* Manager;
+
+        public TestWorkspace(bool withBook = true)
+        {
+            Directory.CreateDirectory(Path.Combine(Folder, "Books"));
+            if (withBook)
+            {
+                string book = Path.Combine(Folder, "Books", "1001");
+                Directory.CreateDirectory(book);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Books", "1001", "Profile.xml"), Path.Combine(book, "Profile.xml"));
+                for (int part = 1; part <= 3; part++) WriteSilence(Path.Combine(book, "part" + part + ".wav"), 4);
+            }
+            Directory.CreateDirectory(M.DefaultWorkspace());
+            File.WriteAllText(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini"), "Workspace=" + Folder + "\nVolume=50\n");
+            Properties = M.LoadSettings(M.DefaultWorkspace());
+            Manager = M.CreateLibraryAccessManager(Properties, null);
+        }
+
+        /// <summary>A RIFF/WAVE file of silence: 8 kHz, mono, 16 bit.</summary>
+        public static void WriteSilence(string path, int seconds)
+        {
+            int bytes = 8000 * 2 * seconds;
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                writer.Write("RIFF".ToCharArray()); writer.Write(36 + bytes); writer.Write("WAVEfmt ".ToCharArray());
+                writer.Write(16); writer.Write((short)1); writer.Write((short)1); writer.Write(8000); writer.Write(16000);
+                writer.Write((short)2); writer.Write((short)16); writer.Write("data".ToCharArray()); writer.Write(bytes);
+                writer.Write(new byte[bytes]);
+            }
+        }
+
+        public void Dispose()
+        {
+            M.DeleteLibraryAccessManager(Manager);
+            M.DestroyProperties(Properties);
+            File.Delete(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini"));
+            Directory.Delete(Folder, true);
+        }
+    }
+}
