@@ -41,6 +41,10 @@ namespace AudioPod03
             string workspace = Module1.WorkspaceFolder(this.fileManager);
             Directory.CreateDirectory(Path.Combine(workspace, "Books"));
             this.ActiveBookmarks = Module1.LoadBookmarks(this.fileManager);
+            if (Module1.ErrorInBookmarkProfilePairs(this.ActiveBookmarks, this.fileManager))
+            {
+                Module1.SaveBookmarks(this.fileManager, this.ActiveBookmarks);
+            }
             this.InitFileWatcher.Path = settingsFolder;
             this.BookmarkFileWatcher.Path = workspace;
             this.BookmarkFileWatcher.Filter = "Bookmarks.xml";
@@ -132,6 +136,10 @@ namespace AudioPod03
             this.properties = reloaded;
             *(int*)((IntPtr)this.fileManager + 12) = (int)reloaded;
             *(int*)((IntPtr)this.backgroundFileManager + 12) = (int)reloaded;
+            if (this.BookmarkDlg != null)
+            {
+                this.BookmarkDlg.properties = reloaded;
+            }
             Module1.DestroyProperties(previous);
             int volume;
             if (int.TryParse(Module1.PropertyText(reloaded, "Volume"), out volume))
@@ -141,20 +149,132 @@ namespace AudioPod03
             this.ReadPreference();
         }
 
-        /// <summary>Acts on a bookmark chosen in the bookmark dialog: loads its book at its bookmark.</summary>
-        public void CheckClickTags()
+        /// <summary>
+        /// Acts on a bookmark chosen in the bookmark dialog (its drag tags): loads its book at its
+        /// bookmark, or at the tags' position where the bookmarks no longer hold it.
+        /// </summary>
+        public unsafe void CheckClickTags()
         {
             BookmarkDialog dialog = this.BookmarkDlg;
-            if (dialog != null && dialog.ClickTags != null)
+            if (dialog == null || dialog.ClickTags == null)
             {
-                string tags = dialog.ClickTags;
-                dialog.ClickTags = null;
-                int bookmark;
-                if (int.TryParse(tags, out bookmark))
+                return;
+            }
+            sbyte* tags = StringToCharBuffer(dialog.ClickTags);
+            dialog.ClickTags = null;
+            sbyte* nolot = Module1.TagValue(tags, "NOLOT");
+            sbyte* position = Module1.TagValue(tags, "POSITION");
+            if (nolot != null)
+            {
+                int index = -1;
+                int count = this.ActiveBookmarks == null ? 0 : *(int*)((IntPtr)this.ActiveBookmarks + 12);
+                for (int bookmark = 0; bookmark < count && index < 0; bookmark++)
                 {
-                    this.LoadBookFromBookmark(bookmark);
+                    apString* label = Module1.GetBookmarkLabel((apBookmark*)Module1.GetArrayItem((apArrayList*)this.ActiveBookmarks, bookmark));
+                    if (label != null && Module1.CompareTo(label, nolot) == 0)
+                    {
+                        index = bookmark;
+                    }
+                }
+                if (index >= 0)
+                {
+                    this.LoadBookFromBookmark(index);
+                }
+                else
+                {
+                    this.LoadBook(nolot, position != null ? Module1.atof(position) : 0.0);
                 }
             }
+            Module1.free(tags);
+            Module1.free(nolot);
+            Module1.free(position);
+        }
+
+        /// <summary>
+        /// Drags a book position out of the program: the drag object's tags as text, and its drag
+        /// file (written first) as a file.
+        /// </summary>
+        public static unsafe void DragOut(Control source, apProperties* prop, apDragObject* dragObj)
+        {
+            apString* buffer = Module1.CreateExternalDragBuffer(dragObj);
+            apString* path = Module1.CreateDragFileName(prop, dragObj);
+            DataObject data = new DataObject();
+            if (buffer != null)
+            {
+                data.SetText(Module1.ManagedText(Module1.GetCString(buffer)));
+                if (path != null && Module1.WriteBufferToFile(path, buffer))
+                {
+                    var files = new System.Collections.Specialized.StringCollection();
+                    files.Add(Module1.ManagedText(Module1.GetCString(path)));
+                    data.SetFileDropList(files);
+                }
+            }
+            source.DoDragDrop(data, DragDropEffects.Copy);
+            foreach (IntPtr text in new[] { (IntPtr)buffer, (IntPtr)path })
+            {
+                if (text != IntPtr.Zero)
+                {
+                    Module1.DestroyString((apString*)text);
+                    Module1.delete((void*)text);
+                }
+            }
+        }
+
+        /// <summary>Drags the current book's position out, then lets the drag object go.</summary>
+        public unsafe void DragObjectExternally()
+        {
+            apDragObject* dragObj = this.CurrentDragObject;
+            if (dragObj != null)
+            {
+                DragOut(this.BookCoverPictureBox, this.properties, dragObj);
+                this.CurrentDragObject = null;
+                Module1.DeleteDragObject(dragObj, 1u);
+            }
+        }
+
+        /// <summary>A press on the cover may start a drag of the book's position.</summary>
+        private unsafe void BookCover_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (this.CurrentBook != null && this.CurrentDragObject == null)
+            {
+                apDragObject* memory = (apDragObject*)Module1.@new(40u);
+                this.CurrentDragObject = Module1.ConstructDragObject(memory, this.CurrentBook, *(double*)((IntPtr)this.CurrentBook + 120));
+                Module1.SetDragOrigin(this.CurrentDragObject, e.X, e.Y);
+            }
+        }
+
+        private unsafe void BookCover_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (this.CurrentDragObject != null)
+            {
+                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
+                this.CurrentDragObject = null;
+            }
+        }
+
+        /// <summary>Opens the bookmark dialog, made once with its own copy of the bookmarks.</summary>
+        public unsafe void LaunchBookmarkDialog()
+        {
+            if (this.BookmarkDlg == null)
+            {
+                BookmarkDialog dialog = new BookmarkDialog();
+                dialog.myParentForm = this;
+                dialog.properties = this.properties;
+                dialog.fileManager = this.fileManager;
+                dialog.globalServers = this.globalServers;
+                dialog.ActiveBookmarks = Module1.LoadBookmarks(this.fileManager);
+                dialog.WatchWorkspace(this.InitFileWatcher.Path, this.BookmarkFileWatcher.Path);
+                dialog.HandleDestroyed += (sender, e) =>
+                {
+                    this.RemoveOwnedForm(this.BookmarkDlg);
+                    this.BookmarkDlg = null;
+                };
+                this.AddOwnedForm(dialog);
+                dialog.Location = new System.Drawing.Point(this.Location.X + this.Width, this.Location.Y);
+                this.BookmarkDlg = dialog;
+            }
+            this.BookmarkDlg.Show();
+            this.BookmarkDlg.LoadBookmarkLayoutPanel();
         }
 
         /// <summary>
@@ -547,14 +667,15 @@ namespace AudioPod03
         public void LoadGlobalBookmarks(bool reload) { throw Pending("downloads"); }
         public bool SendDebugToServer(bool full) { throw Pending("downloads"); }
         public void LauncheBookReader(bool visible) { throw Pending("the eBook reader"); }
-        public bool RunAsEbookReader() { throw Pending("the eBook reader"); }
-        public void LaunchBookmarkDialog() { throw Pending("the bookmark dialog"); }
+        /// <summary>True while the eBook reader is open: bookmarks then take their eBook time.</summary>
+        public bool RunAsEbookReader()
+        {
+            return this.eBookReaderDlg != null;
+        }
+
         public void LaunchFindDialog() { throw Pending("the find dialog"); }
         public void LaunchPodLoader() { throw Pending("the loader launch"); }
         public unsafe bool LibraryCardUpdateFromBuffer(sbyte* buffer) { throw Pending("the library card"); }
-        public void DragObjectExternally() { throw Pending("drags"); }
-        private void BookCover_MouseDown(object sender, MouseEventArgs e) { throw Pending("drags"); }
-        private void BookCover_MouseUp(object sender, MouseEventArgs e) { throw Pending("drags"); }
         public void DownloadImageFiles() { throw Pending("downloads"); }
         public unsafe void LoadGraphicAdvertisment(apAdvert* advert) { throw Pending("adverts"); }
         public unsafe void ReportAdvertisingClickThrough(apAdvert* advert) { throw Pending("adverts"); }

@@ -5,26 +5,223 @@ using System.Windows.Forms;
 namespace AudioPod03
 {
     /// <summary>The bookmark dialog's members that its file calls and no file held.</summary>
-    public partial class BookmarkDialog
+    public unsafe partial class BookmarkDialog
     {
         public BookmarkDialog()
         {
             InitializeComponent();
+            this.toolTips = new ToolTip(this.components);
         }
 
-        private static Exception Pending()
+        /// <summary>Points the watchers at the settings folder and the workspace's bookmark file.</summary>
+        public void WatchWorkspace(string settingsFolder, string workspace)
         {
-            return new NotImplementedException("the bookmark dialog comes with its own issue");
+            this.InitFileWatcher.Path = settingsFolder;
+            this.BookmarkFileWatcher.Path = workspace;
+            this.BookmarkFileWatcher.Filter = "Bookmarks.xml";
         }
 
-        public void LoadBookmarkLayoutPanel() { throw Pending(); }
-        public void CopySelected() { throw Pending(); }
-        public void DeleteSelectedBookmarks() { throw Pending(); }
-        public void DragObjectExternally() { throw Pending(); }
-        public void DisposeMemberVariables() { throw Pending(); }
-        public void UpdateBookmarkToolTip(Control control) { throw Pending(); }
-        private void BookCover_MouseDown(object sender, MouseEventArgs e) { throw Pending(); }
-        private void BookCover_MouseUp(object sender, MouseEventArgs e) { throw Pending(); }
-        private void InitFileWatcher_Changed(object sender, FileSystemEventArgs e) { throw Pending(); }
+        private static string TextOf(apString* text)
+        {
+            return text == null ? "" : Module1.ManagedText(Module1.GetCString(text));
+        }
+
+        /// <summary>
+        /// One cover thumbnail a bookmark (the default cover where the book has none), tagged with
+        /// its drag tags; bookmarks of books whose profile can't be loaded are dropped first.
+        /// </summary>
+        public void LoadBookmarkLayoutPanel()
+        {
+            this.busy = true;
+            do
+            {
+                this.reset = false;
+                this.BookmarkLayoutPanel.Controls.Clear();
+                apBookmarkSet* bookmarks = this.ActiveBookmarks;
+                if (bookmarks == null)
+                {
+                    break;
+                }
+                if (Module1.ErrorInBookmarkProfilePairs(bookmarks, this.fileManager))
+                {
+                    this.BookmarkFileWatcher.EnableRaisingEvents = false;
+                    Module1.SaveBookmarks(this.fileManager, bookmarks);
+                    this.BookmarkFileWatcher.EnableRaisingEvents = true;
+                }
+                int count = *(int*)((IntPtr)bookmarks + 12);
+                for (int index = 0; index < count; index++)
+                {
+                    apBookmark* bookmark = (apBookmark*)Module1.GetArrayItem((apArrayList*)bookmarks, index);
+                    apString* nolot = Module1.GetBookmarkLabel(bookmark);
+                    apProfile* book = Module1.LoadProfile(this.fileManager, nolot);
+                    apString* cover = book == null ? null : Module1.GetDisplayText(this.fileManager, book);
+                    apString* tags = Module1.CreateDragTags(nolot, Module1.GetBookmarkTimeA(bookmark));
+                    this.BookmarkLayoutPanel.Controls.Add(this.CreateBookCoverThumbnail(cover == null ? null : TextOf(cover), TextOf(Module1.GetTitleText(bookmark)), TextOf(tags)));
+                    foreach (IntPtr text in new[] { (IntPtr)cover, (IntPtr)tags })
+                    {
+                        if (text != IntPtr.Zero)
+                        {
+                            Module1.DestroyString((apString*)text);
+                            Module1.delete((void*)text);
+                        }
+                    }
+                    if (book != null)
+                    {
+                        Module1.DeleteProfile(book, 1u);
+                    }
+                }
+                this.StatusMessage.Text = count + (count == 1 ? " bookmark" : " bookmarks");
+            }
+            while (this.reset && !this.abort);
+            this.busy = false;
+        }
+
+        /// <summary>The highlighted thumbnails, or the current one where none is.</summary>
+        private System.Collections.Generic.List<PictureBox> SelectedCovers()
+        {
+            var covers = new System.Collections.Generic.List<PictureBox>();
+            foreach (Control panel in this.BookmarkLayoutPanel.Controls)
+            {
+                if ((panel.BackColor == System.Drawing.Color.Yellow || panel == this.CurrentObject) && panel.Controls.Count > 0)
+                {
+                    covers.Add((PictureBox)panel.Controls[0]);
+                }
+            }
+            return covers;
+        }
+
+        /// <summary>Puts the drag tags of the selected bookmarks on the clipboard.</summary>
+        public void CopySelected()
+        {
+            var text = new System.Text.StringBuilder();
+            foreach (PictureBox cover in this.SelectedCovers())
+            {
+                text.Append(cover.Tag).Append("\n");
+            }
+            if (text.Length > 0)
+            {
+                Clipboard.SetText(text.ToString());
+            }
+        }
+
+        /// <summary>Removes the selected bookmarks and saves the rest.</summary>
+        public void DeleteSelectedBookmarks()
+        {
+            bool removed = false;
+            foreach (PictureBox cover in this.SelectedCovers())
+            {
+                sbyte* tags = Module1.NativeText(cover.Tag.ToString());
+                sbyte* nolot = Module1.TagValue(tags, "NOLOT");
+                apBookmark* bookmark = nolot == null ? null : Module1.FindBookmarkByText(this.ActiveBookmarks, nolot);
+                if (bookmark != null)
+                {
+                    Module1.RemoveArrayItem((apArrayList*)this.ActiveBookmarks, bookmark);
+                    Module1.ReleaseBookmark(bookmark, 1u);
+                    removed = true;
+                }
+                Module1.free(tags);
+                Module1.free(nolot);
+            }
+            if (removed)
+            {
+                this.BookmarkFileWatcher.EnableRaisingEvents = false;
+                Module1.SaveBookmarks(this.fileManager, this.ActiveBookmarks);
+                this.BookmarkFileWatcher.EnableRaisingEvents = true;
+                this.CurrentObject = null;
+                this.LoadBookmarkLayoutPanel();
+            }
+        }
+
+        /// <summary>Drags the pressed bookmark's position out, then lets the drag object go.</summary>
+        public void DragObjectExternally()
+        {
+            apDragObject* dragObj = this.CurrentDragObject;
+            if (dragObj != null)
+            {
+                AudioPodPlayerForm.DragOut(this.BookmarkLayoutPanel, this.properties, dragObj);
+                this.CurrentDragObject = null;
+                Module1.DeleteDragObject(dragObj, 1u);
+            }
+        }
+
+        /// <summary>Lets go of the dialog's own bookmarks and drag object.</summary>
+        public void DisposeMemberVariables()
+        {
+            this.abort = true;
+            this.StopFileWatchers();
+            if (this.ActiveBookmarks != null)
+            {
+                Module1.DeleteBookmarkSet(this.ActiveBookmarks, 1u);
+                this.ActiveBookmarks = null;
+            }
+            if (this.CurrentDragObject != null)
+            {
+                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
+                this.CurrentDragObject = null;
+            }
+        }
+
+        /// <summary>The tool tip of a thumbnail: its title and the time of its bookmark.</summary>
+        public void UpdateBookmarkToolTip(Control control)
+        {
+            PictureBox cover = control as PictureBox ?? (control.Controls.Count > 0 ? control.Controls[0] as PictureBox : null);
+            if (cover == null || cover.Tag == null)
+            {
+                return;
+            }
+            sbyte* tags = Module1.NativeText(cover.Tag.ToString());
+            sbyte* position = Module1.TagValue(tags, "POSITION");
+            double seconds = position == null ? 0.0 : Module1.atof(position);
+            this.SetBookmarkToolTip(control, cover.AccessibleName + " at " + TimeSpan.FromSeconds(Math.Floor(seconds)));
+            Module1.free(tags);
+            Module1.free(position);
+        }
+
+        /// <summary>A press on a thumbnail may start a drag of its book position.</summary>
+        private void BookCover_MouseDown(object sender, MouseEventArgs e)
+        {
+            PictureBox cover = (PictureBox)sender;
+            if (this.CurrentDragObject != null || cover.Tag == null)
+            {
+                return;
+            }
+            sbyte* tags = Module1.NativeText(cover.Tag.ToString());
+            sbyte* nolot = Module1.TagValue(tags, "NOLOT");
+            sbyte* position = Module1.TagValue(tags, "POSITION");
+            if (nolot != null)
+            {
+                apDragObject* dragObj = (apDragObject*)Module1.NewZeroed(40u);
+                Module1.ResetDragState(dragObj);
+                Module1.SetDragSlot(dragObj, Module1.atoi(nolot));
+                Module1.SetDragTimecode(dragObj, position == null ? 0.0 : Module1.atof(position));
+                sbyte* tagline = Module1.NativeText(cover.AccessibleName ?? "");
+                Module1.SetDragTagline(dragObj, tagline);
+                Module1.free(tagline);
+                Module1.SetDragOrigin(dragObj, e.X, e.Y);
+                this.CurrentDragObject = dragObj;
+            }
+            Module1.free(tags);
+            Module1.free(nolot);
+            Module1.free(position);
+        }
+
+        private void BookCover_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (this.CurrentDragObject != null)
+            {
+                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
+                this.CurrentDragObject = null;
+            }
+        }
+
+        /// <summary>Takes the player's settings again when AudioPod.ini changes.</summary>
+        private void InitFileWatcher_Changed(object sender, FileSystemEventArgs e)
+        {
+            AudioPodPlayerForm player = this.myParentForm as AudioPodPlayerForm;
+            if (player != null)
+            {
+                this.properties = player.properties;
+            }
+        }
     }
 }
