@@ -396,13 +396,114 @@ internal unsafe partial class Module1
         jjq(para);
     }
 
+    /// <summary>
+    /// Makes the chapter that UpdateTitleAndChapter named (ebook +60) from its text: a chapter
+    /// record in that slot of the chapter list, covering its even share of the book's time, with
+    /// its paragraphs (blank lines part them) at +52 in order, whose times split the chapter's by
+    /// their length.
+    /// </summary>
     internal static void cGenerateParagraphs(apEbook* ebook, sbyte* text, apProfile* book)
     {
-        throw new NotImplementedException("the eBook reader comes with its own issue");
+        int number = *(int*)((nint)ebook + 60);
+        int count = *(int*)((nint)ebook + 76);
+        apArrayList* chapters = (apArrayList*)*(int*)((nint)ebook + 68);
+        if (text == null || chapters == null || number < 0 || number >= count)
+        {
+            return;
+        }
+        apEbookChapter* chapter = (apEbookChapter*)NewZeroed(68u);
+        SetChapterNumber(chapter, number);
+        double span = (*(double*)((nint)ebook + 24) - *(double*)((nint)ebook + 16)) / count;
+        SetChapterStart(chapter, *(double*)((nint)ebook + 16) + span * number);
+        SetChapterEnd(chapter, *(double*)((nint)ebook + 16) + span * (number + 1));
+        *(int*)((nint)chapter + 52) = (int)NewZeroed(28u);
+        var paragraphs = new System.Collections.Generic.List<string>();
+        foreach (string block in System.Text.RegularExpressions.Regex.Split(ManagedText(text).Replace("\r", ""), "\n[ \t]*\n"))
+        {
+            string paragraph = block.Replace('\n', ' ').Trim();
+            if (paragraph.Length > 0)
+            {
+                paragraphs.Add(paragraph);
+            }
+        }
+        // Lists add at their head, so the paragraphs go in last first.
+        for (int index = paragraphs.Count - 1; index >= 0; index--)
+        {
+            apEbookPara* para = (apEbookPara*)NewZeroed(76u);
+            ResetParagraph(para);
+            SetId(para, index);
+            sbyte* words = NativeText(paragraphs[index]);
+            SetText(para, words);
+            free(words);
+            AppendArrayItem((apArrayList*)*(int*)((nint)chapter + 52), (apObject*)para);
+        }
+        *(int*)((nint)chapter + 56) = 0;
+        *(int*)((nint)chapter + 60) = paragraphs.Count - 1;
+        SpreadParagraphTimes(chapter);
+        _arraypart* slot = (_arraypart*)*(int*)((nint)chapters + 24);
+        for (int step = 0; step < number; step++)
+        {
+            slot = (_arraypart*)*(int*)((nint)slot + 4);
+        }
+        *(int*)slot = (int)chapter;
     }
 
+    /// <summary>Splits the chapter's time among its paragraphs by their length.</summary>
+    internal static void SpreadParagraphTimes(apEbookChapter* chapter)
+    {
+        apArrayList* paragraphs = (apArrayList*)*(int*)((nint)chapter + 52);
+        int count = *(int*)((nint)paragraphs + 12);
+        double total = 0.0;
+        for (int index = 0; index < count; index++)
+        {
+            total += ManagedText(GetCString(GetText(inj(chapter, index)))).Length;
+        }
+        double start = GetChapterStart(chapter);
+        double length = GetChapterEnd(chapter) - start;
+        for (int index = 0; index < count; index++)
+        {
+            apEbookPara* para = inj(chapter, index);
+            double share = total > 0.0 ? ManagedText(GetCString(GetText(para))).Length / total : 0.0;
+            SetStartTime(para, start);
+            start += length * share;
+            SetEndTime(para, index == count - 1 ? GetChapterEnd(chapter) : start);
+        }
+    }
+
+    /// <summary>
+    /// The chapter's line (numbered through the chapter) read at offset seconds: in the
+    /// paragraph whose time holds it, the line its share of that time gives; the first line
+    /// before the chapter's time, the last after it, -1 for a chapter without lines.
+    /// </summary>
     internal static int iFindLineForTimeOffset(apEbookChapter* chapter, double offset)
     {
-        throw new NotImplementedException("the eBook reader comes with its own issue");
+        int line = -1;
+        apArrayList* paragraphs = chapter == null ? null : (apArrayList*)*(int*)((nint)chapter + 52);
+        int count = paragraphs == null ? 0 : *(int*)((nint)paragraphs + 12);
+        for (int index = 0; index < count; index++)
+        {
+            apEbookPara* para = inj(chapter, index);
+            int lines = jkm(para, 0);
+            if (lines == 0)
+            {
+                continue;
+            }
+            if (offset < GetStartTime(para))
+            {
+                if (line < 0)
+                {
+                    line = GetFirstNumber(para);
+                }
+                break;
+            }
+            double step = GetStep(para);
+            int within = step > 0.0 ? (int)((offset - GetStartTime(para)) / step) : 0;
+            line = GetFirstNumber(para) + Math.Min(lines - 1, within);
+            if (offset < GetEndTime(para))
+            {
+                break;
+            }
+        }
+        return line;
     }
 }

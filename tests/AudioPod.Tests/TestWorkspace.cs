@@ -22,7 +22,8 @@ namespace AudioPod.Tests
             {
                 string book = Path.Combine(Folder, "Books", "1001");
                 Directory.CreateDirectory(book);
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Books", "1001", "Profile.xml"), Path.Combine(book, "Profile.xml"));
+                foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Books", "1001")))
+                    File.Copy(file, Path.Combine(book, Path.GetFileName(file)));
                 for (int part = 1; part <= 3; part++) WriteSilence(Path.Combine(book, "part" + part + ".wav"), 4);
             }
             Directory.CreateDirectory(M.DefaultWorkspace());

@@ -252,6 +252,40 @@ namespace AudioPod03
             }
         }
 
+        /// <summary>
+        /// Opens the eBook reader on the current book at the page of its position (made once,
+        /// owned by the player); shown when visible is set.
+        /// </summary>
+        public unsafe void LauncheBookReader(bool visible)
+        {
+            if (this.CurrentBook == null)
+            {
+                return;
+            }
+            if (this.eBookReaderDlg == null)
+            {
+                eBookReader reader = new eBookReader();
+                reader.myParentForm = this;
+                reader.properties = this.properties;
+                reader.fileManager = this.fileManager;
+                reader.globalServers = this.globalServers;
+                reader.HandleDestroyed += (sender, e) =>
+                {
+                    this.RemoveOwnedForm(this.eBookReaderDlg);
+                    this.eBookReaderDlg = null;
+                };
+                this.AddOwnedForm(reader);
+                reader.Location = new System.Drawing.Point(this.Location.X + this.Width, this.Location.Y);
+                this.eBookReaderDlg = reader;
+            }
+            this.eBookReaderDlg.LoadEbook(this.CurrentBook, 0);
+            this.eBookReaderDlg.PositionToPageContainingOffset(*(double*)((IntPtr)this.CurrentBook + 120));
+            if (visible)
+            {
+                this.eBookReaderDlg.Show();
+            }
+        }
+
         /// <summary>Opens the bookmark dialog, made once with its own copy of the bookmarks.</summary>
         public unsafe void LaunchBookmarkDialog()
         {
@@ -666,7 +700,6 @@ namespace AudioPod03
         public unsafe void SendBookmarksToServer(apBookmarkSet* bookmarks) { throw Pending("downloads"); }
         public void LoadGlobalBookmarks(bool reload) { throw Pending("downloads"); }
         public bool SendDebugToServer(bool full) { throw Pending("downloads"); }
-        public void LauncheBookReader(bool visible) { throw Pending("the eBook reader"); }
         /// <summary>True while the eBook reader is open: bookmarks then take their eBook time.</summary>
         public bool RunAsEbookReader()
         {
