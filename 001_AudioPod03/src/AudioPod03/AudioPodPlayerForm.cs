@@ -71,9 +71,14 @@ namespace AudioPod03
             }
         }
 
-        /// <summary>Frees what the constructor made, and lets the instance mutex go.</summary>
+        /// <summary>Closes the dialogs, frees what the constructor made, and lets the instance mutex go.</summary>
         public unsafe void DestroyUnmanagedMembers()
         {
+            // The dialogs hold the settings and managers freed below.
+            foreach (Form dialog in this.OwnedForms)
+            {
+                dialog.Dispose();
+            }
             this.StopFileWatchers();
             if (this.CurrentBook != null)
             {
