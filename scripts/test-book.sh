@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Puts the test book (tests/data/Books) into a workspace (default ~/AudioPod), with its audio
-# parts made as tones by sox and its cover by ImageMagick.
+# parts made as tones by sox and its cover and illustrations by ImageMagick.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 workspace=${1:-$HOME/AudioPod}
@@ -14,5 +14,10 @@ for book in "$root"/tests/data/Books/*/; do
     sox -n -r 8000 -c 1 -b 16 "$target/$part" synth 4 sine $((300 + 100 * n)) vol 0.2
   done
   convert -size 120x160 gradient:steelblue-navy "$target/cover.png"
+  n=0
+  for illustration in $(grep -o '<ILLUSTRATION>' "$book/Profile.xml"); do
+    n=$((n + 1))
+    convert -seed $n -size 200x150 "plasma:seagreen-khaki" "$target/illustration$n.png"
+  done
 done
 echo "test book in $workspace/Books"

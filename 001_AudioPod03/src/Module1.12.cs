@@ -208,6 +208,25 @@ internal unsafe partial class Module1
         return properties;
     }
 
+    /// <summary>Writes the settings to AudioPod.ini in folder, one name=value a line, in their order.</summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool SaveSettings(apProperties* properties, string folder)
+    {
+        var text = new System.Text.StringBuilder();
+        for (int index = *(int*)((nint)properties + 12) - 1; index >= 0; index--)
+        {
+            apNameValuePair* pair = (apNameValuePair*)GetArrayItem((apArrayList*)properties, index);
+            text.Append(TextOf(GetNameValueName(pair))).Append('=').Append(TextOf(GetNameValueValue(pair))).Append('\n');
+        }
+        System.IO.Directory.CreateDirectory(folder);
+        sbyte* file = NativeText(System.IO.Path.Combine(folder, "AudioPod.ini"));
+        sbyte* buffer = NativeText(text.ToString());
+        bool written = WriteBufferToFile(file, buffer);
+        free(buffer);
+        free(file);
+        return written;
+    }
+
     /// <summary>Frees the settings: each pair's name and value, the pairs, the list.</summary>
     internal static void DestroyProperties(apProperties* properties)
     {

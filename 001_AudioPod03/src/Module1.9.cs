@@ -1011,14 +1011,22 @@ internal unsafe partial class Module1
         delete(record);
     }
 
-    private static void FreeIndexEntry(void* entry)
+    /// <summary>Frees an index of lal: its entries (level, name, key) and its book number.</summary>
+    internal static void DestroyIndex(apIndex* index)
     {
-        FreeString((nint)entry + 16);
-        FreeString((nint)entry + 20);
-        delete(entry);
+        for (int position = *(int*)((nint)index + 12) - 1; position >= 0; position--)
+        {
+            void* entry = ItemAt((apArrayList*)index, position);
+            FreeString((nint)entry + 16);
+            FreeString((nint)entry + 20);
+            delete(entry);
+        }
+        DestroyArrayList((apArrayList*)index);
+        FreeString((nint)index + 40);
+        delete(index);
     }
 
-    /// <summary>Frees the profile's strings, parts, notes, illustrations, index and comment.</summary>
+    /// <summary>Frees the profile's strings, parts, notes, illustrations and comment.</summary>
     internal static void DestroyProfile(apProfile* c)
     {
         for (int offset = 12; offset <= 52; offset += 4)
@@ -1028,18 +1036,6 @@ internal unsafe partial class Module1
         FreeListAt((nint)c + 88, &FreeAudioPart);
         FreeListAt((nint)c + 92, &FreeStringItem);
         FreeListAt((nint)c + 96, &FreeRecord);
-        apIndex* index = (apIndex*)*(int*)((nint)c + 80);
-        if (index != null)
-        {
-            for (int entry = *(int*)((nint)index + 12) - 1; entry >= 0; entry--)
-            {
-                FreeIndexEntry(ItemAt((apArrayList*)index, entry));
-            }
-            DestroyArrayList((apArrayList*)index);
-            FreeString((nint)index + 40);
-            delete(index);
-            *(int*)((nint)c + 80) = 0;
-        }
         FreeString((nint)c + 100);
         *(int*)((nint)c + 64) = 0;
     }

@@ -37,7 +37,7 @@ namespace AudioPod.Tests
                 Assert.Equal(12.0, M.GetDuration(book));
                 Assert.Equal(3, M.GetPartCount(book));
                 Assert.Equal(4.0, M.GetAudioStartTime(M.GetAudioPart(book, 1)));
-                Assert.True(M.GetIllustrations(book) == null);
+                Assert.Equal(2, *(int*)((byte*)M.GetIllustrations(book) + 12));
                 M.DeleteProfile(book, 1u);
                 Assert.True(M.LoadProfile(workspace.Manager, Native.Text("2002")) == null);
             }

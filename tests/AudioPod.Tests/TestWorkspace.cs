@@ -25,6 +25,8 @@ namespace AudioPod.Tests
                 foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Books", "1001")))
                     File.Copy(file, Path.Combine(book, Path.GetFileName(file)));
                 for (int part = 1; part <= 3; part++) WriteSilence(Path.Combine(book, "part" + part + ".wav"), 4);
+                foreach (string picture in new[] { "cover.png", "illustration1.png", "illustration2.png" })
+                    using (var bitmap = new System.Drawing.Bitmap(40, 30)) bitmap.Save(Path.Combine(book, picture));
             }
             Directory.CreateDirectory(M.DefaultWorkspace());
             File.WriteAllText(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini"), "Workspace=" + Folder + "\nVolume=50\n");

@@ -10,13 +10,38 @@ namespace AudioPod03
             InitializeComponent();
         }
 
-        private static Exception Pending()
+        /// <summary>The seconds left before the dialog closes by itself.</summary>
+        public void DisplayTimeRemaining()
         {
-            return new NotImplementedException("the message dialog comes with its own issue");
+            this.TimeLabel.Text = this.TimeRemaining.ToString();
+            this.TimeLabel.Refresh();
         }
 
-        public void DisplayTimeRemaining() { throw Pending(); }
-        private void ReportTimer_Tick(object sender, EventArgs e) { throw Pending(); }
-        public void IDisposableEventsDispose() { throw Pending(); }
+        /// <summary>The download's progress, from the file manager's transfer.</summary>
+        private unsafe void ReportTimer_Tick(object sender, EventArgs e)
+        {
+            apFtpManager* ftp = this.fileManager == null ? null : *(apFtpManager**)((IntPtr)this.fileManager + 32);
+            if (ftp != null)
+            {
+                this.MessageProgressBar.Value = Math.Max(0, Math.Min(this.MessageProgressBar.Maximum, (int)Module1.GetFtpPercentComplete(ftp)));
+            }
+        }
+
+        /// <summary>Stops the timers and lets the dialog's strings go.</summary>
+        public unsafe void IDisposableEventsDispose()
+        {
+            this.SelfDestructTimer.Enabled = false;
+            this.ReportTimer.Enabled = false;
+            foreach (IntPtr text in new[] { (IntPtr)this.URL, (IntPtr)this.UpdateFile })
+            {
+                if (text != IntPtr.Zero)
+                {
+                    Module1.DestroyString((apString*)text);
+                    Module1.delete((void*)text);
+                }
+            }
+            this.URL = null;
+            this.UpdateFile = null;
+        }
     }
 }

@@ -291,6 +291,49 @@ namespace AudioPod03
             }
         }
 
+        /// <summary>The folder of AudioPod.ini, the default workspace.</summary>
+        public string SettingsFolder
+        {
+            get { return this.InitFileWatcher.Path; }
+        }
+
+        /// <summary>Moves the book to offset seconds, playing on where it played.</summary>
+        public unsafe void RepositionBook(double offset)
+        {
+            if (this.CurrentBook == null || offset < 0.0)
+            {
+                return;
+            }
+            bool playing = this.CurrentPlayerMode == 3;
+            if (playing)
+            {
+                this.SetPlayerMode(2);
+            }
+            this.PositionVirtualMediaStream(offset);
+            if (playing)
+            {
+                this.SetPlayerMode(3);
+            }
+        }
+
+        /// <summary>Opens the find dialog, made once and owned by the player.</summary>
+        public void LaunchFindDialog()
+        {
+            if (this.FindDlg == null)
+            {
+                this.FindDlg = new FindDialog();
+                this.FindDlg.myParentForm = this;
+                this.FindDlg.HandleDestroyed += (sender, e) =>
+                {
+                    this.RemoveOwnedForm(this.FindDlg);
+                    this.FindDlg = null;
+                };
+                this.AddOwnedForm(this.FindDlg);
+                this.FindDlg.Location = new System.Drawing.Point(this.Location.X + 30, this.Location.Y + 20);
+            }
+            this.FindDlg.Show();
+        }
+
         /// <summary>Opens the bookmark dialog, made once with its own copy of the bookmarks.</summary>
         public unsafe void LaunchBookmarkDialog()
         {
@@ -711,7 +754,6 @@ namespace AudioPod03
             return this.eBookReaderDlg != null;
         }
 
-        public void LaunchFindDialog() { throw Pending("the find dialog"); }
         public void LaunchPodLoader() { throw Pending("the loader launch"); }
         public unsafe bool LibraryCardUpdateFromBuffer(sbyte* buffer) { throw Pending("the library card"); }
         public void DownloadImageFiles() { throw Pending("downloads"); }

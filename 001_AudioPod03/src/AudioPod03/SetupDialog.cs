@@ -1,13 +1,104 @@
 using System;
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace AudioPod03
 {
+    /// <summary>
+    /// Shows the player's settings and saves a change to AudioPod.ini, which the running player
+    /// then reads; where the workspace changes, its content is moved there first.
+    /// </summary>
     public partial class SetupDialog : System.Windows.Forms.Form
     {
+        private readonly TableLayoutPanel SettingsPanel = new TableLayoutPanel();
+        private readonly Button SaveButton = new Button();
+        private readonly Button CloseButton = new Button();
+
         public SetupDialog()
         {
-            this.Text = "SetupDialog";
+            this.Text = "Setup";
+            this.ClientSize = new Size(360, 280);
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.ShowInTaskbar = false;
+            this.SettingsPanel.Dock = DockStyle.Fill;
+            this.SettingsPanel.ColumnCount = 2;
+            this.SettingsPanel.AutoScroll = true;
+            this.SettingsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100f));
+            this.SettingsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
+            this.SaveButton.Text = "Save";
+            this.SaveButton.Click += (sender, e) => this.SaveSettings();
+            this.CloseButton.Text = "Close";
+            this.CloseButton.Click += (sender, e) => this.Close();
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, FlowDirection = FlowDirection.RightToLeft };
+            buttons.Controls.Add(this.CloseButton);
+            buttons.Controls.Add(this.SaveButton);
+            this.Controls.Add(this.SettingsPanel);
+            this.Controls.Add(buttons);
+            this.Load += (sender, e) => this.LoadSettings();
+        }
+
+        private AudioPodPlayerForm Player
+        {
+            get { return (AudioPodPlayerForm)this.Owner; }
+        }
+
+        /// <summary>A line a setting: its name and a box with its value.</summary>
+        public unsafe void LoadSettings()
+        {
+            this.SettingsPanel.Controls.Clear();
+            apProperties* properties = this.Player.properties;
+            for (int index = *(int*)((IntPtr)properties + 12) - 1; index >= 0; index--)
+            {
+                apNameValuePair* pair = (apNameValuePair*)Module1.GetArrayItem((apArrayList*)properties, index);
+                string name = Module1.ManagedText(Module1.GetCString(Module1.GetNameValueName(pair)));
+                apString* value = Module1.GetNameValueValue(pair);
+                this.SettingsPanel.Controls.Add(new Label { Text = name, AutoSize = true, Anchor = AnchorStyles.Left });
+                this.SettingsPanel.Controls.Add(new TextBox { Name = name, Text = value == null ? "" : Module1.ManagedText(Module1.GetCString(value)), Dock = DockStyle.Fill });
+            }
+        }
+
+        /// <summary>
+        /// Saves the values shown to AudioPod.ini; a new workspace folder first gets the old one's
+        /// content (where the user agrees) through the message dialog's relocation.
+        /// </summary>
+        public unsafe void SaveSettings()
+        {
+            AudioPodPlayerForm player = this.Player;
+            apProperties* properties = player.properties;
+            string oldWorkspace = Module1.PropertyText(properties, "Workspace");
+            Control[] box = this.SettingsPanel.Controls.Find("Workspace", false);
+            string newWorkspace = box.Length > 0 ? box[0].Text.Trim() : oldWorkspace;
+            if (!string.IsNullOrEmpty(oldWorkspace) && !string.IsNullOrEmpty(newWorkspace) && oldWorkspace != newWorkspace && Directory.Exists(oldWorkspace))
+            {
+                sbyte* title = Module1.NativeText("Workspace");
+                sbyte* message = Module1.NativeText("Move the workspace to " + newWorkspace + "?");
+                bool move = AudioPodPlayerForm.ConfirmDialog(this, title, message);
+                if (move)
+                {
+                    AudioPodMessageDialog dialog = AudioPodPlayerForm.MessageDialog(this, title, message, 0);
+                    move = dialog.ReLocateWorkspace(oldWorkspace, newWorkspace);
+                    dialog.Close();
+                }
+                Module1.free(title);
+                Module1.free(message);
+                if (!move)
+                {
+                    box[0].Text = oldWorkspace;
+                }
+            }
+            foreach (Control control in this.SettingsPanel.Controls)
+            {
+                if (control is TextBox)
+                {
+                    sbyte* name = Module1.NativeText(control.Name);
+                    sbyte* value = Module1.NativeText(control.Text.Trim());
+                    Module1.SetProperty(properties, name, value);
+                    Module1.free(name);
+                    Module1.free(value);
+                }
+            }
+            Module1.SaveSettings(properties, player.SettingsFolder);
         }
     }
 }

@@ -351,21 +351,7 @@ namespace AudioPod03
         /// <summary>Moves the book's audio to offset seconds, playing on where it played.</summary>
         public void PostNewPosition(double offset)
         {
-            AudioPodPlayerForm player = this.Player;
-            if (player == null || player.CurrentBook == null || offset < 0.0)
-            {
-                return;
-            }
-            bool playing = player.CurrentPlayerMode == 3;
-            if (playing)
-            {
-                player.SetPlayerMode(2);
-            }
-            player.PositionVirtualMediaStream(offset);
-            if (playing)
-            {
-                player.SetPlayerMode(3);
-            }
+            this.Player.RepositionBook(offset);
         }
 
         /// <summary>Highlights a line of the chapter where the page shows it, and redraws the page.</summary>
