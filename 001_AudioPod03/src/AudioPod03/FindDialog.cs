@@ -23,6 +23,7 @@ namespace AudioPod03
             this.ClientSize = new Size(280, 260);
             this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
             this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
             this.FindButton.Text = "Find";
             this.FindButton.Dock = DockStyle.Right;
             this.FindButton.Click += (sender, e) => this.FindEntries();

@@ -21,6 +21,7 @@ namespace AudioPod03
             this.ClientSize = new Size(360, 280);
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
             this.SettingsPanel.Dock = DockStyle.Fill;
             this.SettingsPanel.ColumnCount = 2;
             this.SettingsPanel.AutoScroll = true;

@@ -20,6 +20,7 @@ namespace AudioPod03
             this.ClientSize = new Size(260, 300);
             this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
             this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
             this.KeyPreview = true;
             this.PartListBox.Dock = DockStyle.Fill;
             this.PartListBox.IntegralHeight = false;
