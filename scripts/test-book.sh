@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Puts the test book (tests/data/Books) into a workspace (default ~/AudioPod), with its audio
-# parts made as tones by sox and its cover and illustrations by ImageMagick.
+# Puts the test book (tests/data/Books) and the test ad set (tests/data/Ads) into a workspace
+# (default ~/AudioPod), the audio parts made as tones by sox, the pictures by ImageMagick.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 workspace=${1:-$HOME/AudioPod}
@@ -20,4 +20,7 @@ for book in "$root"/tests/data/Books/*/; do
     convert -seed $n -size 200x150 "plasma:seagreen-khaki" "$target/illustration$n.png"
   done
 done
-echo "test book in $workspace/Books"
+mkdir -p "$workspace/Ads/local"
+cp "$root/tests/data/Ads/ads.xml" "$workspace/Ads/"
+convert -size 240x40 gradient:gold-orange "$workspace/Ads/local/ad1.png"
+echo "test book in $workspace/Books, test advert in $workspace/Ads"

@@ -314,6 +314,62 @@ internal unsafe partial class Module1
         }
     }
 
+    // ---- Adverts -------------------------------------------------------------------------------
+
+    /// <summary>
+    /// The ad set of the workspace, Ads/ads.xml: its NAME (the folder of its pictures, Ads/NAME)
+    /// and its ADs, each with ID, WIDTH, SECONDS (shown at the end of each minute), TITLE, LINK,
+    /// TARGET and IMAGE, the first at index 0; null where the workspace has none.
+    /// </summary>
+    internal static apAdSet* LoadAdSet(apFileManager* manager)
+    {
+        apXmlDoc* document = LoadXmlFile(System.IO.Path.Combine(WorkspaceFolder(manager), "Ads", "ads.xml"));
+        if (document == null)
+        {
+            return null;
+        }
+        apXmlNode* root = GetRootNode(document);
+        apAdSet* set = null;
+        if (root != null)
+        {
+            set = (apAdSet*)NewZeroed(40u);
+            *(int*)((nint)set + 36) = (int)NewString(ChildText(root, "NAME") ?? "");
+            apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
+            for (int index = (children == null ? 0 : *(int*)((nint)children + 12)) - 1; index >= 0; index--)
+            {
+                apXmlNode* child = GetChildNode(root, index);
+                if (TextOf(GetNodeName(child)) != "AD")
+                {
+                    continue;
+                }
+                apAdvert* advert = (apAdvert*)NewZeroed(40u);
+                *(int*)((nint)advert + 12) = (int)ChildTime(child, "ID");
+                *(int*)((nint)advert + 16) = (int)ChildTime(child, "WIDTH");
+                *(int*)((nint)advert + 20) = (int)ChildTime(child, "SECONDS");
+                string[] texts = { "TITLE", "LINK", "TARGET", "IMAGE" };
+                for (int field = 0; field < texts.Length; field++)
+                {
+                    *(int*)((nint)advert + 24 + 4 * field) = (int)NewString(ChildText(child, texts[field]) ?? "");
+                }
+                AppendArrayItem((apArrayList*)set, (apObject*)advert);
+            }
+        }
+        FreeXmlFile(document);
+        return set;
+    }
+
+    /// <summary>Frees the ad set, its adverts and its name.</summary>
+    internal static void DestroyAdSet(apAdSet* set)
+    {
+        for (int index = *(int*)((nint)set + 12) - 1; index >= 0; index--)
+        {
+            DeleteAdvert((apAdvert*)GetArrayItem((apArrayList*)set, index), 1u);
+        }
+        DestroyArrayList((apArrayList*)set);
+        FreeString((nint)set + 36);
+        delete(set);
+    }
+
     // ---- The drag object ------------------------------------------------------------------------
 
     /// <summary>A drag object in mem for the book at position: its number, the time and its title as tagline.</summary>

@@ -16,6 +16,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <sys/file.h>
+#include <sys/wait.h>
 #include <time.h>
 #include <unistd.h>
 
@@ -253,3 +254,28 @@ EXPORT void WINAPI InitializeCriticalSection(pthread_mutex_t *m)
 EXPORT void WINAPI EnterCriticalSection(pthread_mutex_t *m) { pthread_mutex_lock(m); }
 EXPORT void WINAPI LeaveCriticalSection(pthread_mutex_t *m) { pthread_mutex_unlock(m); }
 EXPORT void WINAPI DeleteCriticalSection(pthread_mutex_t *m) { pthread_mutex_destroy(m); }
+
+/* ---- SHELL32: ShellExecuteA opens file with the opener command that AUDIOPOD_OPENER names
+ * (xdg-open where none is named), in the background, and answers 33 (success) once started. */
+EXPORT void *WINAPI ShellExecuteA(void *hwnd, const char *verb, const char *file, const char *params, const char *dir, int show)
+{
+    (void)hwnd; (void)verb; (void)params; (void)show;
+    if (!file) return (void *)2;
+    const char *opener = getenv("AUDIOPOD_OPENER");
+    if (!opener || !*opener) opener = "xdg-open";
+    pid_t child = fork();
+    if (child < 0) return (void *)31;
+    if (child == 0) {
+        /* A grandchild runs the opener, so that nothing waits for it. */
+        if (fork() == 0) {
+            if (dir && *dir && chdir(dir) != 0) _exit(127);
+            char command[1024];
+            snprintf(command, sizeof command, "%s \"$1\"", opener);
+            execl("/bin/sh", "sh", "-c", command, "sh", file, (char *)NULL);
+            _exit(127);
+        }
+        _exit(0);
+    }
+    waitpid(child, NULL, 0);
+    return (void *)33;
+}

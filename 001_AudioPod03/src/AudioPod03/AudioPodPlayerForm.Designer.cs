@@ -2510,6 +2510,20 @@ namespace AudioPod03
 
         private unsafe bool LoadTextAdvertisment(sbyte* filename, sbyte* url)
         {
+            sbyte* text = Module1.ImportFileAsBuffer(filename);
+            if (text == null)
+            {
+                return false;
+            }
+            Bitmap picture = new Bitmap(Math.Max(1, this.AdvertPictureBox.Width), Math.Max(1, this.AdvertPictureBox.Height));
+            using (Graphics graphics = Graphics.FromImage(picture))
+            {
+                graphics.Clear(Color.White);
+                graphics.DrawString(Module1.ManagedText(text), this.Font, Brushes.Black, new RectangleF(2f, 2f, picture.Width - 4, picture.Height - 4));
+            }
+            Module1.free(text);
+            this.AdvertPictureBox.BackgroundImage = picture;
+            this.AdvertPictureBox.Tag = url == null ? null : Module1.ManagedText(url);
             return true;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
@@ -45,6 +46,8 @@ namespace AudioPod03
             {
                 Module1.SaveBookmarks(this.fileManager, this.ActiveBookmarks);
             }
+            this.CurrentAdSet = Module1.LoadAdSet(this.fileManager);
+            this.AdvertAvtive = this.CurrentAdSet != null;
             this.InitFileWatcher.Path = settingsFolder;
             this.BookmarkFileWatcher.Path = workspace;
             this.BookmarkFileWatcher.Filter = "Bookmarks.xml";
@@ -94,6 +97,12 @@ namespace AudioPod03
             {
                 Module1.DeleteDragObject(this.CurrentDragObject, 1u);
                 this.CurrentDragObject = null;
+            }
+            if (this.CurrentAdSet != null)
+            {
+                this.UnloadAdvertisment();
+                Module1.DestroyAdSet(this.CurrentAdSet);
+                this.CurrentAdSet = null;
             }
             this.fileManager = Module1.DeleteLibraryAccessManager(this.fileManager);
             this.backgroundFileManager = Module1.DeleteLibraryAccessManager(this.backgroundFileManager);
@@ -280,6 +289,7 @@ namespace AudioPod03
                     this.eBookReaderDlg = null;
                 };
                 this.AddOwnedForm(reader);
+                reader.StartPosition = FormStartPosition.Manual;
                 reader.Location = new System.Drawing.Point(this.Location.X + this.Width, this.Location.Y);
                 this.eBookReaderDlg = reader;
             }
@@ -332,6 +342,135 @@ namespace AudioPod03
                 this.FindDlg.Location = new System.Drawing.Point(this.Location.X + 30, this.Location.Y + 20);
             }
             this.FindDlg.Show();
+        }
+
+        /// <summary>
+        /// Reads a library card (LIBRARYCARD with BARCODE, PIN, HOLDER, ACTIVE, VERIFIED) and keeps
+        /// its barcode and holder with the settings; a buffer without a barcode is refused.
+        /// </summary>
+        public unsafe bool LibraryCardUpdateFromBuffer(sbyte* buffer)
+        {
+            sbyte* card = Module1.TagValue(buffer, "LIBRARYCARD");
+            sbyte* barcode = card == null ? null : Module1.TagValue(card, "BARCODE");
+            bool taken = barcode != null && *barcode != 0;
+            if (taken)
+            {
+                apLibraryCard* record = (apLibraryCard*)Module1.NewZeroed(32u);
+                Module1.SetLibraryCardBarcode(record, barcode);
+                string[] tags = { "PIN", "HOLDER", "ACTIVE", "VERIFIED" };
+                foreach (string tag in tags)
+                {
+                    sbyte* value = Module1.TagValue(card, tag);
+                    if (value != null)
+                    {
+                        switch (tag)
+                        {
+                            case "PIN": Module1.SetLibraryCardPin(record, value); break;
+                            case "HOLDER": Module1.SetLibraryCardHolderName(record, value); break;
+                            case "ACTIVE": Module1.SetLibraryCardActive(record, value); break;
+                            default: Module1.SetLibraryCardVerified(record, value); break;
+                        }
+                        Module1.free(value);
+                    }
+                }
+                sbyte* name = Module1.NativeText("LibraryCard");
+                Module1.SetProperty(this.properties, name, Module1.GetLibraryCardBarcode(record));
+                Module1.free(name);
+                name = Module1.NativeText("LibraryHolder");
+                sbyte* holder = Module1.GetLibraryCardHolderName(record);
+                sbyte* empty = Module1.NativeText("");
+                Module1.SetProperty(this.properties, name, holder != null ? holder : empty);
+                Module1.free(empty);
+                Module1.free(name);
+                foreach (int offset in new[] { 12, 16, 20, 28 })
+                {
+                    Module1.free(*(void**)((IntPtr)record + offset));
+                }
+                Module1.delete(record);
+                this.InitFileWatcher.EnableRaisingEvents = false;
+                Module1.SaveSettings(this.properties, this.SettingsFolder);
+                this.InitFileWatcher.EnableRaisingEvents = true;
+            }
+            Module1.free(card);
+            Module1.free(barcode);
+            return taken;
+        }
+
+        /// <summary>Shows the advert's picture (Ads/NAME/adN.png), or its text (adN.txt) where it has no picture.</summary>
+        public unsafe void LoadGraphicAdvertisment(apAdvert* advert)
+        {
+            int id = *(int*)((IntPtr)advert + 12);
+            apString* file = Module1.GetAdText(this.fileManager, this.CurrentAdSet, id);
+            if (file != null)
+            {
+                try
+                {
+                    using (Bitmap picture = new Bitmap(Module1.ManagedText(Module1.GetCString(file))))
+                    {
+                        this.AdvertPictureBox.BackgroundImage = new Bitmap(picture);
+                    }
+                    this.CurrentAdvertisment = advert;
+                }
+                catch (ArgumentException)
+                {
+                }
+            }
+            else
+            {
+                file = Module1.lbb(this.fileManager, this.CurrentAdSet, id, false);
+                if (file != null && this.LoadTextAdvertisment(Module1.GetCString(file), Module1.GetCString(*(apString**)((IntPtr)advert + 28))))
+                {
+                    this.CurrentAdvertisment = advert;
+                }
+            }
+            if (file != null)
+            {
+                Module1.DestroyString(file);
+                Module1.delete(file);
+            }
+        }
+
+        /// <summary>Reports a click on an advert to the ad service, here a line of Ads/clickthrough.log.</summary>
+        public unsafe void ReportAdvertisingClickThrough(apAdvert* advert)
+        {
+            string link = Module1.ManagedText(Module1.GetCString(*(apString**)((IntPtr)advert + 28)));
+            string folder = Path.Combine(Module1.WorkspaceFolder(this.fileManager), "Ads");
+            Directory.CreateDirectory(folder);
+            File.AppendAllText(Path.Combine(folder, "clickthrough.log"), DateTime.Now.ToString("s") + " " + *(int*)((IntPtr)advert + 12) + " " + link + "\n");
+        }
+
+        /// <summary>Opens the help page that comes with the player (Help.html beside it).</summary>
+        public unsafe void DoHelp()
+        {
+            sbyte* page = Module1.NativeText(new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help.html")).AbsoluteUri);
+            Module1.LaunchBrowser(page);
+            Module1.free(page);
+        }
+
+        /// <summary>
+        /// Starts the pod loader beside the player for the current book, with the library
+        /// server's host, port, folder and timing (the loader's ConfigureFromArgs order).
+        /// </summary>
+        public unsafe void LaunchPodLoader()
+        {
+            var arguments = new System.Collections.Generic.List<string>();
+            arguments.Add(this.CurrentBook == null ? "0" : Module1.ParseNumber(this.CurrentBook).ToString());
+            apArrayList* servers = this.globalServers == null ? null : *(apArrayList**)((IntPtr)this.globalServers + 12);
+            apServer* server = servers == null ? null : (apServer*)Module1.GetArrayItem(servers, 0);
+            if (server != null)
+            {
+                arguments.Add(this.SafeStringCreate(Module1.GetDnsName(server)));
+                arguments.Add(Module1.GetPort(server).ToString());
+                arguments.Add(this.SafeStringCreate(Module1.GetRootDir(server)));
+                foreach (int offset in new[] { 28, 36, 32, 40 })
+                {
+                    arguments.Add((*(int*)((IntPtr)server + offset)).ToString());
+                }
+            }
+            string loader = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenviTiaLoader.exe");
+            var start = new System.Diagnostics.ProcessStartInfo(loader, string.Join(" ", arguments.ConvertAll(a => "\"" + a + "\"")));
+            start.UseShellExecute = false;
+            System.Diagnostics.Process.Start(start);
         }
 
         /// <summary>Opens the bookmark dialog, made once with its own copy of the bookmarks.</summary>
@@ -583,13 +722,20 @@ namespace AudioPod03
         /// <summary>
         /// Keys, from the player or forwarded by its dialogs (null is the reader's audio toggle):
         /// Space toggles play and stop, Left rewinds, Right fast-forwards, Escape stops, Up and
-        /// Down change the volume, Page Up and Page Down move a part.
+        /// Down change the volume, Page Up and Page Down move a part, Ctrl+C copies the position.
         /// </summary>
         public void ProcessKeyboardHit(KeyEventArgs e)
         {
             Keys key = e == null ? Keys.Space : e.KeyCode;
             switch (key)
             {
+                case Keys.C:
+                    if (!e.Control)
+                    {
+                        return;
+                    }
+                    this.DoCopyToClipboard();
+                    break;
                 case Keys.Space:
                     this.SetPlayerMode(this.CurrentPlayerMode == 3 ? 2 : 3);
                     break;
@@ -734,6 +880,7 @@ namespace AudioPod03
                     this.IllustrationDlg = null;
                 };
                 this.AddOwnedForm(this.IllustrationDlg);
+                this.IllustrationDlg.StartPosition = FormStartPosition.Manual;
                 this.IllustrationDlg.Location = new System.Drawing.Point(this.Location.X + this.Width, this.Location.Y);
             }
             this.IllustrationDlg.Show();
@@ -754,11 +901,6 @@ namespace AudioPod03
             return this.eBookReaderDlg != null;
         }
 
-        public void LaunchPodLoader() { throw Pending("the loader launch"); }
-        public unsafe bool LibraryCardUpdateFromBuffer(sbyte* buffer) { throw Pending("the library card"); }
         public void DownloadImageFiles() { throw Pending("downloads"); }
-        public unsafe void LoadGraphicAdvertisment(apAdvert* advert) { throw Pending("adverts"); }
-        public unsafe void ReportAdvertisingClickThrough(apAdvert* advert) { throw Pending("adverts"); }
-        public void DoHelp() { throw Pending("help"); }
     }
 }
