@@ -52,7 +52,11 @@ namespace AudioPod.Tests
                 Assert.False(form.LibraryCardUpdateFromBuffer(Native.Text("<LIBRARYCARD><HOLDER>M. Reader</HOLDER></LIBRARYCARD>")));
                 Assert.False(form.LibraryCardUpdateFromBuffer(Native.Text("a shopping list")));
                 Assert.True(M.GuestID(form.properties));
-                Assert.True(form.LibraryCardUpdateFromBuffer(Native.Text("<LIBRARYCARD><BARCODE>2900012345</BARCODE><HOLDER>M. Reader</HOLDER><ACTIVE>yes</ACTIVE></LIBRARYCARD>")));
+                // A card file dropped on the player.
+                string card = Path.Combine(workspace.Folder, "card.xml");
+                File.WriteAllText(card, "<LIBRARYCARD><BARCODE>2900012345</BARCODE><HOLDER>M. Reader</HOLDER><ACTIVE>yes</ACTIVE></LIBRARYCARD>");
+                var data = new DataObject(DataFormats.FileDrop, new[] { card });
+                form.apDragDrop(new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.False(M.GuestID(form.properties));
                 Assert.Contains("LibraryCard=2900012345", File.ReadAllText(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini")));
             }
