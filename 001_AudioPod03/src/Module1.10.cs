@@ -515,7 +515,10 @@ internal unsafe partial class Module1
         return System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ParseNumber(profile).ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
-    /// <summary>The apString of a book file's path, or null where the book has no such file.</summary>
+    /// <summary>
+    /// The apString of a book file's path, fetched from the library server where the workspace
+    /// lacks it; null where neither has it.
+    /// </summary>
     private static apString* BookFile(apFileManager* manager, apProfile* profile, string name)
     {
         if (profile == null || string.IsNullOrEmpty(name))
@@ -523,6 +526,10 @@ internal unsafe partial class Module1
             return null;
         }
         string path = System.IO.Path.Combine(BookFolder(manager, profile), name);
+        if (!System.IO.File.Exists(path))
+        {
+            FetchMissing(manager, ParseNumber(profile).ToString(System.Globalization.CultureInfo.InvariantCulture), name);
+        }
         return System.IO.File.Exists(path) ? NewString(path) : null;
     }
 
@@ -572,7 +579,12 @@ internal unsafe partial class Module1
     /// </summary>
     internal static apIndex* lal(apFileManager* manager, sbyte* nolot)
     {
-        apXmlDoc* document = LoadXmlFile(System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(nolot).Trim(), "index.xml"));
+        string path = System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(nolot).Trim(), "index.xml");
+        if (!System.IO.File.Exists(path))
+        {
+            FetchMissing(manager, ManagedText(nolot).Trim(), "index.xml");
+        }
+        apXmlDoc* document = LoadXmlFile(path);
         if (document == null)
         {
             return null;

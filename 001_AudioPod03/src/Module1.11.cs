@@ -1,7 +1,7 @@
 /*
- * The FTP transfer of the library manager over Winsock: a passive-mode RETR of one file from the
- * manager's server (root/dir/file) into its local folder (dir/file), with the server's login and
- * transfer timing kept.
+ * The FTP transfers of the library manager over Winsock: a passive-mode RETR of one file from the
+ * manager's server (root/dir/file) into its local folder (dir/file), or a STOR of a local file
+ * there, with the server's login and transfer timing kept.
  *
  * apFtpManager (52 bytes): +12 apServer*, +16 local folder (malloc'd C string), +20 the control
  * socket while a transfer runs (0 when idle), +24 status, +28 timeout in seconds, +32 fraction
@@ -33,17 +33,59 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int lpj(apFtpManager* c, sbyte* directory, sbyte* fileName, int retries)
     {
+        return FtpTransfer(c, directory, fileName, null, retries);
+    }
+
+    /// <summary>Sends the local file to the server's folder dir as fileName; 0 on success, as lpj.</summary>
+    internal static int FtpStore(apFtpManager* c, sbyte* directory, sbyte* fileName, string localFile)
+    {
+        return FtpTransfer(c, directory, fileName, localFile, 3);
+    }
+
+    /// <summary>
+    /// Runs a fetch (localFile null) or a store up to retries times; the status at +24 ends 0
+    /// after a success, 1 after an abort and 2 after a failure.
+    /// </summary>
+    private static int FtpTransfer(apFtpManager* c, sbyte* directory, sbyte* fileName, string localFile, int retries)
+    {
+        // One transfer at a time: the workers and the window share the managers' sockets.
+        lock (FtpLock)
+        {
+            return FtpTransferLocked(c, directory, fileName, localFile, retries);
+        }
+    }
+
+    private static readonly object FtpLock = new object();
+
+    private static int FtpTransferLocked(apFtpManager* c, sbyte* directory, sbyte* fileName, string localFile, int retries)
+    {
         int result = -1;
         ((sbyte*)((IntPtr)c + 40))[0] = 0;
         for (int attempt = 0; attempt < retries; attempt++)
         {
-            result = FtpFetch(c, directory, fileName);
+            result = FtpFetch(c, directory, fileName, localFile);
             if (result == 0 || ((sbyte*)((IntPtr)c + 40))[0] != 0)
             {
                 break;
             }
         }
+        ((int*)((IntPtr)c + 24))[0] = result == 0 ? 0 : ((sbyte*)((IntPtr)c + 40))[0] != 0 ? 1 : 2;
         return result;
+    }
+
+    /// <summary>Fetches a book's file that the workspace lacks (books/NOLOT/name on the server) through the manager.</summary>
+    static partial void FetchMissing(apFileManager* manager, string nolot, string name)
+    {
+        apFtpManager* ftp = manager == null ? null : (apFtpManager*)*(int*)((nint)manager + 32);
+        if (ftp == null || *(int*)((nint)ftp + 12) == 0)
+        {
+            return;
+        }
+        sbyte* directory = NativeText(nolot);
+        sbyte* file = NativeText(name);
+        lpj(ftp, directory, file, 2);
+        free(file);
+        free(directory);
     }
 
     /// <summary>Connects a TCP socket to host:port; InvalidSocket when it can't.</summary>
@@ -117,7 +159,7 @@ internal unsafe partial class Module1
         return FtpReply(control, out text);
     }
 
-    private static int FtpFetch(apFtpManager* c, sbyte* directory, sbyte* fileName)
+    private static int FtpFetch(apFtpManager* c, sbyte* directory, sbyte* fileName, string localFile)
     {
         apServer* server = (apServer*)((int*)((IntPtr)c + 12))[0];
         if (server == null || GetDnsName(server) == null || fileName == null)
@@ -153,8 +195,13 @@ internal unsafe partial class Module1
         string folder = (GetRootDir(server) == null ? "" : ManagedText(GetCString(GetRootDir(server)))).TrimEnd('/');
         string sub = ManagedText(directory).Trim('/');
         string path = folder + "/" + (sub.Length > 0 ? sub + "/" : "") + ManagedText(fileName);
+        if (localFile != null && code == 200)
+        {
+            // A store may need its folder; a folder that is there already answers 550.
+            FtpCommand(control, "MKD " + folder + "/" + sub, out text);
+        }
         long size = 0;
-        if (code == 200 && FtpCommand(control, "SIZE " + path, out text) == 213)
+        if (code == 200 && localFile == null && FtpCommand(control, "SIZE " + path, out text) == 213)
         {
             long.TryParse(text.Substring(4).Trim(), out size);
         }
@@ -175,11 +222,11 @@ internal unsafe partial class Module1
         {
             ((int*)((IntPtr)c + 44))[0] = (int)data;
             started = GetTickCount();
-            code = FtpCommand(control, "RETR " + path, out text);
+            code = FtpCommand(control, (localFile == null ? "RETR " : "STOR ") + path, out text);
             result = code;
             if (code == 150 || code == 125)
             {
-                result = ReceiveFile(c, data, System.IO.Path.Combine(sub, ManagedText(fileName)), size);
+                result = localFile == null ? ReceiveFile(c, data, System.IO.Path.Combine(sub, ManagedText(fileName)), size) : SendFile(c, data, localFile, out size);
                 if (((int*)((IntPtr)c + 44))[0] != 0)
                 {
                     ((int*)((IntPtr)c + 44))[0] = 0;
@@ -209,6 +256,33 @@ internal unsafe partial class Module1
         closesocket(control);
         ((int*)((IntPtr)c + 20))[0] = 0;
         return result;
+    }
+
+    /// <summary>Sends the local file through the data socket and closes it; 0 once all has gone.</summary>
+    private static int SendFile(apFtpManager* c, uint data, string localFile, out long size)
+    {
+        byte[] content = System.IO.File.ReadAllBytes(localFile);
+        size = content.Length;
+        int sent = 0;
+        fixed (byte* bytes = content)
+        {
+            while (sent < content.Length && ((sbyte*)((IntPtr)c + 40))[0] == 0)
+            {
+                int count = send(data, (sbyte*)bytes + sent, Math.Min(8192, content.Length - sent), 0);
+                if (count <= 0)
+                {
+                    break;
+                }
+                sent += count;
+                ((double*)((IntPtr)c + 32))[0] = (double)sent / Math.Max(1, content.Length);
+            }
+        }
+        if (((int*)((IntPtr)c + 44))[0] != 0)
+        {
+            ((int*)((IntPtr)c + 44))[0] = 0;
+            closesocket(data);
+        }
+        return sent == content.Length ? 0 : -1;
     }
 
     /// <summary>Writes what the data socket sends to fileName under the local folder; 0 once all has come.</summary>

@@ -62,7 +62,30 @@ internal unsafe partial class Module1
     /// <summary>The path of the update file at url, fetched into Updates/ of the workspace; null when it can't be had.</summary>
     internal static apString* GetUpdateFile(apFileManager* manager, sbyte* url)
     {
-        throw new NotImplementedException("downloads come with their own issue");
+        apFtpManager* ftp = manager == null ? null : (apFtpManager*)*(int*)((nint)manager + 32);
+        apString* page = GetWebPage(url);
+        if (page == null)
+        {
+            return null;
+        }
+        string name = System.IO.Path.GetFileName(new Uri(ManagedText(url)).LocalPath);
+        string folder = System.IO.Path.Combine(WorkspaceFolder(manager), "Updates");
+        System.IO.Directory.CreateDirectory(folder);
+        apString* path = NewString(System.IO.Path.Combine(folder, name.Length > 0 ? name : "update"));
+        bool written = WriteBufferToFile(path, page);
+        DestroyString(page);
+        delete(page);
+        if (ftp != null)
+        {
+            *(double*)((nint)ftp + 32) = 1.0;
+        }
+        if (!written)
+        {
+            DestroyString(path);
+            delete(path);
+            return null;
+        }
+        return path;
     }
 
     // ---- Bookmarks ------------------------------------------------------------------------------
@@ -93,8 +116,14 @@ internal unsafe partial class Module1
     /// </summary>
     internal static apBookmarkSet* LoadBookmarks(apFileManager* manager)
     {
+        return LoadBookmarks(BookmarkFileName(manager));
+    }
+
+    /// <summary>The bookmarks of a bookmark file in the workspace's form; empty where it is missing or malformed.</summary>
+    internal static apBookmarkSet* LoadBookmarks(string file)
+    {
         apBookmarkSet* set = (apBookmarkSet*)NewZeroed(40u);
-        apXmlDoc* document = LoadXmlFile(BookmarkFileName(manager));
+        apXmlDoc* document = LoadXmlFile(file);
         if (document == null)
         {
             return set;
@@ -137,6 +166,12 @@ internal unsafe partial class Module1
     /// <summary>Writes the set to Bookmarks.xml of the workspace and clears its modified flag.</summary>
     internal static void SaveBookmarks(apFileManager* manager, apBookmarkSet* bookmarks)
     {
+        SaveBookmarks(BookmarkFileName(manager), bookmarks);
+    }
+
+    /// <summary>Writes the set to a bookmark file and clears its modified flag.</summary>
+    internal static void SaveBookmarks(string file, apBookmarkSet* bookmarks)
+    {
         if (bookmarks == null)
         {
             return;
@@ -155,8 +190,8 @@ internal unsafe partial class Module1
                 .Append("<SNIPPET>").Append(Escape(TextOf(GetSnippet(bookmark)))).Append("</SNIPPET></BOOKMARK>\n");
         }
         text.Append("</BOOKMARKS>\n");
-        System.IO.Directory.CreateDirectory(WorkspaceFolder(manager));
-        sbyte* path = NativeText(BookmarkFileName(manager));
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+        sbyte* path = NativeText(file);
         sbyte* buffer = NativeText(text.ToString());
         if (WriteBufferToFile(path, buffer))
         {

@@ -907,6 +907,12 @@ internal unsafe partial class Module1
         return new string(text, 0, length, System.Text.Encoding.UTF8);
     }
 
+    /// <summary>
+    /// Fetches a book's file that the workspace lacks from the library server, where the
+    /// program has one (the player's FTP transfer; the loader has none).
+    /// </summary>
+    static partial void FetchMissing(apFileManager* manager, string nolot, string name);
+
     /// <summary>Item index of a list (count at 12, head at 24), or null outside it.</summary>
     private static void* ItemAt(apArrayList* list, int index)
     {
@@ -1086,7 +1092,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Loads the profile Books/NOLOT/Profile.xml: its NOLOT, TITLE, SUBTITLE, AUTHOR, CAPTION,
+    /// Loads the profile Books/NOLOT/Profile.xml (fetched first where the workspace lacks it): its NOLOT, TITLE, SUBTITLE, AUTHOR, CAPTION,
     /// NOTE, REMARK, TAG, GENRE, LOCATION, SUMMARY and COMMENT, its PARTs (SOURCE, START,
     /// DURATION), which give the part count and the duration, and its ILLUSTRATIONs (START,
     /// DURATION). Null when the file is missing or not well formed.
@@ -1097,7 +1103,12 @@ internal unsafe partial class Module1
         {
             return null;
         }
-        apXmlDoc* document = LoadXmlFile(System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(name).Trim(), "Profile.xml"));
+        string path = System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(name).Trim(), "Profile.xml");
+        if (!System.IO.File.Exists(path))
+        {
+            FetchMissing(manager, ManagedText(name).Trim(), "Profile.xml");
+        }
+        apXmlDoc* document = LoadXmlFile(path);
         if (document == null)
         {
             return null;

@@ -7,7 +7,11 @@
  */
 #define _GNU_SOURCE
 #define _FILE_OFFSET_BITS 64
+#include <arpa/inet.h>
 #include <errno.h>
+#include <netdb.h>
+#include <netinet/in.h>
+#include <netinet/tcp.h>
 #include <fcntl.h>
 #include <locale.h>
 #include <pthread.h>
@@ -16,6 +20,8 @@
 #include <stdlib.h>
 #include <string.h>
 #include <sys/file.h>
+#include <sys/socket.h>
+#include <sys/time.h>
 #include <sys/wait.h>
 #include <time.h>
 #include <unistd.h>
@@ -278,4 +284,193 @@ EXPORT void *WINAPI ShellExecuteA(void *hwnd, const char *verb, const char *file
     }
     waitpid(child, NULL, 0);
     return (void *)33;
+}
+
+/* ---- WSOCK32 (by ordinal, mapped by entry): real sockets. SOCKET is the fd; errors are kept
+ * as Winsock codes for WSAGetLastError. */
+static __thread int ws_error;
+
+static int ws_code(int err)
+{
+    switch (err) {
+    case ECONNREFUSED: return 10061;
+    case ETIMEDOUT: case EAGAIN: return 10060;
+    case ECONNRESET: return 10054;
+    case ENETUNREACH: return 10051;
+    case EHOSTUNREACH: return 10065;
+    case EBADF: case ENOTSOCK: return 10038;
+    default: return 10000 + err;
+    }
+}
+
+EXPORT int WINAPI ws_WSAStartup(unsigned short version, unsigned char *data)
+{
+    memset(data, 0, 400);
+    memcpy(data, &version, 2);
+    memcpy(data + 2, &version, 2);
+    strcpy((char *)data + 4, "WinSock stand-in");
+    strcpy((char *)data + 261, "Running");
+    return 0;
+}
+EXPORT int WINAPI ws_WSACleanup(void) { return 0; }
+EXPORT int WINAPI ws_WSAGetLastError(void) { return ws_error; }
+
+EXPORT unsigned WINAPI ws_socket(int family, int type, int protocol)
+{
+    int fd = socket(family, type, protocol);
+    if (fd < 0) { ws_error = ws_code(errno); return 0xFFFFFFFFu; }
+    return (unsigned)fd;
+}
+
+EXPORT int WINAPI ws_connect(unsigned s, const struct sockaddr *address, int length)
+{
+    if (connect((int)s, address, (socklen_t)length) != 0) { ws_error = ws_code(errno); return -1; }
+    return 0;
+}
+
+EXPORT int WINAPI ws_send(unsigned s, const char *buffer, int length, int flags)
+{
+    ssize_t sent = send((int)s, buffer, (size_t)length, flags | MSG_NOSIGNAL);
+    if (sent < 0) { ws_error = ws_code(errno); return -1; }
+    return (int)sent;
+}
+
+EXPORT int WINAPI ws_recv(unsigned s, char *buffer, int length, int flags)
+{
+    ssize_t got = recv((int)s, buffer, (size_t)length, flags);
+    if (got < 0) { ws_error = ws_code(errno); return -1; }
+    return (int)got;
+}
+
+EXPORT int WINAPI ws_closesocket(unsigned s)
+{
+    shutdown((int)s, SHUT_RDWR);
+    return close((int)s) == 0 ? 0 : -1;
+}
+
+EXPORT unsigned short WINAPI ws_htons(unsigned short value) { return htons(value); }
+
+/* Winsock's SOL_SOCKET is 0xFFFF, its timeouts DWORD milliseconds. */
+EXPORT int WINAPI ws_setsockopt(unsigned s, int level, int name, const char *value, int length)
+{
+    if (level == 0xFFFF) {
+        if (name == 0x1005 || name == 0x1006) {
+            unsigned ms;
+            memcpy(&ms, value, sizeof ms);
+            struct timeval tv = { ms / 1000, (ms % 1000) * 1000 };
+            return setsockopt((int)s, SOL_SOCKET, name == 0x1005 ? SO_SNDTIMEO : SO_RCVTIMEO, &tv, sizeof tv);
+        }
+        if (name == 8) return setsockopt((int)s, SOL_SOCKET, SO_KEEPALIVE, value, (socklen_t)length);
+        if (name == 4) return setsockopt((int)s, SOL_SOCKET, SO_REUSEADDR, value, (socklen_t)length);
+        return 0;
+    }
+    return setsockopt((int)s, level, name, value, (socklen_t)length);
+}
+
+/* Winsock's hostent: +0 name, +4 aliases, +8 short type, +10 short length, +12 address list. */
+typedef struct ws_hostent { char *name; char **aliases; short type, length; char **addresses; } ws_hostent;
+
+EXPORT ws_hostent *WINAPI ws_gethostbyname(const char *name)
+{
+    static __thread ws_hostent entry;
+    static __thread char address[4];
+    static __thread char *addresses[2];
+    static __thread char *aliases[1];
+    static __thread char host[256];
+    struct addrinfo hints = { 0 }, *found;
+    hints.ai_family = AF_INET;
+    if (!name || getaddrinfo(name, NULL, &hints, &found) != 0) { ws_error = 11001; return NULL; }
+    memcpy(address, &((struct sockaddr_in *)found->ai_addr)->sin_addr, 4);
+    freeaddrinfo(found);
+    snprintf(host, sizeof host, "%s", name);
+    addresses[0] = address;
+    addresses[1] = NULL;
+    aliases[0] = NULL;
+    entry.name = host;
+    entry.aliases = aliases;
+    entry.type = AF_INET;
+    entry.length = 4;
+    entry.addresses = addresses;
+    return &entry;
+}
+
+/* ---- WININET: HTTP/1.0 GET over a socket. A handle is a session, a connection (host and port)
+ * or a request (its socket, after the response head). */
+typedef struct inet { int kind; char host[256]; unsigned short port; char path[1024]; int fd; } inet;
+
+EXPORT void *WINAPI InternetOpenA(const char *agent, unsigned access, const char *proxy, const char *bypass, unsigned flags)
+{
+    (void)agent; (void)access; (void)proxy; (void)bypass; (void)flags;
+    inet *h = calloc(1, sizeof *h);
+    h->fd = -1;
+    return h;
+}
+
+EXPORT void *WINAPI InternetConnectA(void *session, const char *host, unsigned short port, const char *user, const char *password, unsigned service, unsigned flags, unsigned context)
+{
+    (void)session; (void)user; (void)password; (void)service; (void)flags; (void)context;
+    inet *h = calloc(1, sizeof *h);
+    h->kind = 1;
+    snprintf(h->host, sizeof h->host, "%s", host ? host : "");
+    h->port = port ? port : 80;
+    h->fd = -1;
+    return h;
+}
+
+EXPORT void *WINAPI HttpOpenRequestA(void *connection, const char *verb, const char *path, const char *version, const char *referrer, const char **types, unsigned flags, unsigned context)
+{
+    (void)verb; (void)version; (void)referrer; (void)types; (void)flags; (void)context;
+    inet *c = connection, *h = calloc(1, sizeof *h);
+    *h = *c;
+    h->kind = 2;
+    snprintf(h->path, sizeof h->path, "%s", path && *path ? path : "/");
+    return h;
+}
+
+/* Sends the GET and reads the response head; false unless the status is 2xx. */
+EXPORT int WINAPI HttpSendRequestA(void *request, const char *headers, unsigned headersLength, void *optional, unsigned optionalLength)
+{
+    (void)headers; (void)headersLength; (void)optional; (void)optionalLength;
+    inet *h = request;
+    char port[8], line[2048];
+    struct addrinfo hints = { 0 }, *found;
+    hints.ai_family = AF_INET;
+    hints.ai_socktype = SOCK_STREAM;
+    snprintf(port, sizeof port, "%u", h->port);
+    if (getaddrinfo(h->host, port, &hints, &found) != 0) return 0;
+    h->fd = socket(AF_INET, SOCK_STREAM, 0);
+    int ok = h->fd >= 0 && connect(h->fd, found->ai_addr, found->ai_addrlen) == 0;
+    freeaddrinfo(found);
+    if (!ok) return 0;
+    int n = snprintf(line, sizeof line, "GET %s HTTP/1.0\r\nHost: %s\r\nConnection: close\r\n\r\n", h->path, h->host);
+    if (send(h->fd, line, (size_t)n, MSG_NOSIGNAL) != n) return 0;
+    /* The head ends at a blank line; its first line holds the status. */
+    int status = 0, at = 0, lines = 0;
+    char c;
+    while (recv(h->fd, &c, 1, 0) == 1) {
+        if (c == '\r') continue;
+        if (c != '\n') { if (at < (int)sizeof line - 1) line[at++] = c; continue; }
+        line[at] = 0;
+        if (lines++ == 0) sscanf(line, "HTTP/%*s %d", &status);
+        if (at == 0) break;
+        at = 0;
+    }
+    return status >= 200 && status < 300;
+}
+
+EXPORT int WINAPI InternetReadFile(void *request, void *buffer, unsigned size, unsigned *read)
+{
+    inet *h = request;
+    ssize_t got = h->fd < 0 ? -1 : recv(h->fd, buffer, size, 0);
+    *read = got > 0 ? (unsigned)got : 0;
+    return got >= 0;
+}
+
+EXPORT int WINAPI InternetCloseHandle(void *handle)
+{
+    inet *h = handle;
+    if (!h) return 0;
+    if (h->fd >= 0) close(h->fd);
+    free(h);
+    return 1;
 }

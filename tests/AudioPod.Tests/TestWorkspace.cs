@@ -14,9 +14,11 @@ namespace AudioPod.Tests
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "audiopod-" + Guid.NewGuid().ToString("N"));
         public player::apProperties* Properties;
         public player::apFileManager* Manager;
+        public player::apServerManager* Servers;
 
-        public TestWorkspace(bool withBook = true)
+        public TestWorkspace(bool withBook = true, string settings = null)
         {
+            if (settings != null) settings = settings.Replace("{workspace}", Folder);
             Directory.CreateDirectory(Path.Combine(Folder, "Books"));
             if (withBook)
             {
@@ -29,9 +31,10 @@ namespace AudioPod.Tests
                     using (var bitmap = new System.Drawing.Bitmap(40, 30)) bitmap.Save(Path.Combine(book, picture));
             }
             Directory.CreateDirectory(M.DefaultWorkspace());
-            File.WriteAllText(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini"), "Workspace=" + Folder + "\nVolume=50\n");
+            File.WriteAllText(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini"), settings ?? "Workspace=" + Folder + "\nVolume=50\n");
             Properties = M.LoadSettings(M.DefaultWorkspace());
-            Manager = M.CreateLibraryAccessManager(Properties, null);
+            Servers = M.CreateServerManager(Properties);
+            Manager = M.CreateLibraryAccessManager(Properties, Servers);
         }
 
         /// <summary>A RIFF/WAVE file of silence: 8 kHz, mono, 16 bit.</summary>
@@ -50,6 +53,7 @@ namespace AudioPod.Tests
         public void Dispose()
         {
             M.DeleteLibraryAccessManager(Manager);
+            M.DestroyServerManager(Servers);
             M.DestroyProperties(Properties);
             File.Delete(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini"));
             Directory.Delete(Folder, true);

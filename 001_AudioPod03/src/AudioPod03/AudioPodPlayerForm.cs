@@ -53,6 +53,8 @@ namespace AudioPod03
             this.BookmarkFileWatcher.Filter = "Bookmarks.xml";
             this.SpoolerFileWatcher.Path = Path.Combine(workspace, "Books");
             this.SpoolerFileWatcher.IncludeSubdirectories = true;
+            // A fetched file arrives under its own name by a rename.
+            this.SpoolerFileWatcher.Renamed += new RenamedEventHandler(this.SpoolerFileWatcher_Changed);
             this.InitializeBackgroundWorker();
             int volume;
             this.SetVolumeSlider(int.TryParse(Module1.PropertyText(this.properties, "Volume"), out volume) ? volume : 50);
@@ -505,6 +507,7 @@ namespace AudioPod03
         public unsafe void DisplayCommunicationsState()
         {
             apFtpManager* ftp = this.fileManager == null ? null : *(apFtpManager**)((IntPtr)this.fileManager + 32);
+            apFtpManager* background = this.backgroundFileManager == null ? null : *(apFtpManager**)((IntPtr)this.backgroundFileManager + 32);
             System.Drawing.Color state;
             string text;
             if (this.PauseComms != 0)
@@ -512,12 +515,12 @@ namespace AudioPod03
                 state = System.Drawing.Color.Gray;
                 text = "Library paused";
             }
-            else if (ftp != null && *(int*)((IntPtr)ftp + 20) != 0)
+            else if ((ftp != null && *(int*)((IntPtr)ftp + 20) != 0) || (background != null && *(int*)((IntPtr)background + 20) != 0))
             {
                 state = System.Drawing.Color.Orange;
                 text = "Library transfer";
             }
-            else if (ftp != null && *(int*)((IntPtr)ftp + 24) != 0)
+            else if ((ftp != null && *(int*)((IntPtr)ftp + 24) == 2) || (background != null && *(int*)((IntPtr)background + 24) == 2))
             {
                 state = System.Drawing.Color.Red;
                 text = "Library not reached";
@@ -559,6 +562,10 @@ namespace AudioPod03
             this.TitleAndChapterLabel.Text = this.SafeStringCreate(*(apString**)((IntPtr)book + 52));
             this.LoadCoverArt(book);
             this.PositionVirtualMediaStream(startPosition);
+            if (!this.ImageWorker.IsBusy)
+            {
+                this.ImageWorker.RunWorkerAsync();
+            }
             return true;
         }
 
@@ -679,8 +686,9 @@ namespace AudioPod03
         }
 
         /// <summary>
-        /// The content worker: fetches from the library server, in turn from the current part,
-        /// each part of the book that the workspace lacks, until it is cancelled.
+        /// The content worker: refreshes the book's profile from the library server, then fetches,
+        /// in turn from the current part, each part of the book that the workspace lacks, until
+        /// it is cancelled.
         /// </summary>
         private unsafe void ContentWorker_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -692,6 +700,10 @@ namespace AudioPod03
                 return;
             }
             sbyte* nolot = Module1.NativeText(Module1.ParseNumber(book).ToString());
+            sbyte* profile = Module1.NativeText("Profile.xml");
+            Module1.FtpCommandWithRetries(ftp, nolot, profile);
+            Module1.free(profile);
+            Module1.free(nolot);
             for (int part = Math.Max(0, *(int*)((IntPtr)book + 104)); part < *(int*)((IntPtr)book + 64) && !this.ContentWorker.CancellationPending && book == this.CurrentBook; part++)
             {
                 apString* local = Module1.GetProfileText(manager, book, part);
@@ -699,15 +711,139 @@ namespace AudioPod03
                 {
                     Module1.DestroyString(local);
                     Module1.delete(local);
-                    continue;
-                }
-                apString* source = Module1.GetAudioSource(Module1.GetAudioPart(book, part));
-                if (source != null)
-                {
-                    Module1.FtpCommandWithRetries(ftp, nolot, Module1.GetCString(source));
                 }
             }
-            Module1.free(nolot);
+        }
+
+        /// <summary>The image worker: fetches the book's cover and illustrations that the workspace lacks.</summary>
+        public unsafe void DownloadImageFiles()
+        {
+            apProfile* book = this.CurrentBook;
+            apFileManager* manager = this.backgroundFileManager;
+            if (book == null || manager == null)
+            {
+                return;
+            }
+            var found = new System.Collections.Generic.List<IntPtr>();
+            found.Add((IntPtr)Module1.GetDisplayText(manager, book));
+            apArrayList* illustrations = Module1.GetIllustrations(book);
+            for (int index = 0; illustrations != null && index < *(int*)((IntPtr)illustrations + 12) && !this.ImageWorker.CancellationPending; index++)
+            {
+                found.Add((IntPtr)Module1.lau(manager, book, Module1.GetIllustration(book, index)));
+            }
+            foreach (IntPtr file in found)
+            {
+                if (file != IntPtr.Zero)
+                {
+                    Module1.DestroyString((apString*)file);
+                    Module1.delete((void*)file);
+                }
+            }
+        }
+
+        private unsafe string LibraryCard
+        {
+            get { return this.properties == null ? null : Module1.PropertyText(this.properties, "LibraryCard"); }
+        }
+
+        /// <summary>Sends the bookmarks to the library server as bookmarks/CARD.xml, in the bookmark file's form.</summary>
+        public unsafe void SendBookmarksToServer(apBookmarkSet* bookmarks)
+        {
+            apFtpManager* ftp = *(apFtpManager**)((IntPtr)this.fileManager + 32);
+            if (bookmarks == null || string.IsNullOrEmpty(this.LibraryCard) || *(int*)((IntPtr)ftp + 12) == 0)
+            {
+                return;
+            }
+            string file = Path.Combine(Path.GetTempPath(), "audiopod-bookmarks-" + this.LibraryCard + ".xml");
+            Module1.SaveBookmarks(file, bookmarks);
+            sbyte* folder = Module1.NativeText("bookmarks");
+            sbyte* name = Module1.NativeText(this.LibraryCard + ".xml");
+            Module1.FtpStore(ftp, folder, name, file);
+            Module1.free(name);
+            Module1.free(folder);
+            File.Delete(file);
+        }
+
+        /// <summary>
+        /// Takes in the bookmarks that the library server keeps for the card (bookmarks/CARD.xml):
+        /// those of books that the local set lacks are added; with reload the set is saved.
+        /// </summary>
+        public unsafe void LoadGlobalBookmarks(bool reload)
+        {
+            apFtpManager* ftp = *(apFtpManager**)((IntPtr)this.fileManager + 32);
+            if (string.IsNullOrEmpty(this.LibraryCard) || *(int*)((IntPtr)ftp + 12) == 0)
+            {
+                return;
+            }
+            sbyte* folder = Module1.NativeText("bookmarks");
+            sbyte* name = Module1.NativeText(this.LibraryCard + ".xml");
+            int result = Module1.lpj(ftp, folder, name, 2);
+            Module1.free(name);
+            Module1.free(folder);
+            string file = Path.Combine(Module1.ManagedText(*(sbyte**)((IntPtr)ftp + 16)), "bookmarks", this.LibraryCard + ".xml");
+            if (result != 0 || !File.Exists(file))
+            {
+                return;
+            }
+            apBookmarkSet* global = Module1.LoadBookmarks(file);
+            File.Delete(file);
+            bool added = false;
+            while (*(int*)((IntPtr)global + 12) > 0)
+            {
+                apBookmark* bookmark = (apBookmark*)Module1.GetArrayItem((apArrayList*)global, 0);
+                Module1.RemoveAt((apArrayList*)global, 0);
+                if (Module1.FindBookmarkByString(this.ActiveBookmarks, Module1.GetBookmarkLabel(bookmark)) == null)
+                {
+                    Module1.AddBookmark(this.ActiveBookmarks, bookmark);
+                    added = true;
+                }
+                else
+                {
+                    Module1.ReleaseBookmark(bookmark, 1u);
+                }
+            }
+            Module1.DeleteBookmarkSet(global, 1u);
+            if (added && reload)
+            {
+                this.BookmarkFileWatcher.EnableRaisingEvents = false;
+                Module1.SaveBookmarks(this.fileManager, this.ActiveBookmarks);
+                this.BookmarkFileWatcher.EnableRaisingEvents = true;
+            }
+        }
+
+        /// <summary>
+        /// Sends a debug report to the library server (debug/CARD-TIME.txt): the book and its
+        /// position, the bookmark count and, when full, the settings (no PIN is kept there).
+        /// </summary>
+        public unsafe bool SendDebugToServer(bool full)
+        {
+            apFtpManager* ftp = *(apFtpManager**)((IntPtr)this.fileManager + 32);
+            if (*(int*)((IntPtr)ftp + 12) == 0)
+            {
+                return false;
+            }
+            var report = new System.Text.StringBuilder();
+            report.Append("time=").Append(DateTime.Now.ToString("s")).Append('\n');
+            if (this.CurrentBook != null)
+            {
+                report.Append("book=").Append(Module1.ParseNumber(this.CurrentBook)).Append('\n');
+                report.Append("position=").Append((*(double*)((IntPtr)this.CurrentBook + 120)).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append('\n');
+            }
+            report.Append("bookmarks=").Append(*(int*)((IntPtr)this.ActiveBookmarks + 12)).Append('\n');
+            report.Append("mode=").Append(this.CurrentPlayerMode).Append('\n');
+            if (full)
+            {
+                report.Append(File.ReadAllText(Path.Combine(this.SettingsFolder, "AudioPod.ini")));
+            }
+            string file = Path.Combine(Path.GetTempPath(), "audiopod-debug.txt");
+            File.WriteAllText(file, report.ToString());
+            sbyte* folder = Module1.NativeText("debug");
+            sbyte* name = Module1.NativeText((string.IsNullOrEmpty(this.LibraryCard) ? "guest" : this.LibraryCard) + "-" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt");
+            bool sent = Module1.FtpStore(ftp, folder, name, file) == 0;
+            Module1.free(name);
+            Module1.free(folder);
+            File.Delete(file);
+            return sent;
         }
 
         /// <summary>Starts the content worker, unless it runs.</summary>
@@ -722,7 +858,7 @@ namespace AudioPod03
         /// <summary>
         /// Keys, from the player or forwarded by its dialogs (null is the reader's audio toggle):
         /// Space toggles play and stop, Left rewinds, Right fast-forwards, Escape stops, Up and
-        /// Down change the volume, Page Up and Page Down move a part, Ctrl+C copies the position.
+        /// Down change the volume, Page Up and Page Down move a part, Ctrl+C copies the position, F12 sends a debug report.
         /// </summary>
         public void ProcessKeyboardHit(KeyEventArgs e)
         {
@@ -735,6 +871,9 @@ namespace AudioPod03
                         return;
                     }
                     this.DoCopyToClipboard();
+                    break;
+                case Keys.F12:
+                    this.SendDebugToServer();
                     break;
                 case Keys.Space:
                     this.SetPlayerMode(this.CurrentPlayerMode == 3 ? 2 : 3);
@@ -892,15 +1031,11 @@ namespace AudioPod03
             return new NotImplementedException(job + " comes with its own issue");
         }
 
-        public unsafe void SendBookmarksToServer(apBookmarkSet* bookmarks) { throw Pending("downloads"); }
-        public void LoadGlobalBookmarks(bool reload) { throw Pending("downloads"); }
-        public bool SendDebugToServer(bool full) { throw Pending("downloads"); }
         /// <summary>True while the eBook reader is open: bookmarks then take their eBook time.</summary>
         public bool RunAsEbookReader()
         {
             return this.eBookReaderDlg != null;
         }
 
-        public void DownloadImageFiles() { throw Pending("downloads"); }
     }
 }

@@ -1,0 +1,106 @@
+extern alias player;
+using System;
+using System.IO;
+using System.Threading;
+using Xunit;
+using M = player::Module1;
+using apServer = player::apServer;
+using apFtpManager = player::apFtpManager;
+
+namespace AudioPod.Tests
+{
+    /// <summary>Fetches from the library's FTP server and the web, the transfer timing, a refused connection and an abort.</summary>
+    public unsafe class DownloadTests
+    {
+        private static string DataBook => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Books", "1001");
+
+        private static void PutBookOnServer(LibraryServers servers)
+        {
+            string book = Path.Combine(servers.Folder, "1001");
+            Directory.CreateDirectory(book);
+            foreach (string file in Directory.GetFiles(DataBook)) File.Copy(file, Path.Combine(book, Path.GetFileName(file)));
+            for (int part = 1; part <= 3; part++) TestWorkspace.WriteSilence(Path.Combine(book, "part" + part + ".wav"), 4);
+        }
+
+        private static apFtpManager* Ftp(TestWorkspace workspace) => *(apFtpManager**)((byte*)workspace.Manager + 32);
+        private static apServer* Server(TestWorkspace workspace) => *(apServer**)((byte*)Ftp(workspace) + 12);
+
+        [Fact]
+        public void FetchesABookThatIsOnlyOnTheServerAndKeepsTheTiming()
+        {
+            using (var servers = new LibraryServers())
+            using (var workspace = new TestWorkspace(false, servers.Settings("{workspace}")))
+            {
+                PutBookOnServer(servers);
+                var book = M.LoadProfile(workspace.Manager, Native.Text("1001"));
+                Assert.True(book != null);
+                Assert.Equal("The Test Tide", Native.Of(M.GetTitle(book)));
+                string part = Native.Of(M.GetProfileText(workspace.Manager, book, 1));
+                Assert.Equal(Path.Combine(workspace.Folder, "Books", "1001", "part2.wav"), part);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(servers.Folder, "1001", "part2.wav")), File.ReadAllBytes(part));
+                Assert.Equal(0, M.GetFtpStatus(Ftp(workspace)));
+                Assert.Equal(100.0, M.GetFtpPercentComplete(Ftp(workspace)));
+                Assert.Equal(2, *(int*)((byte*)Server(workspace) + 36));
+                Assert.Equal(2, *(int*)((byte*)Server(workspace) + 40));
+                Assert.True(M.GetProfileText(workspace.Manager, book, 7) == null);
+                M.DeleteProfile(book, 1u);
+            }
+        }
+
+        [Fact]
+        public void AServerThatRefusesTheConnectionFailsTheFetch()
+        {
+            int closed = LibraryServers.FreePort();
+            using (var workspace = new TestWorkspace(false, "Workspace={workspace}\nServerHost=127.0.0.1\nServerPort=" + closed + "\n"))
+            {
+                Assert.True(M.LoadProfile(workspace.Manager, Native.Text("1001")) == null);
+                Assert.Equal(2, M.GetFtpStatus(Ftp(workspace)));
+                Assert.Equal(12000 + 2 * 10000, M.GetAverageLatency(Server(workspace)));
+                Assert.False(File.Exists(Path.Combine(workspace.Folder, "Books", "1001", "Profile.xml")));
+            }
+        }
+
+        [Fact]
+        public void AnAbortStopsATransfer()
+        {
+            using (var servers = new LibraryServers())
+            using (var workspace = new TestWorkspace(false, servers.Settings("{workspace}")))
+            {
+                Directory.CreateDirectory(Path.Combine(servers.Folder, "big"));
+                using (var big = File.Create(Path.Combine(servers.Folder, "big", "large.bin"))) big.SetLength(256L << 20);
+                apFtpManager* ftp = Ftp(workspace);
+                int result = 0;
+                var transfer = new Thread(() => result = M.lpj(ftp, Native.Text("big"), Native.Text("large.bin"), 1));
+                transfer.Start();
+                while (M.GetFtpPercentComplete(ftp) <= 0.0 && transfer.IsAlive) Thread.Sleep(5);
+                M.AbortFtpTransfer(ftp, 1);
+                transfer.Join();
+                Assert.NotEqual(0, result);
+                Assert.Equal(1, M.GetFtpStatus(ftp));
+                Assert.True(M.IsFtpCancelled(ftp));
+                Assert.False(File.Exists(Path.Combine(workspace.Folder, "Books", "big", "large.bin")));
+            }
+        }
+
+        [Fact]
+        public void FetchesAWebPageAndTheUpdateFile()
+        {
+            using (var servers = new LibraryServers())
+            using (var workspace = new TestWorkspace(false))
+            {
+                File.WriteAllText(Path.Combine(servers.Folder, "news.html"), "<html><body>New books this week</body></html>");
+                File.WriteAllText(Path.Combine(servers.Folder, "update.txt"), "version=4\n");
+                string address = "http://127.0.0.1:" + servers.WebPort + "/";
+                Assert.Equal("<html><body>New books this week</body></html>", Native.Of(M.GetWebPage(Native.Text(address + "news.html"))));
+                Assert.True(M.GetWebPage(Native.Text(address + "missing.html")) == null);
+
+                var dialog = new player::AudioPod03.AudioPodMessageDialog();
+                dialog.properties = workspace.Properties;
+                var update = dialog.DownloadUpdateFile(Native.Text(address + "update.txt"));
+                Assert.Equal(Path.Combine(workspace.Folder, "Updates", "update.txt"), Native.Of(update));
+                Assert.Equal("version=4\n", File.ReadAllText(Native.Of(update)));
+                dialog.Dispose();
+            }
+        }
+    }
+}
