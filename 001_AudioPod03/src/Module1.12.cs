@@ -214,7 +214,7 @@ internal unsafe partial class Module1
         {
             System.IO.Directory.CreateDirectory(folder);
             sbyte* file = NativeText(path);
-            sbyte* defaults = NativeText("Workspace=" + folder + "\nVolume=50\nReadSpeed=1.0\nLibraryCard=\nSocialSpace=\nServerHost=\nServerPort=21\nServerFolder=/\n");
+            sbyte* defaults = NativeText("Workspace=" + folder + "\nVolume=50\nReadSpeed=1.0\nLibraryCard=\nSocialSpace=\nServerHost=\nServerPort=21\nServerFolder=/\nUpdate=\n");
             WriteBufferToFile(file, defaults);
             free(defaults);
             free(file);

@@ -74,6 +74,7 @@ namespace AudioPod03
             {
                 this.LoadCoverArt(null);
             }
+            this.Shown += (sender, e) => this.CheckForUpdate();
         }
 
         /// <summary>Closes the dialogs, frees what the constructor made, and lets the instance mutex go.</summary>
@@ -475,6 +476,31 @@ namespace AudioPod03
             System.Diagnostics.Process.Start(start);
         }
 
+        /// <summary>
+        /// Fetches the update file that the Update setting names, the message dialog showing
+        /// the download and where the file went.
+        /// </summary>
+        public unsafe void CheckForUpdate()
+        {
+            string address = Module1.PropertyText(this.properties, "Update");
+            if (string.IsNullOrEmpty(address))
+            {
+                return;
+            }
+            sbyte* title = Module1.NativeText("Update");
+            sbyte* message = Module1.NativeText("Fetching " + address);
+            AudioPodMessageDialog dialog = MessageDialog(this, title, message, 3);
+            dialog.properties = this.properties;
+            dialog.globalServers = this.globalServers;
+            sbyte* url = Module1.NativeText(address);
+            apString* file = dialog.DownloadUpdateFile(url);
+            dialog.AppendMessage(file != null ? "Saved as " + Module1.ManagedText(Module1.GetCString(file)) : "The update file could not be fetched");
+            dialog.SetSelfDestructTimer(5);
+            Module1.free(url);
+            Module1.free(message);
+            Module1.free(title);
+        }
+
         /// <summary>Opens the bookmark dialog, made once with its own copy of the bookmarks.</summary>
         public unsafe void LaunchBookmarkDialog()
         {
@@ -620,6 +646,9 @@ namespace AudioPod03
             this.LoadAudioSegment(part);
             AxWMPLib.AxWindowsMediaPlayer player = this.SelectPlayer(part);
             player.Ctlcontrols.currentPosition = start;
+            // The position counter counts from here, not from the last time it ran.
+            positionCounterElapsed = 0;
+            positionCounterLastTick = (int)Module1.GetTickCount();
             player.Ctlcontrols.play();
             this.UpdatePageCounter(part);
             this.UpdateTimeCounter();
@@ -1026,16 +1055,10 @@ namespace AudioPod03
             this.IllustrationProcess();
         }
 
-        private static Exception Pending(string job)
-        {
-            return new NotImplementedException(job + " comes with its own issue");
-        }
-
         /// <summary>True while the eBook reader is open: bookmarks then take their eBook time.</summary>
         public bool RunAsEbookReader()
         {
             return this.eBookReaderDlg != null;
         }
-
     }
 }
