@@ -52,6 +52,7 @@ namespace AudioPod03
             this.Controls.Add(this.ResultListBox);
             this.Controls.Add(top);
             this.AcceptButton = this.FindButton;
+            this.ActiveControl = this.FindTextBox;
         }
 
         /// <summary>Lists the index entries of the current book whose name holds the typed text.</summary>
