@@ -170,14 +170,6 @@ internal unsafe partial class Module1
         return NewString(text);
     }
 
-    /// <summary>A new apString holding value.</summary>
-    internal static apString* NewString(string value)
-    {
-        sbyte* text = NativeText(value);
-        apString* result = NewString(text);
-        free(text);
-        return result;
-    }
 
     internal static void SetAudioSource(apAudioPart* c, sbyte* e)
     {
@@ -210,77 +202,7 @@ internal unsafe partial class Module1
         {
             return comment;
         }
-        return NewString(((int)(*(double*)((nint)c + 72) - offset)).ToString(System.Globalization.CultureInfo.InvariantCulture));
-    }
-
-    /// <summary>Reads a server from its tags: LIMIT, HOST, PORT, DIR, LOGIN, XFER (the timing means).</summary>
-    internal static void ResetServer(apServer* c, sbyte* xmlTags)
-    {
-        sbyte* limit = TagValue(xmlTags, "LIMIT");
-        sbyte* host = TagValue(xmlTags, "HOST");
-        sbyte* port = TagValue(xmlTags, "PORT");
-        sbyte* dir = TagValue(xmlTags, "DIR");
-        sbyte* login = TagValue(xmlTags, "LOGIN");
-        sbyte* transfer = TagValue(xmlTags, "XFER");
-        if (limit != null)
-        {
-            *(int*)((nint)c + 12) = atoi(limit);
-        }
-        if (host != null)
-        {
-            SetDnsName(c, host);
-        }
-        if (port != null)
-        {
-            *(int*)((nint)c + 20) = atoi(port);
-        }
-        if (dir != null)
-        {
-            SetRootDir(c, dir);
-        }
-        if (login != null)
-        {
-            *(int*)((nint)c + 28) = atoi(login);
-        }
-        if (transfer != null)
-        {
-            *(int*)((nint)c + 32) = atoi(transfer);
-        }
-        free(limit);
-        free(host);
-        free(port);
-        free(dir);
-        free(login);
-        free(transfer);
-    }
-
-    /// <summary>The malloc'd value of &lt;tag&gt; in buffer, or null.</summary>
-    internal static sbyte* TagValue(sbyte* buffer, string tag)
-    {
-        sbyte* name = NativeText(tag);
-        sbyte* value = GetTagValueFromBuffer(buffer, name);
-        free(name);
-        return value;
-    }
-
-    /// <summary>A new list of the manager's servers (list at offset 12) whose host name is name.</summary>
-    internal static apArrayList* FindServersByName(apServerManager* manager, sbyte* name)
-    {
-        apArrayList* found = (apArrayList*)NewZeroed(28u);
-        apArrayList* servers = (apArrayList*)*(int*)((nint)manager + 12);
-        if (servers != null && name != null)
-        {
-            for (int index = *(int*)((nint)servers + 12) - 1; index >= 0; index--)
-            {
-                apServer* server = (apServer*)GetArrayItem(servers, index);
-                apString* host = (apString*)*(int*)((nint)server + 16);
-                if (host != null && CompareTo(host, name) == 0)
-                {
-                    AppendArrayItem(found, (apObject*)server);
-                }
-            }
-        }
-        return found;
+        return NewStringFrom(((int)(*(double*)((nint)c + 72) - offset)).ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     // ---- Destructors ----------------------------------------------------------------------------
@@ -530,7 +452,7 @@ internal unsafe partial class Module1
         {
             FetchMissing(manager, ParseNumber(profile).ToString(System.Globalization.CultureInfo.InvariantCulture), name);
         }
-        return System.IO.File.Exists(path) ? NewString(path) : null;
+        return System.IO.File.Exists(path) ? NewStringFrom(path) : null;
     }
 
     /// <summary>The path of audio part number (from 0) of the book.</summary>
@@ -570,7 +492,7 @@ internal unsafe partial class Module1
         apString* name = adSet == null ? null : (apString*)*(int*)((nint)adSet + 36);
         string folder = System.IO.Path.Combine(WorkspaceFolder(manager), "Ads", name == null ? "" : ManagedText(GetCString(name)));
         string path = System.IO.Path.Combine(folder, "ad" + number.ToString(System.Globalization.CultureInfo.InvariantCulture) + (graphic ? ".png" : ".txt"));
-        return System.IO.File.Exists(path) ? NewString(path) : null;
+        return System.IO.File.Exists(path) ? NewStringFrom(path) : null;
     }
 
     /// <summary>
@@ -604,8 +526,8 @@ internal unsafe partial class Module1
                 *(int*)((nint)entry + 4) = 0;
                 *(int*)((nint)entry + 8) = 0;
                 *(int*)((nint)entry + 12) = (int)ChildTime(child, "LEVEL");
-                *(int*)((nint)entry + 16) = (int)NewString(ChildText(child, "NAME") ?? "");
-                *(int*)((nint)entry + 20) = (int)NewString(ChildText(child, "KEY") ?? "");
+                *(int*)((nint)entry + 16) = (int)NewStringFrom(ChildText(child, "NAME") ?? "");
+                *(int*)((nint)entry + 20) = (int)NewStringFrom(ChildText(child, "KEY") ?? "");
                 AppendArrayItem((apArrayList*)index, (apObject*)entry);
             }
         }

@@ -71,7 +71,7 @@ internal unsafe partial class Module1
         string name = System.IO.Path.GetFileName(new Uri(ManagedText(url)).LocalPath);
         string folder = System.IO.Path.Combine(WorkspaceFolder(manager), "Updates");
         System.IO.Directory.CreateDirectory(folder);
-        apString* path = NewString(System.IO.Path.Combine(folder, name.Length > 0 ? name : "update"));
+        apString* path = NewStringFrom(System.IO.Path.Combine(folder, name.Length > 0 ? name : "update"));
         bool written = WriteBufferToFile(path, page);
         DestroyString(page);
         delete(page);
@@ -105,11 +105,6 @@ internal unsafe partial class Module1
         return text == null ? null : text.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&amp;", "&");
     }
 
-    private static string TextOf(apString* text)
-    {
-        return text == null ? "" : ManagedText(GetCString(text));
-    }
-
     /// <summary>
     /// Reads Bookmarks.xml of the workspace into a new set, the first bookmark of the file at
     /// index 0; a missing or malformed file gives an empty set.
@@ -135,11 +130,11 @@ internal unsafe partial class Module1
             string description = Unescape(ChildText(root, "DESCRIPTION"));
             if (name != null)
             {
-                *(int*)((nint)set + 28) = (int)NewString(name);
+                *(int*)((nint)set + 28) = (int)NewStringFrom(name);
             }
             if (description != null)
             {
-                *(int*)((nint)set + 32) = (int)NewString(description);
+                *(int*)((nint)set + 32) = (int)NewStringFrom(description);
             }
             apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
             for (int index = (children == null ? 0 : *(int*)((nint)children + 12)) - 1; index >= 0; index--)
@@ -153,9 +148,9 @@ internal unsafe partial class Module1
                 apBookmark* bookmark = (apBookmark*)NewZeroed(44u);
                 *(double*)((nint)bookmark + 16) = ChildTime(child, "AUDIO");
                 *(double*)((nint)bookmark + 24) = ChildTime(child, "EBOOK");
-                *(int*)((nint)bookmark + 32) = (int)NewString(Unescape(nolot));
-                *(int*)((nint)bookmark + 36) = (int)NewString(Unescape(ChildText(child, "TITLE") ?? ""));
-                *(int*)((nint)bookmark + 40) = (int)NewString(Unescape(ChildText(child, "SNIPPET") ?? ""));
+                *(int*)((nint)bookmark + 32) = (int)NewStringFrom(Unescape(nolot));
+                *(int*)((nint)bookmark + 36) = (int)NewStringFrom(Unescape(ChildText(child, "TITLE") ?? ""));
+                *(int*)((nint)bookmark + 40) = (int)NewStringFrom(Unescape(ChildText(child, "SNIPPET") ?? ""));
                 AppendArrayItem((apArrayList*)set, (apObject*)bookmark);
             }
         }
@@ -368,7 +363,7 @@ internal unsafe partial class Module1
         if (root != null)
         {
             set = (apAdSet*)NewZeroed(40u);
-            *(int*)((nint)set + 36) = (int)NewString(ChildText(root, "NAME") ?? "");
+            *(int*)((nint)set + 36) = (int)NewStringFrom(ChildText(root, "NAME") ?? "");
             apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
             for (int index = (children == null ? 0 : *(int*)((nint)children + 12)) - 1; index >= 0; index--)
             {
@@ -384,7 +379,7 @@ internal unsafe partial class Module1
                 string[] texts = { "TITLE", "LINK", "TARGET", "IMAGE" };
                 for (int field = 0; field < texts.Length; field++)
                 {
-                    *(int*)((nint)advert + 24 + 4 * field) = (int)NewString(ChildText(child, texts[field]) ?? "");
+                    *(int*)((nint)advert + 24 + 4 * field) = (int)NewStringFrom(ChildText(child, texts[field]) ?? "");
                 }
                 AppendArrayItem((apArrayList*)set, (apObject*)advert);
             }
@@ -471,7 +466,7 @@ internal unsafe partial class Module1
         string workspace = properties == null ? null : PropertyText(properties, "Workspace");
         string folder = System.IO.Path.Combine(string.IsNullOrEmpty(workspace) ? DefaultWorkspace() : workspace, "Drag");
         System.IO.Directory.CreateDirectory(folder);
-        return NewString(System.IO.Path.Combine(folder, GetDragSlot(c).ToString(CultureInfo.InvariantCulture) + ".apd"));
+        return NewStringFrom(System.IO.Path.Combine(folder, GetDragSlot(c).ToString(CultureInfo.InvariantCulture) + ".apd"));
     }
 
     // ---- Ebook helpers of the reader ------------------------------------------------------------

@@ -929,7 +929,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>A new apString holding value.</summary>
-    private static apString* NewStringFrom(string value)
+    internal static apString* NewStringFrom(string value)
     {
         sbyte* text = NativeText(value);
         apString* result = ConstructString((apString*)@new(40u), text);
@@ -937,25 +937,94 @@ internal unsafe partial class Module1
         return result;
     }
 
+    /// <summary>The managed text of a string ("" for null).</summary>
+    internal static string TextOf(apString* text)
+    {
+        return text == null ? "" : ManagedText(GetCString(text));
+    }
+
     private static apString* NewStringFrom(sbyte* text)
     {
         return ConstructString((apString*)@new(40u), text);
     }
 
-    /// <summary>The value of the named setting in a name/value list (pairs: +12 name, +16 value), or null.</summary>
-    internal static string PropertyText(apProperties* properties, string name)
+    /// <summary>The value string of the named setting in a name/value list (pairs: +12 name, +16 value), or null.</summary>
+    internal static apString* PropertyValue(apProperties* properties, string name)
     {
         for (int index = 0; index < *(int*)((nint)properties + 12); index++)
         {
             apNameValuePair* pair = (apNameValuePair*)ItemAt((apArrayList*)properties, index);
             apString* key = (apString*)*(int*)((nint)pair + 12);
-            apString* value = (apString*)*(int*)((nint)pair + 16);
             if (key != null && ManagedText(GetCString(key)) == name)
             {
-                return value == null ? null : ManagedText(GetCString(value));
+                return (apString*)*(int*)((nint)pair + 16);
             }
         }
         return null;
+    }
+
+    /// <summary>The text of the named setting, or null.</summary>
+    internal static string PropertyText(apProperties* properties, string name)
+    {
+        apString* value = PropertyValue(properties, name);
+        return value == null ? null : TextOf(value);
+    }
+
+    /// <summary>The malloc'd value of &lt;tag&gt; in buffer, or null.</summary>
+    internal static sbyte* TagValue(sbyte* buffer, string tag)
+    {
+        sbyte* name = NativeText(tag);
+        sbyte* value = GetTagValueFromBuffer(buffer, name);
+        free(name);
+        return value;
+    }
+
+    /// <summary>
+    /// Reads a server from its tags: LIMIT (+12), HOST (+16), PORT (+20), DIR (+24), and the
+    /// timing means LOGIN (+28) and XFER (+32); a tag that is absent keeps its field.
+    /// </summary>
+    internal static void ResetServer(apServer* c, sbyte* xmlTags)
+    {
+        string[] tags = { "LIMIT", "HOST", "PORT", "DIR", "LOGIN", "XFER" };
+        for (int field = 0; field < tags.Length; field++)
+        {
+            sbyte* value = TagValue(xmlTags, tags[field]);
+            if (value == null)
+            {
+                continue;
+            }
+            nint slot = (nint)c + 12 + 4 * field;
+            if (tags[field] == "HOST" || tags[field] == "DIR")
+            {
+                FreeString(slot);
+                *(int*)slot = (int)NewStringFrom(value);
+            }
+            else
+            {
+                *(int*)slot = atoi(value);
+            }
+            free(value);
+        }
+    }
+
+    /// <summary>A new list of the manager's servers (list at offset 12) whose host name (+16) is name.</summary>
+    internal static apArrayList* FindServersByName(apServerManager* manager, sbyte* name)
+    {
+        apArrayList* found = NewList();
+        apArrayList* servers = (apArrayList*)*(int*)((nint)manager + 12);
+        if (servers != null && name != null)
+        {
+            for (int index = *(int*)((nint)servers + 12) - 1; index >= 0; index--)
+            {
+                apServer* server = (apServer*)ItemAt(servers, index);
+                apString* host = (apString*)*(int*)((nint)server + 16);
+                if (host != null && CompareTo(host, name) == 0)
+                {
+                    PushItem(found, server);
+                }
+            }
+        }
+        return found;
     }
 
     private static void FreeString(nint slot)

@@ -124,19 +124,8 @@ internal unsafe partial class Module1
 
     internal static sbyte* GetPropertyValue(apProperties* properties, sbyte* name)
     {
-        string wanted = ManagedText(name);
-        int count = *(int*)((byte*)properties + 12);
-        _arraypart* part = (_arraypart*)*(int*)((byte*)properties + 24);
-        for (int index = 0; index < count && part != null; index++, part = (_arraypart*)*(int*)((byte*)part + 4))
-        {
-            apString* key = (apString*)*(int*)(*(int*)part + 12);
-            apString* value = (apString*)*(int*)(*(int*)part + 16);
-            if (key != null && ManagedText(GetCString(key)) == wanted)
-            {
-                return value == null ? null : GetCString(value);
-            }
-        }
-        return null;
+        apString* value = PropertyValue(properties, ManagedText(name));
+        return value == null ? null : GetCString(value);
     }
 
     internal static sbyte* FindFirstOccurrence(sbyte* text, int ch)
@@ -164,57 +153,14 @@ internal unsafe partial class Module1
         Parse(document);
     }
 
-    /// <summary>Reads a server from its tags: LIMIT, HOST, PORT, DIR, LOGIN, XFER (the timing means).</summary>
     internal static void ResetDefaults(apServer* server, sbyte* xmlTags)
     {
-        string[] tags = { "LIMIT", "HOST", "PORT", "DIR", "LOGIN", "XFER" };
-        foreach (string tag in tags)
-        {
-            sbyte* name = NativeText(tag);
-            sbyte* value = GetTagValueFromBuffer(xmlTags, name);
-            free(name);
-            if (value == null)
-            {
-                continue;
-            }
-            switch (tag)
-            {
-                case "LIMIT": *(int*)((byte*)server + 12) = atoi(value); break;
-                case "HOST": SetHostName(server, value); break;
-                case "PORT": *(int*)((byte*)server + 20) = atoi(value); break;
-                case "DIR": SetRootDirectory(server, value); break;
-                case "LOGIN": *(int*)((byte*)server + 28) = atoi(value); break;
-                default: *(int*)((byte*)server + 32) = atoi(value); break;
-            }
-            free(value);
-        }
+        ResetServer(server, xmlTags);
     }
 
-    /// <summary>A new list of the manager's servers (list at offset 12) whose host name is name.</summary>
     internal static apArrayList* GetServerList(apServerManager* manager, sbyte* name)
     {
-        apArrayList* found = (apArrayList*)@new(28u);
-        for (int offset = 0; offset < 28; offset += 4)
-        {
-            *(int*)((byte*)found + offset) = 0;
-        }
-        apArrayList* servers = (apArrayList*)*(int*)((byte*)manager + 12);
-        int count = servers == null ? 0 : *(int*)((byte*)servers + 12);
-        _arraypart* part = servers == null ? null : (_arraypart*)*(int*)((byte*)servers + 24);
-        for (int index = 0; index < count && part != null; index++, part = (_arraypart*)*(int*)((byte*)part + 4))
-        {
-            apServer* server = (apServer*)*(int*)part;
-            apString* host = GetHostName(server);
-            if (name != null && host != null && CompareTo(host, name) == 0)
-            {
-                _arraypart* node = (_arraypart*)malloc(8u);
-                *(int*)node = (int)server;
-                *(int*)((byte*)node + 4) = *(int*)((byte*)found + 24);
-                *(int*)((byte*)found + 24) = (int)node;
-                *(int*)((byte*)found + 12) = *(int*)((byte*)found + 12) + 1;
-            }
-        }
-        return found;
+        return FindServersByName(manager, name);
     }
 
     /// <summary>

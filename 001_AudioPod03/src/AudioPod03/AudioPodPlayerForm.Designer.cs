@@ -2523,7 +2523,6 @@ namespace AudioPod03
             }
             Module1.free(text);
             this.AdvertPictureBox.BackgroundImage = picture;
-            this.AdvertPictureBox.Tag = url == null ? null : Module1.ManagedText(url);
             return true;
         }
 

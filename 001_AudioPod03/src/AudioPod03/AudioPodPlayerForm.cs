@@ -96,11 +96,7 @@ namespace AudioPod03
                 Module1.DeleteBookmarkSet(this.ActiveBookmarks, 1u);
                 this.ActiveBookmarks = null;
             }
-            if (this.CurrentDragObject != null)
-            {
-                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
-                this.CurrentDragObject = null;
-            }
+            ReleaseDrag(ref this.CurrentDragObject);
             if (this.CurrentAdSet != null)
             {
                 this.UnloadAdvertisment();
@@ -209,10 +205,14 @@ namespace AudioPod03
 
         /// <summary>
         /// Drags a book position out of the program: the drag object's tags as text, and its drag
-        /// file (written first) as a file.
+        /// file (written first) as a file; then lets the drag object go.
         /// </summary>
-        public static unsafe void DragOut(Control source, apProperties* prop, apDragObject* dragObj)
+        public static unsafe void DragOut(Control source, apProperties* prop, ref apDragObject* dragObj)
         {
+            if (dragObj == null)
+            {
+                return;
+            }
             apString* buffer = Module1.CreateExternalDragBuffer(dragObj);
             apString* path = Module1.CreateDragFileName(prop, dragObj);
             DataObject data = new DataObject();
@@ -227,6 +227,7 @@ namespace AudioPod03
                 }
             }
             source.DoDragDrop(data, DragDropEffects.Copy);
+            ReleaseDrag(ref dragObj);
             foreach (IntPtr text in new[] { (IntPtr)buffer, (IntPtr)path })
             {
                 if (text != IntPtr.Zero)
@@ -237,16 +238,21 @@ namespace AudioPod03
             }
         }
 
-        /// <summary>Drags the current book's position out, then lets the drag object go.</summary>
-        public unsafe void DragObjectExternally()
+        /// <summary>Frees a drag object that is held (the mouse went up, the drag ended) and clears its holder.</summary>
+        public static unsafe void ReleaseDrag(ref apDragObject* dragObj)
         {
-            apDragObject* dragObj = this.CurrentDragObject;
             if (dragObj != null)
             {
-                DragOut(this.BookCoverPictureBox, this.properties, dragObj);
-                this.CurrentDragObject = null;
-                Module1.DeleteDragObject(dragObj, 1u);
+                apDragObject* released = dragObj;
+                dragObj = null;
+                Module1.DeleteDragObject(released, 1u);
             }
+        }
+
+        /// <summary>Drags the current book's position out.</summary>
+        public unsafe void DragObjectExternally()
+        {
+            DragOut(this.BookCoverPictureBox, this.properties, ref this.CurrentDragObject);
         }
 
         /// <summary>A press on the cover may start a drag of the book's position.</summary>
@@ -262,11 +268,7 @@ namespace AudioPod03
 
         private unsafe void BookCover_MouseUp(object sender, MouseEventArgs e)
         {
-            if (this.CurrentDragObject != null)
-            {
-                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
-                this.CurrentDragObject = null;
-            }
+            ReleaseDrag(ref this.CurrentDragObject);
         }
 
         /// <summary>
@@ -286,14 +288,7 @@ namespace AudioPod03
                 reader.properties = this.properties;
                 reader.fileManager = this.fileManager;
                 reader.globalServers = this.globalServers;
-                reader.HandleDestroyed += (sender, e) =>
-                {
-                    this.RemoveOwnedForm(this.eBookReaderDlg);
-                    this.eBookReaderDlg = null;
-                };
-                this.AddOwnedForm(reader);
-                reader.StartPosition = FormStartPosition.Manual;
-                reader.Location = new System.Drawing.Point(this.Location.X + this.Width, this.Location.Y);
+                this.OwnDialog(reader, this.Width, 0, () => this.eBookReaderDlg = null);
                 this.eBookReaderDlg = reader;
             }
             this.eBookReaderDlg.LoadEbook(this.CurrentBook, 0);
@@ -329,6 +324,22 @@ namespace AudioPod03
             }
         }
 
+        /// <summary>
+        /// Makes a dialog the player's own, placed x, y from the player; forget clears the
+        /// player's field for it once its window is gone.
+        /// </summary>
+        private void OwnDialog(Form dialog, int x, int y, Action forget)
+        {
+            dialog.HandleDestroyed += (sender, e) =>
+            {
+                this.RemoveOwnedForm(dialog);
+                forget();
+            };
+            this.AddOwnedForm(dialog);
+            dialog.StartPosition = FormStartPosition.Manual;
+            dialog.Location = new System.Drawing.Point(this.Location.X + x, this.Location.Y + y);
+        }
+
         /// <summary>Opens the find dialog, made once and owned by the player.</summary>
         public void LaunchFindDialog()
         {
@@ -336,13 +347,7 @@ namespace AudioPod03
             {
                 this.FindDlg = new FindDialog();
                 this.FindDlg.myParentForm = this;
-                this.FindDlg.HandleDestroyed += (sender, e) =>
-                {
-                    this.RemoveOwnedForm(this.FindDlg);
-                    this.FindDlg = null;
-                };
-                this.AddOwnedForm(this.FindDlg);
-                this.FindDlg.Location = new System.Drawing.Point(this.Location.X + 30, this.Location.Y + 20);
+                this.OwnDialog(this.FindDlg, 30, 20, () => this.FindDlg = null);
             }
             this.FindDlg.Show();
         }
@@ -513,13 +518,7 @@ namespace AudioPod03
                 dialog.globalServers = this.globalServers;
                 dialog.ActiveBookmarks = Module1.LoadBookmarks(this.fileManager);
                 dialog.WatchWorkspace(this.InitFileWatcher.Path, this.BookmarkFileWatcher.Path);
-                dialog.HandleDestroyed += (sender, e) =>
-                {
-                    this.RemoveOwnedForm(this.BookmarkDlg);
-                    this.BookmarkDlg = null;
-                };
-                this.AddOwnedForm(dialog);
-                dialog.Location = new System.Drawing.Point(this.Location.X + this.Width, this.Location.Y);
+                this.OwnDialog(dialog, this.Width, 0, () => this.BookmarkDlg = null);
                 this.BookmarkDlg = dialog;
             }
             this.BookmarkDlg.Show();
@@ -1016,13 +1015,7 @@ namespace AudioPod03
             {
                 this.TableOfContentDlg = new TableOfContentDialog();
                 this.TableOfContentDlg.myParentForm = this;
-                this.TableOfContentDlg.HandleDestroyed += (sender, e) =>
-                {
-                    this.RemoveOwnedForm(this.TableOfContentDlg);
-                    this.TableOfContentDlg = null;
-                };
-                this.AddOwnedForm(this.TableOfContentDlg);
-                this.TableOfContentDlg.Location = new System.Drawing.Point(this.Location.X + 30, this.Location.Y + 20);
+                this.OwnDialog(this.TableOfContentDlg, 30, 20, () => this.TableOfContentDlg = null);
             }
             this.TableOfContentDlg.LoadParts();
             this.TableOfContentDlg.Show();
@@ -1042,14 +1035,7 @@ namespace AudioPod03
                 this.IllustrationDlg.properties = this.properties;
                 this.IllustrationDlg.fileManager = this.fileManager;
                 this.IllustrationDlg.globalServers = this.globalServers;
-                this.IllustrationDlg.HandleDestroyed += (sender, e) =>
-                {
-                    this.RemoveOwnedForm(this.IllustrationDlg);
-                    this.IllustrationDlg = null;
-                };
-                this.AddOwnedForm(this.IllustrationDlg);
-                this.IllustrationDlg.StartPosition = FormStartPosition.Manual;
-                this.IllustrationDlg.Location = new System.Drawing.Point(this.Location.X + this.Width, this.Location.Y);
+                this.OwnDialog(this.IllustrationDlg, this.Width, 0, () => this.IllustrationDlg = null);
             }
             this.IllustrationDlg.Show();
             this.IllustrationProcess();

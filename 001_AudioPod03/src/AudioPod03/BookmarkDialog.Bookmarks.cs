@@ -21,11 +21,6 @@ namespace AudioPod03
             this.BookmarkFileWatcher.Filter = "Bookmarks.xml";
         }
 
-        private static string TextOf(apString* text)
-        {
-            return text == null ? "" : Module1.ManagedText(Module1.GetCString(text));
-        }
-
         /// <summary>
         /// One cover thumbnail a bookmark (the default cover where the book has none), tagged with
         /// its drag tags; bookmarks of books whose profile can't be loaded are dropped first.
@@ -56,7 +51,7 @@ namespace AudioPod03
                     apProfile* book = Module1.LoadProfile(this.fileManager, nolot);
                     apString* cover = book == null ? null : Module1.GetDisplayText(this.fileManager, book);
                     apString* tags = Module1.CreateDragTags(nolot, Module1.GetBookmarkTimeA(bookmark));
-                    this.BookmarkLayoutPanel.Controls.Add(this.CreateBookCoverThumbnail(cover == null ? null : TextOf(cover), TextOf(Module1.GetTitleText(bookmark)), TextOf(tags)));
+                    this.BookmarkLayoutPanel.Controls.Add(this.CreateBookCoverThumbnail(cover == null ? null : Module1.TextOf(cover), Module1.TextOf(Module1.GetTitleText(bookmark)), Module1.TextOf(tags)));
                     foreach (IntPtr text in new[] { (IntPtr)cover, (IntPtr)tags })
                     {
                         if (text != IntPtr.Zero)
@@ -132,16 +127,10 @@ namespace AudioPod03
             }
         }
 
-        /// <summary>Drags the pressed bookmark's position out, then lets the drag object go.</summary>
+        /// <summary>Drags the pressed bookmark's position out.</summary>
         public void DragObjectExternally()
         {
-            apDragObject* dragObj = this.CurrentDragObject;
-            if (dragObj != null)
-            {
-                AudioPodPlayerForm.DragOut(this.BookmarkLayoutPanel, this.properties, dragObj);
-                this.CurrentDragObject = null;
-                Module1.DeleteDragObject(dragObj, 1u);
-            }
+            AudioPodPlayerForm.DragOut(this.BookmarkLayoutPanel, this.properties, ref this.CurrentDragObject);
         }
 
         /// <summary>Lets go of the dialog's own bookmarks and drag object.</summary>
@@ -154,11 +143,7 @@ namespace AudioPod03
                 Module1.DeleteBookmarkSet(this.ActiveBookmarks, 1u);
                 this.ActiveBookmarks = null;
             }
-            if (this.CurrentDragObject != null)
-            {
-                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
-                this.CurrentDragObject = null;
-            }
+            AudioPodPlayerForm.ReleaseDrag(ref this.CurrentDragObject);
         }
 
         /// <summary>The tool tip of a thumbnail: its title and the time of its bookmark.</summary>
@@ -207,11 +192,7 @@ namespace AudioPod03
 
         private void BookCover_MouseUp(object sender, MouseEventArgs e)
         {
-            if (this.CurrentDragObject != null)
-            {
-                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
-                this.CurrentDragObject = null;
-            }
+            AudioPodPlayerForm.ReleaseDrag(ref this.CurrentDragObject);
         }
 
         /// <summary>Takes the player's settings again when AudioPod.ini changes.</summary>

@@ -107,7 +107,7 @@ namespace AudioPod03
             {
                 return null;
             }
-            return Module1.NewString(Path.Combine(this.BookFolder(), "chapter" + (this.eBook->chapterIndex + 1) + ".tags"));
+            return Module1.NewStringFrom(Path.Combine(this.BookFolder(), "chapter" + (this.eBook->chapterIndex + 1) + ".tags"));
         }
 
         private static apEbookPara* ParagraphOfLine(apEbookChapter* chapter, int line)
@@ -165,7 +165,7 @@ namespace AudioPod03
             }
             else
             {
-                apString* kept = Module1.NewString("<START>" + Module1.GetChapterStart(chapter).ToString("0.000", System.Globalization.CultureInfo.InvariantCulture)
+                apString* kept = Module1.NewStringFrom("<START>" + Module1.GetChapterStart(chapter).ToString("0.000", System.Globalization.CultureInfo.InvariantCulture)
                     + "</START><END>" + Module1.GetChapterEnd(chapter).ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "</END>\n");
                 this.WriteTimeTagsToDisk(kept);
                 Module1.DestroyString(kept);
@@ -402,22 +402,12 @@ namespace AudioPod03
 
         private void RenderedPagePictureBox_MouseUp(object sender, MouseEventArgs e)
         {
-            if (this.CurrentDragObject != null)
-            {
-                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
-                this.CurrentDragObject = null;
-            }
+            AudioPodPlayerForm.ReleaseDrag(ref this.CurrentDragObject);
         }
 
         public void DragObjectExternally()
         {
-            apDragObject* dragObj = this.CurrentDragObject;
-            if (dragObj != null)
-            {
-                AudioPodPlayerForm.DragOut(this.RenderedPagePictureBox, this.properties, dragObj);
-                this.CurrentDragObject = null;
-                Module1.DeleteDragObject(dragObj, 1u);
-            }
+            AudioPodPlayerForm.DragOut(this.RenderedPagePictureBox, this.properties, ref this.CurrentDragObject);
         }
 
         /// <summary>A drop on the reader is kept as its drop tags and handed to the player.</summary>
@@ -573,11 +563,7 @@ namespace AudioPod03
         public void ReleaseManagedResources()
         {
             this.ReleaseBook();
-            if (this.CurrentDragObject != null)
-            {
-                Module1.DeleteDragObject(this.CurrentDragObject, 1u);
-                this.CurrentDragObject = null;
-            }
+            AudioPodPlayerForm.ReleaseDrag(ref this.CurrentDragObject);
         }
     }
 }
