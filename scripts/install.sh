@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Installs what the build, the tests and the start commands need: Mono and Xvfb from Debian,
 # a 32-bit Mono runtime and libgdiplus unpacked into build/mono32 (never into the repo's sources),
-# gcc for 32-bit code, and the servers the download tests talk to (pyftpdlib, Python's http.server).
+# gcc for 32-bit code, Liberation Sans (the forms' default font as measured on Windows), and the
+# servers the download tests talk to (pyftpdlib, Python's http.server).
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 out="$root/build/mono32"
@@ -17,6 +18,7 @@ for c in mono xvfb-run gcc resgen sox convert; do command -v "$c" >/dev/null || 
 /usr/bin/python3 -c 'import pyftpdlib' 2>/dev/null || need=1
 dpkg --print-foreign-architectures | grep -qx "$arch" || need=1
 dpkg -s "libcairo2:$arch" >/dev/null 2>&1 || need=1
+dpkg -s fonts-liberation >/dev/null 2>&1 || need=1
 [ -x "$out/usr/bin/mono-sgen" ] || need=1
 [ "$need" = 0 ] && { echo "install: all present"; exit 0; }
 
@@ -25,7 +27,7 @@ dpkg --add-architecture "$arch"
 apt-get update -qq
 apt-get install -y -qq --no-install-recommends \
   mono-devel libmono-system-windows-forms4.0-cil libmono-microsoft-visualc10.0-cil \
-  ca-certificates-mono xvfb xauth x11-utils xdotool xclip imagemagick sox python3 python3-pyftpdlib >/dev/null
+  ca-certificates-mono xvfb xauth x11-utils xdotool xclip imagemagick sox python3 python3-pyftpdlib fonts-liberation >/dev/null
 if [ "$arch" = i386 ]; then gccpkg=gcc-multilib; else gccpkg=gcc-arm-linux-gnueabihf; fi
 apt-get install -y -qq --no-install-recommends $gccpkg \
   libc6:$arch libgcc-s1:$arch libglib2.0-0:$arch libcairo2:$arch libpango-1.0-0:$arch \
