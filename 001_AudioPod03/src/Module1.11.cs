@@ -43,8 +43,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Runs a fetch (localFile null) or a store up to retries times; the status at +24 ends 0
-    /// after a success, 1 after an abort and 2 after a failure.
+    /// Runs a fetch (localFile null) or a store up to retries times; the status at +24 ends 1
+    /// after an abort, 2 where no server answered, else 0 (a refused file is no failed connection).
     /// </summary>
     private static int FtpTransfer(apFtpManager* c, sbyte* directory, sbyte* fileName, string localFile, int retries)
     {
@@ -69,7 +69,7 @@ internal unsafe partial class Module1
                 break;
             }
         }
-        ((int*)((IntPtr)c + 24))[0] = result == 0 ? 0 : ((sbyte*)((IntPtr)c + 40))[0] != 0 ? 1 : 2;
+        ((int*)((IntPtr)c + 24))[0] = result == 0 ? 0 : ((sbyte*)((IntPtr)c + 40))[0] != 0 ? 1 : result < 0 ? 2 : 0;
         return result;
     }
 

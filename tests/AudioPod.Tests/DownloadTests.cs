@@ -6,6 +6,7 @@ using Xunit;
 using M = player::Module1;
 using apServer = player::apServer;
 using apFtpManager = player::apFtpManager;
+using PlayerForm = player::AudioPod03.AudioPodPlayerForm;
 
 namespace AudioPod.Tests
 {
@@ -43,7 +44,56 @@ namespace AudioPod.Tests
                 Assert.Equal(2, *(int*)((byte*)Server(workspace) + 36));
                 Assert.Equal(2, *(int*)((byte*)Server(workspace) + 40));
                 Assert.True(M.GetProfileText(workspace.Manager, book, 7) == null);
+                // A file that the server lacks is refused, not a library that is not reached.
+                Assert.Equal(550, M.lpj(Ftp(workspace), Native.Text("1001"), Native.Text("chapter9.txt"), 1));
+                Assert.Equal(0, M.GetFtpStatus(Ftp(workspace)));
                 M.DeleteProfile(book, 1u);
+            }
+        }
+
+        [Fact]
+        public void SpaceInAnEmptyWorkspaceTakesInTheServersBookmarksAndKeepsThem()
+        {
+            using (var servers = new LibraryServers())
+            using (var workspace = new TestWorkspace(false, servers.Settings("{workspace}") + "LibraryCard=778899\n"))
+            {
+                PutBookOnServer(servers);
+                string card = Path.Combine(servers.Folder, "bookmarks", "778899.xml");
+                Directory.CreateDirectory(Path.GetDirectoryName(card));
+                File.WriteAllText(card, "<BOOKMARKS><BOOKMARK><NOLOT>1001</NOLOT><AUDIO>5</AUDIO></BOOKMARK></BOOKMARKS>");
+                using (var form = new PlayerForm())
+                {
+                    form.SetPlayerMode(3);
+                    Assert.True(form.CurrentBook != null);
+                    Assert.Equal(1001, M.ParseNumber(form.CurrentBook));
+                    Assert.Contains("<NOLOT>1001</NOLOT>", File.ReadAllText(card));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheNetworkHoldStopsThePartDownloads()
+        {
+            using (var servers = new LibraryServers())
+            using (var workspace = new TestWorkspace(false, servers.Settings("{workspace}")))
+            {
+                PutBookOnServer(servers);
+                File.WriteAllText(Path.Combine(workspace.Folder, "Bookmarks.xml"), "<BOOKMARKS><BOOKMARK><NOLOT>1001</NOLOT><AUDIO>0</AUDIO></BOOKMARK></BOOKMARKS>");
+                using (var form = new PlayerForm())
+                {
+                    string last = Path.Combine(workspace.Folder, "Books", "1001", "part3.wav");
+                    Assert.False(File.Exists(last));
+                    // The worker waits for the FTP lock until the hold is on.
+                    object ftpLock = typeof(M).GetField("FtpLock", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+                    form.Show();
+                    lock (ftpLock)
+                    {
+                        form.SetPlayerMode(3);
+                        ((System.Windows.Forms.Button)form.Controls.Find("CommunicationsButton", true)[0]).PerformClick();
+                    }
+                    PlayerBookTests.Pump(2.0, () => File.Exists(last));
+                    Assert.False(File.Exists(last));
+                }
             }
         }
 

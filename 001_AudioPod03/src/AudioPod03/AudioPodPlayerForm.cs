@@ -716,7 +716,7 @@ namespace AudioPod03
         /// <summary>
         /// The content worker: refreshes the book's profile from the library server, then fetches,
         /// in turn from the current part, each part of the book that the workspace lacks, until
-        /// it is cancelled.
+        /// it is cancelled or the network hold clears the book's download flag (+80).
         /// </summary>
         private unsafe void ContentWorker_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -732,7 +732,7 @@ namespace AudioPod03
             Module1.FtpCommandWithRetries(ftp, nolot, profile);
             Module1.free(profile);
             Module1.free(nolot);
-            for (int part = Math.Max(0, *(int*)((IntPtr)book + 104)); part < *(int*)((IntPtr)book + 64) && !this.ContentWorker.CancellationPending && book == this.CurrentBook; part++)
+            for (int part = Math.Max(0, *(int*)((IntPtr)book + 104)); part < *(int*)((IntPtr)book + 64) && !this.ContentWorker.CancellationPending && book == this.CurrentBook && *(int*)((IntPtr)book + 80) != 0; part++)
             {
                 apString* local = Module1.GetProfileText(manager, book, part);
                 if (local != null)
@@ -774,11 +774,11 @@ namespace AudioPod03
             get { return this.properties == null ? null : Module1.PropertyText(this.properties, "LibraryCard"); }
         }
 
-        /// <summary>Sends the bookmarks to the library server as bookmarks/CARD.xml, in the bookmark file's form.</summary>
+        /// <summary>Sends the bookmarks, where there are any, to the library server as bookmarks/CARD.xml, in the bookmark file's form.</summary>
         public unsafe void SendBookmarksToServer(apBookmarkSet* bookmarks)
         {
             apFtpManager* ftp = *(apFtpManager**)((IntPtr)this.fileManager + 32);
-            if (bookmarks == null || string.IsNullOrEmpty(this.LibraryCard) || *(int*)((IntPtr)ftp + 12) == 0)
+            if (bookmarks == null || *(int*)((IntPtr)bookmarks + 12) == 0 || string.IsNullOrEmpty(this.LibraryCard) || *(int*)((IntPtr)ftp + 12) == 0)
             {
                 return;
             }
@@ -874,11 +874,12 @@ namespace AudioPod03
             return sent;
         }
 
-        /// <summary>Starts the content worker, unless it runs.</summary>
-        public void StartBackgroundWorker()
+        /// <summary>Starts the content worker, unless it runs, with the book's download flag (+80) set.</summary>
+        public unsafe void StartBackgroundWorker()
         {
             if (!this.ContentWorker.IsBusy)
             {
+                *(int*)((IntPtr)this.CurrentBook + 80) = 1;
                 this.ContentWorker.RunWorkerAsync();
             }
         }
