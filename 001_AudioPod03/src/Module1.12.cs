@@ -24,18 +24,32 @@ internal unsafe partial class Module1
     internal static apFileManager* CreateLibraryAccessManager(apProperties* properties, apServerManager* servers)
     {
         apFileManager* manager = (apFileManager*)NewZeroed(36u);
-        *(int*)((nint)manager + 12) = (int)properties;
         *(int*)((nint)manager + 20) = -1;
         *(int*)((nint)manager + 28) = (int)CreateEventA(null, 0, 0, null);
         apFtpManager* ftp = (apFtpManager*)NewZeroed(52u);
-        apArrayList* list = servers == null ? null : (apArrayList*)*(int*)((nint)servers + 12);
-        *(int*)((nint)ftp + 12) = list == null ? 0 : (int)GetArrayItem(list, 0);
-        *(int*)((nint)ftp + 16) = (int)NativeText(System.IO.Path.Combine(WorkspaceFolder(manager), "Books"));
         *(int*)((nint)ftp + 28) = 30;
         *(int*)((nint)ftp + 48) = 1;
         *(int*)((nint)manager + 32) = (int)ftp;
         *(byte*)((nint)manager + 16) = 1;
+        SetLibraryAccess(manager, properties, servers);
         return manager;
+    }
+
+    /// <summary>
+    /// Points the manager at the settings, and its FTP manager at the first of the servers and at
+    /// Books/ of the settings' workspace; a running transfer ends on the old ones first.
+    /// </summary>
+    internal static void SetLibraryAccess(apFileManager* manager, apProperties* properties, apServerManager* servers)
+    {
+        lock (FtpLock)
+        {
+            apFtpManager* ftp = (apFtpManager*)*(int*)((nint)manager + 32);
+            *(int*)((nint)manager + 12) = (int)properties;
+            apArrayList* list = servers == null ? null : (apArrayList*)*(int*)((nint)servers + 12);
+            *(int*)((nint)ftp + 12) = list == null ? 0 : (int)GetArrayItem(list, 0);
+            free((void*)*(int*)((nint)ftp + 16));
+            *(int*)((nint)ftp + 16) = (int)NativeText(System.IO.Path.Combine(WorkspaceFolder(manager), "Books"));
+        }
     }
 
     /// <summary>Frees the manager, its event and its FTP manager; returns null for the caller's field.</summary>

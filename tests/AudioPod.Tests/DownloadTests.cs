@@ -98,6 +98,32 @@ namespace AudioPod.Tests
         }
 
         [Fact]
+        public void ANewServerAndWorkspaceInTheSettingsReachTheManagersAndTheOpenDialogs()
+        {
+            using (var servers = new LibraryServers())
+            using (var workspace = new TestWorkspace())
+            using (var form = new PlayerForm())
+            {
+                form.LoadBook(Native.Text("1001"), 0.0);
+                form.LauncheBookReader(true);
+                form.LaunchIllustrationDialog();
+                string moved = Path.Combine(servers.Folder, "moved");
+                File.WriteAllText(Path.Combine(form.SettingsFolder, "AudioPod.ini"), servers.Settings(moved));
+                var before = form.properties;
+                PlayerBookTests.Pump(5.0, () => form.properties != before);
+                // The servers are built again from the settings, and the managers use them.
+                Assert.Equal(servers.FtpPort, M.GetPort(*(apServer**)((byte*)*(apFtpManager**)((byte*)form.backgroundFileManager + 32) + 12)));
+                // The dialogs hold the settings that are in force.
+                Assert.True(form.eBookReaderDlg.properties == form.properties && form.IllustrationDlg.properties == form.properties);
+                // A fetched file goes to the new workspace.
+                PutBookOnServer(servers);
+                var book = M.LoadProfile(form.fileManager, Native.Text("1001"));
+                Assert.True(File.Exists(Path.Combine(moved, "Books", "1001", "Profile.xml")));
+                M.DeleteProfile(book, 1u);
+            }
+        }
+
+        [Fact]
         public void AServerThatRefusesTheConnectionFailsTheFetch()
         {
             int closed = LibraryServers.FreePort();

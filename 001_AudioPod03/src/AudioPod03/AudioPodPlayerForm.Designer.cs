@@ -2358,7 +2358,7 @@ namespace AudioPod03
                     Thread.Sleep(10);
                     Application.DoEvents();
                 }
-                while (this.ContentWorker.IsBusy);
+                while (this.ContentWorker.IsBusy || this.ImageWorker.IsBusy);
             }
         }
 

@@ -86,6 +86,7 @@ namespace AudioPod03
                 dialog.Dispose();
             }
             this.StopFileWatchers();
+            this.StopBackgroundWorkers(true);
             if (this.CurrentBook != null)
             {
                 Module1.DeleteProfile(this.CurrentBook, 1u);
@@ -141,18 +142,35 @@ namespace AudioPod03
             this.ReadPreference();
         }
 
-        /// <summary>Reloads AudioPod.ini when it changes outside, and applies the volume and read speed.</summary>
+        /// <summary>
+        /// Reloads AudioPod.ini when it changes outside or in setup, builds the servers again from
+        /// it, points the managers and the open dialogs at both, and applies the volume and read speed.
+        /// </summary>
         private unsafe void InitFileWatcher_Changed(object sender, FileSystemEventArgs e)
         {
             apProperties* reloaded = Module1.LoadSettings(this.InitFileWatcher.Path);
             apProperties* previous = this.properties;
+            apServerManager* previousServers = this.globalServers;
             this.properties = reloaded;
-            *(int*)((IntPtr)this.fileManager + 12) = (int)reloaded;
-            *(int*)((IntPtr)this.backgroundFileManager + 12) = (int)reloaded;
+            this.globalServers = Module1.CreateServerManager(reloaded);
+            Module1.SetLibraryAccess(this.fileManager, reloaded, this.globalServers);
+            Module1.SetLibraryAccess(this.backgroundFileManager, reloaded, this.globalServers);
             if (this.BookmarkDlg != null)
             {
                 this.BookmarkDlg.properties = reloaded;
+                this.BookmarkDlg.globalServers = this.globalServers;
             }
+            if (this.eBookReaderDlg != null)
+            {
+                this.eBookReaderDlg.properties = reloaded;
+                this.eBookReaderDlg.globalServers = this.globalServers;
+            }
+            if (this.IllustrationDlg != null)
+            {
+                this.IllustrationDlg.properties = reloaded;
+                this.IllustrationDlg.globalServers = this.globalServers;
+            }
+            Module1.DestroyServerManager(previousServers);
             Module1.DestroyProperties(previous);
             int volume;
             if (int.TryParse(Module1.PropertyText(reloaded, "Volume"), out volume))
@@ -579,6 +597,7 @@ namespace AudioPod03
             {
                 this.SetPlayerMode(2);
                 this.StopVirtualMediaStream();
+                this.StopBackgroundWorkers(true);
                 Module1.DeleteProfile(this.CurrentBook, 1u);
             }
             this.CurrentPlayerMode = 2;
