@@ -2351,7 +2351,7 @@ namespace AudioPod03
                 }
                 this.ContentWorker.CancelAsync();
             }
-            if (wait)
+            if (wait && (this.ContentWorker.IsBusy || this.ImageWorker.IsBusy))
             {
                 do
                 {

@@ -56,6 +56,8 @@ namespace AudioPod03
             // A fetched file arrives under its own name by a rename.
             this.SpoolerFileWatcher.Renamed += new RenamedEventHandler(this.SpoolerFileWatcher_Changed);
             this.InitializeBackgroundWorker();
+            // The workers end while the window can still pump their completion, before Dispose frees the book.
+            this.FormClosing += new FormClosingEventHandler(this.AudioPodPlayerForm_FormClosing);
             int volume;
             this.SetVolumeSlider(int.TryParse(Module1.PropertyText(this.properties, "Volume"), out volume) ? volume : 50);
             this.ReadPreference();
@@ -75,6 +77,11 @@ namespace AudioPod03
                 this.LoadCoverArt(null);
             }
             this.Shown += (sender, e) => this.CheckForUpdate();
+        }
+
+        private void AudioPodPlayerForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            this.StopBackgroundWorkers(true);
         }
 
         /// <summary>Closes the dialogs, frees what the constructor made, and lets the instance mutex go.</summary>
