@@ -93,5 +93,26 @@ namespace AudioPod.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TheDialogsKeysAndDragTakeTheHighlightedBookmark()
+        {
+            using (var workspace = new TestWorkspace())
+            {
+                File.WriteAllText(Path.Combine(workspace.Folder, "Bookmarks.xml"),
+                    "<BOOKMARKS><BOOKMARK><NOLOT>1001</NOLOT><TITLE>The Test Tide</TITLE><AUDIO>2</AUDIO></BOOKMARK></BOOKMARKS>");
+                using (var form = new PlayerForm())
+                {
+                    form.PositionVirtualMediaStream(5.5);
+                    form.LaunchBookmarkDialog();
+                    var dialog = form.BookmarkDlg;
+                    Control cover = dialog.Controls.Find("BookmarkLayoutPanel", true)[0].Controls[0].Controls[0];
+                    // Tab highlights the bookmark, Enter chooses it.
+                    dialog.ProcessKeyStroke(new KeyEventArgs(Keys.Tab));
+                    dialog.ProcessKeyStroke(new KeyEventArgs(Keys.Enter));
+                    Assert.Equal(cover.Tag, dialog.ClickTags);
+                }
+            }
+        }
     }
 }

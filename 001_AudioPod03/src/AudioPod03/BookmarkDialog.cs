@@ -381,6 +381,7 @@ namespace AudioPod03
             aLabel.Margin = new Padding(1, 1, 0, 0);
             aLabel.AccessibleName = title + "; To Select, Use Space Bar ";
             aLabel.AccessibleRole = AccessibleRole.PushButton;
+            aLabel.Tag = dragTags;
 
             aPicture = new PictureBox();
             aPicture.BackgroundImageLayout = ImageLayout.Stretch;
