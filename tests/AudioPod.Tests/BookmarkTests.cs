@@ -107,10 +107,12 @@ namespace AudioPod.Tests
                     form.LaunchBookmarkDialog();
                     var dialog = form.BookmarkDlg;
                     Control cover = dialog.Controls.Find("BookmarkLayoutPanel", true)[0].Controls[0].Controls[0];
-                    // Tab highlights the bookmark, Enter chooses it.
+                    // Tab highlights the bookmark, Enter chooses it, Ctrl+C copies it (not the player's book).
                     dialog.ProcessKeyStroke(new KeyEventArgs(Keys.Tab));
                     dialog.ProcessKeyStroke(new KeyEventArgs(Keys.Enter));
                     Assert.Equal(cover.Tag, dialog.ClickTags);
+                    dialog.ProcessKeyStroke(new KeyEventArgs(Keys.C | Keys.Control));
+                    Assert.Equal(cover.Tag + "\n", Clipboard.GetText());
                 }
             }
         }

@@ -274,7 +274,7 @@ namespace AudioPod03
         {
             e.Handled = false;
 
-            switch (e.KeyValue)
+            switch ((int)e.KeyCode)
             {
                 case 9:     // tab
                     TabThroughBookmarks(!(e.Shift));
