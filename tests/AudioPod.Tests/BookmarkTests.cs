@@ -1,5 +1,6 @@
 extern alias player;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using M = player::Module1;
@@ -113,6 +114,12 @@ namespace AudioPod.Tests
                     Assert.Equal(cover.Tag, dialog.ClickTags);
                     dialog.ProcessKeyStroke(new KeyEventArgs(Keys.C | Keys.Control));
                     Assert.Equal(cover.Tag + "\n", Clipboard.GetText());
+                    // Mouse-overs and a drag keep the book's title.
+                    dialog.UpdateBookmarkToolTip(cover);
+                    dialog.UpdateBookmarkToolTip(cover);
+                    Assert.Equal("The Test Tide at 00:00:02", dialog.toolTips.GetToolTip(cover));
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cover, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    Assert.EndsWith("<TITLE>The Test Tide</TITLE>", Native.Of(M.CreateExternalDragBuffer(dialog.CurrentDragObject)));
                 }
             }
         }

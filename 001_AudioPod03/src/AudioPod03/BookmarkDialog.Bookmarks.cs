@@ -157,7 +157,7 @@ namespace AudioPod03
             sbyte* tags = Module1.NativeText(cover.Tag.ToString());
             sbyte* position = Module1.TagValue(tags, "POSITION");
             double seconds = position == null ? 0.0 : Module1.atof(position);
-            this.SetBookmarkToolTip(control, cover.AccessibleName + " at " + TimeSpan.FromSeconds(Math.Floor(seconds)));
+            this.SetBookmarkToolTip(control, cover.AccessibleDescription + " at " + TimeSpan.FromSeconds(Math.Floor(seconds)));
             Module1.free(tags);
             Module1.free(position);
         }
@@ -179,7 +179,7 @@ namespace AudioPod03
                 Module1.ResetDragState(dragObj);
                 Module1.SetDragSlot(dragObj, Module1.atoi(nolot));
                 Module1.SetDragTimecode(dragObj, position == null ? 0.0 : Module1.atof(position));
-                sbyte* tagline = Module1.NativeText(cover.AccessibleName ?? "");
+                sbyte* tagline = Module1.NativeText(cover.AccessibleDescription ?? "");
                 Module1.SetDragTagline(dragObj, tagline);
                 Module1.free(tagline);
                 Module1.SetDragOrigin(dragObj, e.X, e.Y);

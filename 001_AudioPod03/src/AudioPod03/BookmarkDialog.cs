@@ -403,6 +403,7 @@ namespace AudioPod03
             toolTips.SetToolTip(aPicture, title);
             aPicture.TabStop = true;
             aPicture.AccessibleName = title;
+            aPicture.AccessibleDescription = title;
             aPicture.AccessibleRole = AccessibleRole.WhiteSpace;
 
             aPicture.BackgroundImage = new System.Drawing.Bitmap(defaultCover.BackgroundImage);
