@@ -15,7 +15,7 @@ namespace AudioPod.Tests
         private static double Position(PlayerForm form) => *(double*)((byte*)form.CurrentBook + 120);
         private static int Part(PlayerForm form) => *(int*)((byte*)form.CurrentBook + 104);
 
-        private static void Pump(double seconds, Func<bool> until = null)
+        internal static void Pump(double seconds, Func<bool> until = null)
         {
             var clock = Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < seconds && (until == null || !until()))

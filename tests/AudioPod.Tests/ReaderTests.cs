@@ -1,5 +1,8 @@
 extern alias player;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 using M = player::Module1;
 using PlayerForm = player::AudioPod03.AudioPodPlayerForm;
@@ -84,6 +87,26 @@ namespace AudioPod.Tests
                     Assert.Equal(0, form.eBookReaderDlg.eBook->chapterCount);
                     Assert.True(M.iGetCurrentChapter(form.eBookReaderDlg.eBook) == null);
                 }
+            }
+        }
+
+        [Fact]
+        public void PlayingIntoTheNextChapterShowsItsFirstPageWithTheLineLit()
+        {
+            using (var workspace = new TestWorkspace())
+            using (var form = new PlayerForm())
+            {
+                Assert.True(form.LoadBook(Native.Text("1001"), 5.5));
+                form.LauncheBookReader(false);
+                var reader = form.eBookReaderDlg;
+                Assert.Equal(1, M.iGetCurrentChapter(reader.eBook)->currentPage);
+                form.SetPlayerMode(3);
+                PlayerBookTests.Pump(3.0, () => *(double*)((byte*)form.CurrentBook + 120) >= 6.6);
+                form.SetPlayerMode(2);
+                var lines = reader.Controls.Find("PageLayoutPanel", true)[0].Controls.Cast<Control>();
+                Assert.Equal(1, reader.eBook->chapterIndex);
+                Assert.Equal(0, lines.First().Tag);
+                Assert.Contains(lines, line => line.BackColor == Color.Yellow);
             }
         }
     }

@@ -333,7 +333,8 @@ namespace AudioPod03
             {
                 return;
             }
-            if (!Module1.IsOffsetInCurrentChapter(ebook, offset))
+            bool otherChapter = !Module1.IsOffsetInCurrentChapter(ebook, offset);
+            if (otherChapter)
             {
                 apEbookChapter* loaded = Module1.FindChapterAtOffset(ebook, offset);
                 double share = (Module1.GetEndTime(ebook) - Module1.GetStartTime(ebook)) / ebook->chapterCount;
@@ -342,7 +343,7 @@ namespace AudioPod03
             }
             apEbookChapter* current = Module1.iGetCurrentChapter(ebook);
             apEbookPage* page = current == null ? null : Module1.FindPageAtOffset(current, offset);
-            if (page != null && Module1.GetPageNumber(page) != current->currentPage)
+            if (page != null && (otherChapter || Module1.GetPageNumber(page) != current->currentPage))
             {
                 this.PositionToPage(Module1.GetPageNumber(page));
             }
