@@ -86,6 +86,7 @@ namespace AudioPod.Tests
                 form.LauncheBookReader(false);
                     Assert.Equal(0, form.eBookReaderDlg.eBook->chapterCount);
                     Assert.True(M.iGetCurrentChapter(form.eBookReaderDlg.eBook) == null);
+                    form.eBookReaderDlg.ProcessKeystroke(new KeyEventArgs(Keys.Add));
                 }
             }
         }

@@ -666,7 +666,7 @@ namespace AudioPod03
             {
                 current = Module1.iGetChapter(ebook, chapterIndex);
             }
-            currentPage = current->currentPage;
+            currentPage = current == null ? 0 : current->currentPage;
             return RenderPage(CurrentBook, current, currentPage, true);
         }
         
