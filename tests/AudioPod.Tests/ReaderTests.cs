@@ -110,5 +110,24 @@ namespace AudioPod.Tests
                 Assert.Contains(lines, line => line.BackColor == Color.Yellow);
             }
         }
+
+        [Fact]
+        public void ADroppedBookOpensInTheReader()
+        {
+            using (var workspace = new TestWorkspace())
+            using (var form = new PlayerForm())
+            {
+                string second = Path.Combine(workspace.Folder, "Books", "2002");
+                Directory.CreateDirectory(second);
+                foreach (string file in Directory.GetFiles(Path.Combine(workspace.Folder, "Books", "1001")))
+                    File.WriteAllBytes(Path.Combine(second, Path.GetFileName(file)), File.ReadAllBytes(file));
+                File.WriteAllText(Path.Combine(second, "Profile.xml"), File.ReadAllText(Path.Combine(second, "Profile.xml")).Replace("1001", "2002").Replace("Test Tide", "Second Tide"));
+                Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
+                form.LauncheBookReader(false);
+                var data = new DataObject(DataFormats.Text, "<NOLOT>2002</NOLOT><POSITION>1.000</POSITION>");
+                form.apDragDrop(new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal("The Second Tide", Native.Of(M.GetTitle(form.eBookReaderDlg.CurrentBook)));
+            }
+        }
     }
 }

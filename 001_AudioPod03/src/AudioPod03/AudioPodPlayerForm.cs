@@ -591,6 +591,10 @@ namespace AudioPod03
             {
                 this.ImageWorker.RunWorkerAsync();
             }
+            if (this.eBookReaderDlg != null)
+            {
+                this.LauncheBookReader();
+            }
             return true;
         }
 
