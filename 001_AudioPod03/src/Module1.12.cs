@@ -441,11 +441,11 @@ internal unsafe partial class Module1
         return c;
     }
 
-    /// <summary>The text that carries the drag object out: its drag tags and, where set, a TITLE tag.</summary>
+    /// <summary>The text that carries the drag object out: its drag tags and, where set, a CONTEXT and a TITLE tag.</summary>
     internal static apString* CreateExternalDragBuffer(apDragObject* c)
     {
         sbyte* nolot = NativeText(GetDragSlot(c).ToString(CultureInfo.InvariantCulture));
-        apString* buffer = CreateDragTags(nolot, 0, 0, GetDragTimecode(c));
+        apString* buffer = CreateDragTags(nolot, 0, GetDragContextLine(c), GetDragTimecode(c));
         free(nolot);
         sbyte* tagline = GetDragTagline(c);
         if (tagline != null)

@@ -2,6 +2,7 @@ extern alias player;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using M = player::Module1;
@@ -10,7 +11,7 @@ using apEbookChapter = player::apEbookChapter;
 
 namespace AudioPod.Tests
 {
-    /// <summary>The eBook reader: chapters in pages and lines, lines found by time, and turning pages.</summary>
+    /// <summary>The eBook reader: chapters in pages and lines, lines found by time, turning pages, following the audio, drops and drags.</summary>
     public unsafe class ReaderTests
     {
         [Fact]
@@ -127,6 +128,22 @@ namespace AudioPod.Tests
                 var data = new DataObject(DataFormats.Text, "<NOLOT>2002</NOLOT><POSITION>1.000</POSITION>");
                 form.apDragDrop(new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.Equal("The Second Tide", Native.Of(M.GetTitle(form.eBookReaderDlg.CurrentBook)));
+            }
+        }
+
+        [Fact]
+        public void ADraggedLineCarriesItsText()
+        {
+            using (var workspace = new TestWorkspace())
+            using (var form = new PlayerForm())
+            {
+                Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
+                form.LauncheBookReader(false);
+                var reader = form.eBookReaderDlg;
+                Control line = reader.Controls.Find("PageLayoutPanel", true)[0].Controls[1];
+                var press = new MouseEventArgs(MouseButtons.Left, 1, line.Left + 5, line.Top + 2, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(reader.Controls.Find("RenderedPagePictureBox", true)[0], new object[] { press });
+                Assert.Contains("<CONTEXT>" + line.Text.Trim() + "</CONTEXT>", Native.Of(M.CreateExternalDragBuffer(reader.CurrentDragObject)));
             }
         }
     }
