@@ -1,5 +1,6 @@
 extern alias player;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using M = player::Module1;
@@ -90,6 +91,35 @@ namespace AudioPod.Tests
                     dialog.DeleteSelectedBookmarks();
                     Assert.Empty(panel.Controls);
                     Assert.DoesNotContain("<BOOKMARK>", File.ReadAllText(Path.Combine(workspace.Folder, "Bookmarks.xml")));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheDialogsKeysAndDragTakeTheHighlightedBookmark()
+        {
+            using (var workspace = new TestWorkspace())
+            {
+                File.WriteAllText(Path.Combine(workspace.Folder, "Bookmarks.xml"),
+                    "<BOOKMARKS><BOOKMARK><NOLOT>1001</NOLOT><TITLE>The Test Tide</TITLE><AUDIO>2</AUDIO></BOOKMARK></BOOKMARKS>");
+                using (var form = new PlayerForm())
+                {
+                    form.PositionVirtualMediaStream(5.5);
+                    form.LaunchBookmarkDialog();
+                    var dialog = form.BookmarkDlg;
+                    Control cover = dialog.Controls.Find("BookmarkLayoutPanel", true)[0].Controls[0].Controls[0];
+                    // Tab highlights the bookmark, Enter chooses it, Ctrl+C copies it (not the player's book).
+                    dialog.ProcessKeyStroke(new KeyEventArgs(Keys.Tab));
+                    dialog.ProcessKeyStroke(new KeyEventArgs(Keys.Enter));
+                    Assert.Equal(cover.Tag, dialog.ClickTags);
+                    dialog.ProcessKeyStroke(new KeyEventArgs(Keys.C | Keys.Control));
+                    Assert.Equal(cover.Tag + "\n", Clipboard.GetText());
+                    // Mouse-overs and a drag keep the book's title.
+                    dialog.UpdateBookmarkToolTip(cover);
+                    dialog.UpdateBookmarkToolTip(cover);
+                    Assert.Equal("The Test Tide at 00:00:02", dialog.toolTips.GetToolTip(cover));
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cover, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    Assert.EndsWith("<TITLE>The Test Tide</TITLE>", Native.Of(M.CreateExternalDragBuffer(dialog.CurrentDragObject)));
                 }
             }
         }

@@ -1,5 +1,9 @@
 extern alias player;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 using M = player::Module1;
 using PlayerForm = player::AudioPod03.AudioPodPlayerForm;
@@ -7,7 +11,7 @@ using apEbookChapter = player::apEbookChapter;
 
 namespace AudioPod.Tests
 {
-    /// <summary>The eBook reader: chapters in pages and lines, lines found by time, and turning pages.</summary>
+    /// <summary>The eBook reader: chapters in pages and lines, lines found by time, turning pages, following the audio, drops and drags.</summary>
     public unsafe class ReaderTests
     {
         [Fact]
@@ -83,7 +87,63 @@ namespace AudioPod.Tests
                 form.LauncheBookReader(false);
                     Assert.Equal(0, form.eBookReaderDlg.eBook->chapterCount);
                     Assert.True(M.iGetCurrentChapter(form.eBookReaderDlg.eBook) == null);
+                    form.eBookReaderDlg.ProcessKeystroke(new KeyEventArgs(Keys.Add));
                 }
+            }
+        }
+
+        [Fact]
+        public void PlayingIntoTheNextChapterShowsItsFirstPageWithTheLineLit()
+        {
+            using (var workspace = new TestWorkspace())
+            using (var form = new PlayerForm())
+            {
+                Assert.True(form.LoadBook(Native.Text("1001"), 5.5));
+                form.LauncheBookReader(false);
+                var reader = form.eBookReaderDlg;
+                Assert.Equal(1, M.iGetCurrentChapter(reader.eBook)->currentPage);
+                form.SetPlayerMode(3);
+                PlayerBookTests.Pump(3.0, () => *(double*)((byte*)form.CurrentBook + 120) >= 6.6);
+                form.SetPlayerMode(2);
+                var lines = reader.Controls.Find("PageLayoutPanel", true)[0].Controls.Cast<Control>();
+                Assert.Equal(1, reader.eBook->chapterIndex);
+                Assert.Equal(0, lines.First().Tag);
+                Assert.Contains(lines, line => line.BackColor == Color.Yellow);
+            }
+        }
+
+        [Fact]
+        public void ADroppedBookOpensInTheReader()
+        {
+            using (var workspace = new TestWorkspace())
+            using (var form = new PlayerForm())
+            {
+                string second = Path.Combine(workspace.Folder, "Books", "2002");
+                Directory.CreateDirectory(second);
+                foreach (string file in Directory.GetFiles(Path.Combine(workspace.Folder, "Books", "1001")))
+                    File.WriteAllBytes(Path.Combine(second, Path.GetFileName(file)), File.ReadAllBytes(file));
+                File.WriteAllText(Path.Combine(second, "Profile.xml"), File.ReadAllText(Path.Combine(second, "Profile.xml")).Replace("1001", "2002").Replace("Test Tide", "Second Tide"));
+                Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
+                form.LauncheBookReader(false);
+                var data = new DataObject(DataFormats.Text, "<NOLOT>2002</NOLOT><POSITION>1.000</POSITION>");
+                form.apDragDrop(new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal("The Second Tide", Native.Of(M.GetTitle(form.eBookReaderDlg.CurrentBook)));
+            }
+        }
+
+        [Fact]
+        public void ADraggedLineCarriesItsText()
+        {
+            using (var workspace = new TestWorkspace())
+            using (var form = new PlayerForm())
+            {
+                Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
+                form.LauncheBookReader(false);
+                var reader = form.eBookReaderDlg;
+                Control line = reader.Controls.Find("PageLayoutPanel", true)[0].Controls[1];
+                var press = new MouseEventArgs(MouseButtons.Left, 1, line.Left + 5, line.Top + 2, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(reader.Controls.Find("RenderedPagePictureBox", true)[0], new object[] { press });
+                Assert.Contains("<CONTEXT>" + line.Text.Trim() + "</CONTEXT>", Native.Of(M.CreateExternalDragBuffer(reader.CurrentDragObject)));
             }
         }
     }

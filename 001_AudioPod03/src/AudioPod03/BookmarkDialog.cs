@@ -274,7 +274,7 @@ namespace AudioPod03
         {
             e.Handled = false;
 
-            switch (e.KeyValue)
+            switch ((int)e.KeyCode)
             {
                 case 9:     // tab
                     TabThroughBookmarks(!(e.Shift));
@@ -381,6 +381,7 @@ namespace AudioPod03
             aLabel.Margin = new Padding(1, 1, 0, 0);
             aLabel.AccessibleName = title + "; To Select, Use Space Bar ";
             aLabel.AccessibleRole = AccessibleRole.PushButton;
+            aLabel.Tag = dragTags;
 
             aPicture = new PictureBox();
             aPicture.BackgroundImageLayout = ImageLayout.Stretch;
@@ -402,6 +403,7 @@ namespace AudioPod03
             toolTips.SetToolTip(aPicture, title);
             aPicture.TabStop = true;
             aPicture.AccessibleName = title;
+            aPicture.AccessibleDescription = title;
             aPicture.AccessibleRole = AccessibleRole.WhiteSpace;
 
             aPicture.BackgroundImage = new System.Drawing.Bitmap(defaultCover.BackgroundImage);
