@@ -17,16 +17,14 @@ internal unsafe partial class Module1
     // ---- The library manager --------------------------------------------------------------------
 
     /// <summary>
-    /// A new file manager for the settings: properties at +12, an event at +28 for its worker,
-    /// and an FTP manager at +32 set to the first of the servers, fetching into Books/ of the
-    /// workspace.
+    /// A new file manager for the settings: properties at +12 and an FTP manager at +32 set to
+    /// the first of the servers, fetching into Books/ of the workspace.
     /// </summary>
     internal static apFileManager* CreateLibraryAccessManager(apProperties* properties, apServerManager* servers)
     {
         apFileManager* manager = (apFileManager*)NewZeroed(36u);
         *(int*)((nint)manager + 12) = (int)properties;
         *(int*)((nint)manager + 20) = -1;
-        *(int*)((nint)manager + 28) = (int)CreateEventA(null, 0, 0, null);
         apFtpManager* ftp = (apFtpManager*)NewZeroed(52u);
         apArrayList* list = servers == null ? null : (apArrayList*)*(int*)((nint)servers + 12);
         *(int*)((nint)ftp + 12) = list == null ? 0 : (int)GetArrayItem(list, 0);
@@ -38,7 +36,7 @@ internal unsafe partial class Module1
         return manager;
     }
 
-    /// <summary>Frees the manager, its event and its FTP manager; returns null for the caller's field.</summary>
+    /// <summary>Frees the manager and its FTP manager; returns null for the caller's field.</summary>
     internal static apFileManager* DeleteLibraryAccessManager(apFileManager* manager)
     {
         if (manager != null)
@@ -48,11 +46,6 @@ internal unsafe partial class Module1
             {
                 free((void*)*(int*)((nint)ftp + 16));
                 delete(ftp);
-            }
-            void* signal = (void*)*(int*)((nint)manager + 28);
-            if (signal != null)
-            {
-                CloseHandle(signal);
             }
             delete(manager);
         }

@@ -3075,13 +3075,6 @@ internal partial class Module1
 	public unsafe extern static void* CreateMutexA(_SECURITY_ATTRIBUTES* p0, int p1, sbyte* p2);
 
 	/// <summary>
-	/// Creates an event, manual-reset if p1 is nonzero and signaled at once if p2 is; SetEvent
-	/// signals it and WaitForSingleObject waits for it.
-	/// </summary>
-	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "CreateEventA", ExactSpelling = false, SetLastError = true, BestFitMapping = false, ThrowOnUnmappableChar = false), SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void* CreateEventA(_SECURITY_ATTRIBUTES* p0, int p1, int p2, sbyte* p3);
-
-	/// <summary>
 	/// Absolute value of a double; NaN stays NaN and -0.0 becomes 0.0.
 	/// </summary>
 	[DllImport("MSVCR80.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fabs", ExactSpelling = false, SetLastError = true, BestFitMapping = false, ThrowOnUnmappableChar = false), SuppressUnmanagedCodeSecurity]

@@ -3,7 +3,8 @@
  * 32-bit as libwin32standin.so and mapped by the Mono dllmap config beside each exe. Entries
  * whose glibc function behaves as the MSVC one (malloc, free, strlen, strstr, strchr, atoi, ...)
  * are not repeated here: the dllmap points at this library and its libc dependency answers them.
- * What differs from glibc is written below; see shared/gaps/native-imports.md.
+ * What differs from glibc is written below. Entries that only members no job runs would call are
+ * left out.
  */
 #define _GNU_SOURCE
 #define _FILE_OFFSET_BITS 64
@@ -14,7 +15,6 @@
 #include <netinet/tcp.h>
 #include <fcntl.h>
 #include <locale.h>
-#include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -41,15 +41,6 @@ EXPORT double ms_atof(const char *s)
     return strtod_l(s, NULL, c_locale);
 }
 
-EXPORT long ms_clock(void)
-{
-    static struct timespec start;
-    struct timespec now;
-    if (!start.tv_sec && !start.tv_nsec) clock_gettime(CLOCK_MONOTONIC, &start);
-    clock_gettime(CLOCK_MONOTONIC, &now);
-    return (long)((now.tv_sec - start.tv_sec) * 1000 + (now.tv_nsec - start.tv_nsec) / 1000000);
-}
-
 EXPORT int64_t _time64(int64_t *out)
 {
     int64_t now = (int64_t)time(NULL);
@@ -63,26 +54,6 @@ EXPORT struct tm *_localtime64(const int64_t *t)
     static __thread struct tm result;
     time_t value = (time_t)*t;
     return localtime_r(&value, &result) ? &result : NULL;
-}
-
-EXPORT int strcpy_s(char *d, size_t n, const char *s)
-{
-    if (!d || !s || !n) { if (d && n) d[0] = 0; return EINVAL; }
-    if (strlen(s) >= n) { d[0] = 0; return ERANGE; }
-    strcpy(d, s);
-    return 0;
-}
-
-EXPORT int strncpy_s(char *d, size_t n, const char *s, size_t count)
-{
-    if (!d || !n) return EINVAL;
-    if (!s) { d[0] = 0; return EINVAL; }
-    size_t len = strnlen(s, count);
-    if (count == (size_t)-1 && len >= n) { memcpy(d, s, n - 1); d[n - 1] = 0; return 80; /* STRUNCATE */ }
-    if (len >= n) { d[0] = 0; return ERANGE; }
-    memcpy(d, s, len);
-    d[len] = 0;
-    return 0;
 }
 
 EXPORT int memcpy_s(void *d, size_t size, const void *s, size_t count)
@@ -120,26 +91,12 @@ EXPORT msfile *ms_fopen(const char *name, const char *mode)
     return f;
 }
 EXPORT int ms_fclose(msfile *f) { int r = fclose(REAL(f)); free(f); return r; }
-EXPORT int ms_fgetc(msfile *f) { return fgetc(REAL(f)); }
-EXPORT int ms_fputc(int c, msfile *f) { return fputc(c, REAL(f)); }
-EXPORT int ms_ungetc(int c, msfile *f) { return ungetc(c, REAL(f)); }
 EXPORT size_t ms_fread(void *b, size_t s, size_t n, msfile *f) { return fread(b, s, n, REAL(f)); }
 EXPORT size_t ms_fwrite(const void *b, size_t s, size_t n, msfile *f) { return fwrite(b, s, n, REAL(f)); }
 EXPORT int ms_fseek(msfile *f, long o, int w) { return fseek(REAL(f), o, w); }
 EXPORT long ms_ftell(msfile *f) { return ftell(REAL(f)); }
-EXPORT int ms_fflush(msfile *f) { return fflush(f ? REAL(f) : NULL); }
-EXPORT char *ms_fgets(char *b, int n, msfile *f) { return fgets(b, n, REAL(f)); }
-EXPORT int ms_fputs(const char *s, msfile *f) { return fputs(s, REAL(f)); }
-/* MSVC fpos_t is a 64-bit offset. */
-EXPORT int ms_fgetpos(msfile *f, int64_t *pos) { off_t o = ftello(REAL(f)); if (o < 0) return -1; *pos = o; return 0; }
-EXPORT int ms_fsetpos(msfile *f, const int64_t *pos) { return fseeko(REAL(f), (off_t)*pos, SEEK_SET); }
-/* MSVC modes: _IOFBF 0, _IOLBF 0x40, _IONBF 4. */
-EXPORT int ms_setvbuf(msfile *f, char *b, int mode, size_t n)
-{
-    return setvbuf(REAL(f), b, mode == 4 ? _IONBF : mode == 0x40 ? _IOLBF : _IOFBF, n);
-}
 
-/* ---- KERNEL32: handles, named mutexes, events, critical sections, ticks. */
+/* ---- KERNEL32: named mutexes, ticks. */
 static __thread unsigned last_error;
 EXPORT unsigned WINAPI GetLastError(void) { return last_error; }
 
@@ -150,17 +107,13 @@ EXPORT unsigned WINAPI GetTickCount(void)
     return (unsigned)((uint64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000);
 }
 
-enum { H_MUTEX = 1, H_EVENT = 2 };
-typedef struct handle { int kind; int fd; pthread_mutex_t lock; pthread_cond_t cond; int signaled, manual; } handle;
-
 /* A named mutex is an flock on NAME.lock in the temp folder: a second holder, in this process or
  * another, finds it taken and gets last error 183 (ERROR_ALREADY_EXISTS). */
 EXPORT void *WINAPI CreateMutexA(void *attributes, int initialOwner, const char *name)
 {
     (void)attributes; (void)initialOwner;
-    handle *h = calloc(1, sizeof *h);
-    h->kind = H_MUTEX;
-    h->fd = -1;
+    int *fd = malloc(sizeof *fd);
+    *fd = -1;
     last_error = 0;
     if (name) {
         char path[512];
@@ -169,97 +122,26 @@ EXPORT void *WINAPI CreateMutexA(void *attributes, int initialOwner, const char 
         for (const char *c = name; *c && n < (int)sizeof path - 6; c++)
             path[n++] = (*c == '/' || *c == '\\') ? '_' : *c;
         strcpy(path + n, ".lock");
-        h->fd = open(path, O_RDWR | O_CREAT | O_CLOEXEC, 0666);
-        if (h->fd >= 0 && flock(h->fd, LOCK_EX | LOCK_NB) != 0) last_error = 183;
+        *fd = open(path, O_RDWR | O_CREAT | O_CLOEXEC, 0666);
+        if (*fd >= 0 && flock(*fd, LOCK_EX | LOCK_NB) != 0) last_error = 183;
     }
-    return h;
+    return fd;
 }
 
-EXPORT int WINAPI ReleaseMutex(void *p)
+EXPORT int WINAPI ReleaseMutex(int *fd)
 {
-    handle *h = p;
-    if (!h || h->kind != H_MUTEX) return 0;
-    if (h->fd >= 0) flock(h->fd, LOCK_UN);
+    if (!fd) return 0;
+    if (*fd >= 0) flock(*fd, LOCK_UN);
     return 1;
 }
 
-EXPORT void *WINAPI CreateEventA(void *attributes, int manualReset, int initialState, const char *name)
+EXPORT int WINAPI CloseHandle(int *fd)
 {
-    (void)attributes; (void)name;
-    handle *h = calloc(1, sizeof *h);
-    h->kind = H_EVENT;
-    h->manual = manualReset;
-    h->signaled = initialState;
-    pthread_mutex_init(&h->lock, NULL);
-    pthread_cond_init(&h->cond, NULL);
-    return h;
-}
-
-EXPORT int WINAPI SetEvent(void *p)
-{
-    handle *h = p;
-    if (!h || h->kind != H_EVENT) return 0;
-    pthread_mutex_lock(&h->lock);
-    h->signaled = 1;
-    pthread_cond_broadcast(&h->cond);
-    pthread_mutex_unlock(&h->lock);
+    if (!fd) return 0;
+    if (*fd >= 0) close(*fd);
+    free(fd);
     return 1;
 }
-
-EXPORT int WINAPI ResetEvent(void *p)
-{
-    handle *h = p;
-    if (!h || h->kind != H_EVENT) return 0;
-    pthread_mutex_lock(&h->lock);
-    h->signaled = 0;
-    pthread_mutex_unlock(&h->lock);
-    return 1;
-}
-
-/* WAIT_OBJECT_0 0, WAIT_TIMEOUT 0x102; INFINITE is ~0. */
-EXPORT unsigned WINAPI WaitForSingleObject(void *p, unsigned ms)
-{
-    handle *h = p;
-    if (!h || h->kind != H_EVENT) return 0xFFFFFFFF;
-    struct timespec until;
-    clock_gettime(CLOCK_REALTIME, &until);
-    until.tv_sec += ms / 1000;
-    until.tv_nsec += (long)(ms % 1000) * 1000000;
-    if (until.tv_nsec >= 1000000000) { until.tv_sec++; until.tv_nsec -= 1000000000; }
-    unsigned result = 0;
-    pthread_mutex_lock(&h->lock);
-    while (!h->signaled && result == 0)
-        if (ms == 0xFFFFFFFF) pthread_cond_wait(&h->cond, &h->lock);
-        else if (pthread_cond_timedwait(&h->cond, &h->lock, &until) == ETIMEDOUT) result = 0x102;
-    if (result == 0 && !h->manual) h->signaled = 0;
-    pthread_mutex_unlock(&h->lock);
-    return result;
-}
-
-EXPORT int WINAPI CloseHandle(void *p)
-{
-    handle *h = p;
-    if (!h) return 0;
-    if (h->kind == H_MUTEX && h->fd >= 0) close(h->fd);
-    if (h->kind == H_EVENT) { pthread_cond_destroy(&h->cond); pthread_mutex_destroy(&h->lock); }
-    free(h);
-    return 1;
-}
-
-EXPORT void WINAPI Sleep(unsigned ms) { usleep(ms * 1000u); }
-
-/* CRITICAL_SECTION is 24 bytes, as is pthread_mutex_t on 32-bit: a recursive mutex in place. */
-EXPORT void WINAPI InitializeCriticalSection(pthread_mutex_t *m)
-{
-    pthread_mutexattr_t attr;
-    pthread_mutexattr_init(&attr);
-    pthread_mutexattr_settype(&attr, PTHREAD_MUTEX_RECURSIVE);
-    pthread_mutex_init(m, &attr);
-    pthread_mutexattr_destroy(&attr);
-}
-EXPORT void WINAPI EnterCriticalSection(pthread_mutex_t *m) { pthread_mutex_lock(m); }
-EXPORT void WINAPI LeaveCriticalSection(pthread_mutex_t *m) { pthread_mutex_unlock(m); }
-EXPORT void WINAPI DeleteCriticalSection(pthread_mutex_t *m) { pthread_mutex_destroy(m); }
 
 /* ---- SHELL32: ShellExecuteA opens file with the opener command that AUDIOPOD_OPENER names
  * (xdg-open where none is named), in the background, and answers 33 (success) once started. */
@@ -286,23 +168,7 @@ EXPORT void *WINAPI ShellExecuteA(void *hwnd, const char *verb, const char *file
     return (void *)33;
 }
 
-/* ---- WSOCK32 (by ordinal, mapped by entry): real sockets. SOCKET is the fd; errors are kept
- * as Winsock codes for WSAGetLastError. */
-static __thread int ws_error;
-
-static int ws_code(int err)
-{
-    switch (err) {
-    case ECONNREFUSED: return 10061;
-    case ETIMEDOUT: case EAGAIN: return 10060;
-    case ECONNRESET: return 10054;
-    case ENETUNREACH: return 10051;
-    case EHOSTUNREACH: return 10065;
-    case EBADF: case ENOTSOCK: return 10038;
-    default: return 10000 + err;
-    }
-}
-
+/* ---- WSOCK32 (by ordinal, mapped by entry): real sockets. SOCKET is the fd. */
 EXPORT int WINAPI ws_WSAStartup(unsigned short version, unsigned char *data)
 {
     memset(data, 0, 400);
@@ -312,34 +178,26 @@ EXPORT int WINAPI ws_WSAStartup(unsigned short version, unsigned char *data)
     strcpy((char *)data + 261, "Running");
     return 0;
 }
-EXPORT int WINAPI ws_WSACleanup(void) { return 0; }
-EXPORT int WINAPI ws_WSAGetLastError(void) { return ws_error; }
 
 EXPORT unsigned WINAPI ws_socket(int family, int type, int protocol)
 {
     int fd = socket(family, type, protocol);
-    if (fd < 0) { ws_error = ws_code(errno); return 0xFFFFFFFFu; }
-    return (unsigned)fd;
+    return fd < 0 ? 0xFFFFFFFFu : (unsigned)fd;
 }
 
 EXPORT int WINAPI ws_connect(unsigned s, const struct sockaddr *address, int length)
 {
-    if (connect((int)s, address, (socklen_t)length) != 0) { ws_error = ws_code(errno); return -1; }
-    return 0;
+    return connect((int)s, address, (socklen_t)length) == 0 ? 0 : -1;
 }
 
 EXPORT int WINAPI ws_send(unsigned s, const char *buffer, int length, int flags)
 {
-    ssize_t sent = send((int)s, buffer, (size_t)length, flags | MSG_NOSIGNAL);
-    if (sent < 0) { ws_error = ws_code(errno); return -1; }
-    return (int)sent;
+    return (int)send((int)s, buffer, (size_t)length, flags | MSG_NOSIGNAL);
 }
 
 EXPORT int WINAPI ws_recv(unsigned s, char *buffer, int length, int flags)
 {
-    ssize_t got = recv((int)s, buffer, (size_t)length, flags);
-    if (got < 0) { ws_error = ws_code(errno); return -1; }
-    return (int)got;
+    return (int)recv((int)s, buffer, (size_t)length, flags);
 }
 
 EXPORT int WINAPI ws_closesocket(unsigned s)
@@ -360,8 +218,6 @@ EXPORT int WINAPI ws_setsockopt(unsigned s, int level, int name, const char *val
             struct timeval tv = { ms / 1000, (ms % 1000) * 1000 };
             return setsockopt((int)s, SOL_SOCKET, name == 0x1005 ? SO_SNDTIMEO : SO_RCVTIMEO, &tv, sizeof tv);
         }
-        if (name == 8) return setsockopt((int)s, SOL_SOCKET, SO_KEEPALIVE, value, (socklen_t)length);
-        if (name == 4) return setsockopt((int)s, SOL_SOCKET, SO_REUSEADDR, value, (socklen_t)length);
         return 0;
     }
     return setsockopt((int)s, level, name, value, (socklen_t)length);
@@ -379,7 +235,7 @@ EXPORT ws_hostent *WINAPI ws_gethostbyname(const char *name)
     static __thread char host[256];
     struct addrinfo hints = { 0 }, *found;
     hints.ai_family = AF_INET;
-    if (!name || getaddrinfo(name, NULL, &hints, &found) != 0) { ws_error = 11001; return NULL; }
+    if (!name || getaddrinfo(name, NULL, &hints, &found) != 0) return NULL;
     memcpy(address, &((struct sockaddr_in *)found->ai_addr)->sin_addr, 4);
     freeaddrinfo(found);
     snprintf(host, sizeof host, "%s", name);
