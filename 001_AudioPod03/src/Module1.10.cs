@@ -173,23 +173,13 @@ internal unsafe partial class Module1
 
     internal static void SetAudioSource(apAudioPart* c, sbyte* e)
     {
-        apString* old = (apString*)*(int*)((byte*)c + 12);
-        if (old != null)
-        {
-            DestroyString(old);
-            delete(old);
-        }
-        *(int*)((byte*)c + 12) = (int)NewString(e);
+        FreeString((nint)c + 12);
+        *(int*)((nint)c + 12) = (int)NewString(e);
     }
 
     internal static void SetNumber(apProfile* c, sbyte* e)
     {
-        apString* old = (apString*)*(int*)((nint)c + 12);
-        if (old != null)
-        {
-            DestroyString(old);
-            delete(old);
-        }
+        FreeString((nint)c + 12);
         *(int*)((nint)c + 12) = (int)NewString(e);
     }
 
@@ -318,16 +308,7 @@ internal unsafe partial class Module1
         *(int*)entry = (int)NativeText(full);
         int.TryParse(folder, out int nolot);
         *(int*)((nint)entry + 4) = nolot;
-        string digits = "";
-        foreach (char ch in System.IO.Path.GetFileNameWithoutExtension(name))
-        {
-            if (char.IsDigit(ch))
-            {
-                digits += ch;
-            }
-        }
-        int.TryParse(digits, out int sequence);
-        *(int*)((nint)entry + 8) = sequence;
+        *(int*)((nint)entry + 8) = FileNumber(name);
         *(int*)((nint)entry + 12) = System.IO.File.Exists(full) ? (int)new System.IO.FileInfo(full).Length : 0;
         int type = 7;
         if (extension == ".wav" || extension == ".mp3")
@@ -351,6 +332,20 @@ internal unsafe partial class Module1
         *(int*)((nint)entry + 24) = 0;
         *(int*)((nint)entry + 28) = 0;
         AddFile(filelist, entry);
+    }
+
+    /// <summary>The number that the digits of a file's name make ("part2.wav" gives 2), 0 where it has none.</summary>
+    private static int FileNumber(string name)
+    {
+        int number = 0;
+        foreach (char ch in System.IO.Path.GetFileNameWithoutExtension(name))
+        {
+            if (char.IsDigit(ch))
+            {
+                number = number * 10 + (ch - '0');
+            }
+        }
+        return number;
     }
 
     /// <summary>
@@ -395,20 +390,9 @@ internal unsafe partial class Module1
         {
             apAudioPart* part = (apAudioPart*)GetArrayItem(parts, index);
             apString* source = part == null ? null : (apString*)*(int*)((nint)part + 12);
-            if (source != null)
+            if (source != null && (uint)FileNumber(ManagedText(GetCString(source))) == sequence)
             {
-                string digits = "";
-                foreach (char ch in System.IO.Path.GetFileNameWithoutExtension(ManagedText(GetCString(source))))
-                {
-                    if (char.IsDigit(ch))
-                    {
-                        digits += ch;
-                    }
-                }
-                if (uint.TryParse(digits, out uint number) && number == sequence)
-                {
-                    return index;
-                }
+                return index;
             }
         }
         return count;

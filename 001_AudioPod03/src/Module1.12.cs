@@ -273,19 +273,21 @@ internal unsafe partial class Module1
         apServerManager* manager = (apServerManager*)NewZeroed(20u);
         apArrayList* servers = (apArrayList*)NewZeroed(28u);
         *(int*)((nint)manager + 12) = (int)servers;
-        string host = PropertyText(properties, "ServerHost");
-        if (!string.IsNullOrEmpty(host))
+        sbyte* name = NativeText("ServerHost");
+        sbyte* host = GetProperty(properties, name);
+        free(name);
+        if (host != null && *host != 0)
         {
             apServer* server = (apServer*)NewZeroed(48u);
             ResetServer(server);
-            sbyte* text = NativeText(host);
-            SetDnsName(server, text);
-            free(text);
-            int.TryParse(PropertyText(properties, "ServerPort"), out int port);
-            SetPort(server, port > 0 ? port : 21);
-            text = NativeText(PropertyText(properties, "ServerFolder") ?? "/");
-            SetRootDir(server, text);
-            free(text);
+            SetDnsName(server, host);
+            name = NativeText("ServerPort");
+            sbyte* port = GetProperty(properties, name);
+            free(name);
+            SetPort(server, port != null && 0 < atoi(port) ? atoi(port) : 21);
+            name = NativeText("ServerFolder");
+            SetRootDir(server, GetProperty(properties, name));
+            free(name);
             AppendArrayItem(servers, (apObject*)server);
         }
         *(int*)((nint)manager + 16) = *(int*)((nint)servers + 12);
@@ -311,7 +313,10 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GuestID(apProperties* properties)
     {
-        return properties == null || string.IsNullOrEmpty(PropertyText(properties, "LibraryCard"));
+        sbyte* name = NativeText("LibraryCard");
+        sbyte* card = properties == null ? null : GetProperty(properties, name);
+        free(name);
+        return card == null || *card == 0;
     }
 
     /// <summary>Opens url with the system's opener.</summary>
@@ -328,13 +333,9 @@ internal unsafe partial class Module1
     /// <summary>Opens the community page that the SocialSpace setting names.</summary>
     internal static void LaunchSocialSpace(apProperties* properties)
     {
-        string address = properties == null ? null : PropertyText(properties, "SocialSpace");
-        if (!string.IsNullOrEmpty(address))
-        {
-            sbyte* url = NativeText(address);
-            LaunchBrowser(url);
-            free(url);
-        }
+        sbyte* name = NativeText("SocialSpace");
+        LaunchBrowser(properties == null ? null : GetProperty(properties, name));
+        free(name);
     }
 
     // ---- Adverts -------------------------------------------------------------------------------
@@ -456,8 +457,7 @@ internal unsafe partial class Module1
     /// <summary>The drag file for the object: Drag/NOLOT.apd in the workspace.</summary>
     internal static apString* CreateDragFileName(apProperties* properties, apDragObject* c)
     {
-        string workspace = properties == null ? null : PropertyText(properties, "Workspace");
-        string folder = System.IO.Path.Combine(string.IsNullOrEmpty(workspace) ? DefaultWorkspace() : workspace, "Drag");
+        string folder = System.IO.Path.Combine(WorkspaceFolder(properties), "Drag");
         System.IO.Directory.CreateDirectory(folder);
         return NewStringFrom(System.IO.Path.Combine(folder, GetDragSlot(c).ToString(CultureInfo.InvariantCulture) + ".apd"));
     }

@@ -419,16 +419,6 @@ internal unsafe partial class Module1
         *(int*)((byte*)list + 12) = count - 1;
     }
 
-    /// <summary>Adds item at the head of the list (index 0), as the lists of both programs do.</summary>
-    private static void PushItem(apArrayList* list, void* item)
-    {
-        _arraypart* part = (_arraypart*)malloc(8u);
-        *(int*)part = (int)item;
-        *(int*)((byte*)part + 4) = *(int*)((byte*)list + 24);
-        *(int*)((byte*)list + 24) = (int)part;
-        *(int*)((byte*)list + 12) = *(int*)((byte*)list + 12) + 1;
-    }
-
     /// <summary>A new, empty 28-byte list record (apArrayList, apXmlArgList).</summary>
     private static apArrayList* NewList()
     {
@@ -472,7 +462,7 @@ internal unsafe partial class Module1
         {
             DestroyXmlNode(root);
         }
-        DeleteOwnedString(*(int*)((byte*)document + 12));
+        FreeString((nint)document + 12);
         delete(document);
     }
 
@@ -591,7 +581,7 @@ internal unsafe partial class Module1
             *(int*)((byte*)arg + 8) = 0;
             *(int*)((byte*)arg + 12) = (int)NewStringFrom(argName, (int)(p - argName));
             *(int*)((byte*)arg + 16) = 0;
-            PushItem(args, arg);
+            AppendArrayItem(args, (apObject*)arg);
             lastArg = arg;
             while (IsXmlSpace(*p))
             {
@@ -691,7 +681,7 @@ internal unsafe partial class Module1
                 list = NewList();
                 *(int*)((byte*)node + 24) = (int)list;
             }
-            PushItem(list, child);
+            AppendArrayItem(list, (apObject*)child);
         }
     }
 
@@ -710,28 +700,19 @@ internal unsafe partial class Module1
         *(int*)((byte*)list + 24) = (int)previous;
     }
 
-    private static void DeleteOwnedString(int text)
-    {
-        if (text != 0)
-        {
-            DestroyString((apString*)text);
-            delete((void*)text);
-        }
-    }
-
     /// <summary>Frees a node with its name, value, arguments and children.</summary>
     internal static void DestroyXmlNode(apXmlNode* node)
     {
-        DeleteOwnedString(*(int*)((byte*)node + 12));
-        DeleteOwnedString(*(int*)((byte*)node + 20));
+        FreeString((nint)node + 12);
+        FreeString((nint)node + 20);
         apArrayList* args = (apArrayList*)*(int*)((byte*)node + 16);
         if (args != null)
         {
             while (0 < *(int*)((byte*)args + 12))
             {
                 apXmlArg* arg = (apXmlArg*)*(int*)*(int*)((byte*)args + 24);
-                DeleteOwnedString(*(int*)((byte*)arg + 12));
-                DeleteOwnedString(*(int*)((byte*)arg + 16));
+                FreeString((nint)arg + 12);
+                FreeString((nint)arg + 16);
                 delete(arg);
                 RemoveAt(args, 0);
             }
@@ -913,21 +894,6 @@ internal unsafe partial class Module1
     /// </summary>
     static partial void FetchMissing(apFileManager* manager, string nolot, string name);
 
-    /// <summary>Item index of a list (count at 12, head at 24), or null outside it.</summary>
-    private static void* ItemAt(apArrayList* list, int index)
-    {
-        if (index < 0 || *(int*)((nint)list + 12) <= index)
-        {
-            return null;
-        }
-        _arraypart* part = (_arraypart*)*(int*)((nint)list + 24);
-        for (int step = 0; step < index; step++)
-        {
-            part = (_arraypart*)*(int*)((nint)part + 4);
-        }
-        return (void*)*(int*)part;
-    }
-
     /// <summary>A new apString holding value.</summary>
     internal static apString* NewStringFrom(string value)
     {
@@ -946,28 +912,6 @@ internal unsafe partial class Module1
     private static apString* NewStringFrom(sbyte* text)
     {
         return ConstructString((apString*)@new(40u), text);
-    }
-
-    /// <summary>The value string of the named setting in a name/value list (pairs: +12 name, +16 value), or null.</summary>
-    internal static apString* PropertyValue(apProperties* properties, string name)
-    {
-        for (int index = 0; index < *(int*)((nint)properties + 12); index++)
-        {
-            apNameValuePair* pair = (apNameValuePair*)ItemAt((apArrayList*)properties, index);
-            apString* key = (apString*)*(int*)((nint)pair + 12);
-            if (key != null && ManagedText(GetCString(key)) == name)
-            {
-                return (apString*)*(int*)((nint)pair + 16);
-            }
-        }
-        return null;
-    }
-
-    /// <summary>The text of the named setting, or null.</summary>
-    internal static string PropertyText(apProperties* properties, string name)
-    {
-        apString* value = PropertyValue(properties, name);
-        return value == null ? null : TextOf(value);
     }
 
     /// <summary>The malloc'd value of &lt;tag&gt; in buffer, or null.</summary>
@@ -1016,24 +960,23 @@ internal unsafe partial class Module1
         {
             for (int index = *(int*)((nint)servers + 12) - 1; index >= 0; index--)
             {
-                apServer* server = (apServer*)ItemAt(servers, index);
+                apServer* server = (apServer*)GetArrayItem(servers, index);
                 apString* host = (apString*)*(int*)((nint)server + 16);
                 if (host != null && CompareTo(host, name) == 0)
                 {
-                    PushItem(found, server);
+                    AppendArrayItem(found, (apObject*)server);
                 }
             }
         }
         return found;
     }
 
+    /// <summary>Frees the string that a record's field holds, if any, and clears the field.</summary>
     private static void FreeString(nint slot)
     {
-        apString* text = (apString*)*(int*)slot;
-        if (text != null)
+        if (*(int*)slot != 0)
         {
-            DestroyString(text);
-            delete(text);
+            DeleteString((apString*)*(int*)slot, 1u);
         }
         *(int*)slot = 0;
     }
@@ -1053,45 +996,12 @@ internal unsafe partial class Module1
         *(int*)((nint)c + 24) = 0;
     }
 
-    /// <summary>Frees each item of a list with freeItem, then the nodes and the list itself.</summary>
-    private static void FreeListAt(nint slot, delegate*<void*, void> freeItem)
-    {
-        apArrayList* list = (apArrayList*)*(int*)slot;
-        if (list != null)
-        {
-            for (int index = *(int*)((nint)list + 12) - 1; index >= 0; index--)
-            {
-                freeItem(ItemAt(list, index));
-            }
-            DestroyArrayList(list);
-            delete(list);
-        }
-        *(int*)slot = 0;
-    }
-
-    private static void FreeAudioPart(void* part)
-    {
-        FreeString((nint)part + 12);
-        delete(part);
-    }
-
-    private static void FreeStringItem(void* text)
-    {
-        DestroyString((apString*)text);
-        delete(text);
-    }
-
-    private static void FreeRecord(void* record)
-    {
-        delete(record);
-    }
-
     /// <summary>Frees an index of lal: its entries (level, name, key) and its book number.</summary>
     internal static void DestroyIndex(apIndex* index)
     {
         for (int position = *(int*)((nint)index + 12) - 1; position >= 0; position--)
         {
-            void* entry = ItemAt((apArrayList*)index, position);
+            void* entry = GetArrayItem((apArrayList*)index, position);
             FreeString((nint)entry + 16);
             FreeString((nint)entry + 20);
             delete(entry);
@@ -1108,9 +1018,33 @@ internal unsafe partial class Module1
         {
             FreeString((nint)c + offset);
         }
-        FreeListAt((nint)c + 88, &FreeAudioPart);
-        FreeListAt((nint)c + 92, &FreeStringItem);
-        FreeListAt((nint)c + 96, &FreeRecord);
+        // The parts (their source at +12), the notes (strings) and the illustrations.
+        for (int offset = 88; offset <= 96; offset += 4)
+        {
+            apArrayList* list = (apArrayList*)*(int*)((nint)c + offset);
+            for (int index = list == null ? -1 : *(int*)((nint)list + 12) - 1; index >= 0; index--)
+            {
+                void* item = GetArrayItem(list, index);
+                if (offset == 88)
+                {
+                    FreeString((nint)item + 12);
+                }
+                if (offset == 92)
+                {
+                    DeleteString((apString*)item, 1u);
+                }
+                else
+                {
+                    delete(item);
+                }
+            }
+            if (list != null)
+            {
+                DestroyArrayList(list);
+                delete(list);
+            }
+            *(int*)((nint)c + offset) = 0;
+        }
         FreeString((nint)c + 100);
         *(int*)((nint)c + 64) = 0;
     }
@@ -1126,9 +1060,16 @@ internal unsafe partial class Module1
     /// <summary>The workspace folder: the Workspace setting of the manager's properties (offset 12).</summary>
     internal static string WorkspaceFolder(apFileManager* manager)
     {
-        apProperties* properties = manager == null ? null : (apProperties*)*(int*)((nint)manager + 12);
-        string value = properties == null ? null : PropertyText(properties, "Workspace");
-        return !string.IsNullOrEmpty(value) ? value : DefaultWorkspace();
+        return WorkspaceFolder(manager == null ? null : (apProperties*)*(int*)((nint)manager + 12));
+    }
+
+    /// <summary>The workspace folder that the Workspace setting names, else the default one.</summary>
+    internal static string WorkspaceFolder(apProperties* properties)
+    {
+        sbyte* name = NativeText("Workspace");
+        sbyte* value = properties == null ? null : GetProperty(properties, name);
+        free(name);
+        return value != null && *value != 0 ? ManagedText(value) : DefaultWorkspace();
     }
 
     /// <summary>~/AudioPod, where no setting names the workspace.</summary>
@@ -1219,7 +1160,7 @@ internal unsafe partial class Module1
                     *(double*)((nint)part + 32) = start;
                     *(double*)((nint)part + 16) = start + duration;
                     *(double*)((nint)part + 24) = start + duration;
-                    PushItem(parts, (apObject*)part);
+                    AppendArrayItem(parts, (apObject*)part);
                     end = Math.Max(end, start + duration);
                 }
                 else if (tag == "ILLUSTRATION")
@@ -1229,12 +1170,12 @@ internal unsafe partial class Module1
                     *(double*)((nint)illustration + 24) = start;
                     *(double*)((nint)illustration + 32) = start + duration;
                     *(double*)((nint)illustration + 40) = duration;
-                    PushItem(illustrations, (apObject*)illustration);
+                    AppendArrayItem(illustrations, (apObject*)illustration);
                 }
             }
             for (int index = 0; index < *(int*)((nint)illustrations + 12); index++)
             {
-                *(int*)((nint)ItemAt(illustrations, index) + 16) = index;
+                *(int*)((nint)GetArrayItem(illustrations, index) + 16) = index;
             }
             // A book without illustrations keeps no list for them.
             if (*(int*)((nint)illustrations + 12) == 0)

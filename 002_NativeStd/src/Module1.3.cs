@@ -93,6 +93,42 @@ internal unsafe partial class Module1
         RemoveAt(list, index);
     }
 
+    /// <summary>Item index of a list (count at 12, head at 24), or null outside it.</summary>
+    internal static apObject* GetArrayItem(apArrayList* list, int index)
+    {
+        if (index < 0 || *(int*)((byte*)list + 12) <= index)
+        {
+            return null;
+        }
+        _arraypart* part = (_arraypart*)*(int*)((byte*)list + 24);
+        for (int step = 0; step < index; step++)
+        {
+            part = (_arraypart*)*(int*)((byte*)part + 4);
+        }
+        return (apObject*)*(int*)part;
+    }
+
+    /// <summary>Adds item at the head of the list (index 0), as the lists of both programs do.</summary>
+    internal static _arraypart* AppendArrayItem(apArrayList* list, apObject* item)
+    {
+        _arraypart* part = (_arraypart*)malloc(8u);
+        *(int*)part = (int)item;
+        *(int*)((byte*)part + 4) = *(int*)((byte*)list + 24);
+        *(int*)((byte*)list + 24) = (int)part;
+        *(int*)((byte*)list + 12) = *(int*)((byte*)list + 12) + 1;
+        return part;
+    }
+
+    internal static void* DeleteString(apString* text, uint flags)
+    {
+        rnp(text);
+        if ((flags & 1u) != 0u)
+        {
+            @delete(text);
+        }
+        return text;
+    }
+
     internal static void pbr(apProfile* profile)
     {
         DestroyProfile(profile);
@@ -106,15 +142,10 @@ internal unsafe partial class Module1
     /// <summary>Frees the library card's barcode, pin, holder and note (malloc'd C strings).</summary>
     internal static void nlz(apLibraryCard* card)
     {
-        foreach (int offset in new[] { 12, 16, 20, 28 })
-        {
-            sbyte* text = (sbyte*)*(int*)((byte*)card + offset);
-            if (text != null)
-            {
-                free(text);
-            }
-            *(int*)((byte*)card + offset) = 0;
-        }
+        free(*(sbyte**)((byte*)card + 12));
+        free(*(sbyte**)((byte*)card + 16));
+        free(*(sbyte**)((byte*)card + 20));
+        free(*(sbyte**)((byte*)card + 28));
     }
 
     internal static apProfile* FindProfile(apFileManager* manager, sbyte* name)
@@ -122,10 +153,25 @@ internal unsafe partial class Module1
         return LoadProfile(manager, name);
     }
 
+    /// <summary>The text of the setting called name in a name/value list (pairs: +12 name, +16 value), or null.</summary>
+    internal static sbyte* GetProperty(apProperties* properties, sbyte* name)
+    {
+        for (int index = 0; name != null && index < *(int*)((byte*)properties + 12); index++)
+        {
+            apNameValuePair* pair = (apNameValuePair*)GetArrayItem((apArrayList*)properties, index);
+            apString* key = (apString*)*(int*)((byte*)pair + 12);
+            apString* value = (apString*)*(int*)((byte*)pair + 16);
+            if (key != null && CompareTo(key, name) == 0)
+            {
+                return value == null ? null : GetCString(value);
+            }
+        }
+        return null;
+    }
+
     internal static sbyte* GetPropertyValue(apProperties* properties, sbyte* name)
     {
-        apString* value = PropertyValue(properties, ManagedText(name));
-        return value == null ? null : GetCString(value);
+        return GetProperty(properties, name);
     }
 
     internal static sbyte* FindFirstOccurrence(sbyte* text, int ch)
@@ -177,7 +223,7 @@ internal unsafe partial class Module1
         {
             target = ConstructString((apString*)@new(40u), null);
         }
-        var culture = System.Globalization.CultureInfo.InvariantCulture;
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.InvariantCulture;
         sbyte* text = NativeText("<audio src=\"" + ManagedText(file) + "\" clipBegin=\"npt=" + start.ToString("0.000", culture)
             + "s\" clipEnd=\"npt=" + (start + duration).ToString("0.000", culture) + "s\" />");
         Append(target, text);

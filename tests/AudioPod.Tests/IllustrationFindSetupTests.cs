@@ -81,9 +81,9 @@ namespace AudioPod.Tests
                 M.SetProperty(workspace.Properties, Native.Text("SocialSpace"), Native.Text("http://127.0.0.1/community"));
                 Assert.True(M.SaveSettings(workspace.Properties, M.DefaultWorkspace()));
                 var loaded = M.LoadSettings(M.DefaultWorkspace());
-                Assert.Equal("80", M.PropertyText(loaded, "Volume"));
-                Assert.Equal("http://127.0.0.1/community", M.PropertyText(loaded, "SocialSpace"));
-                Assert.Equal(workspace.Folder, M.PropertyText(loaded, "Workspace"));
+                Assert.Equal("80", M.ManagedText(M.GetProperty(loaded, Native.Text("Volume"))));
+                Assert.Equal("http://127.0.0.1/community", M.ManagedText(M.GetProperty(loaded, Native.Text("SocialSpace"))));
+                Assert.Equal(workspace.Folder, M.ManagedText(M.GetProperty(loaded, Native.Text("Workspace"))));
                 Assert.StartsWith("Workspace=", File.ReadAllText(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini")));
                 M.DestroyProperties(loaded);
             }

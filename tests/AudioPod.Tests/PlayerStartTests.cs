@@ -19,9 +19,9 @@ namespace AudioPod.Tests
             File.WriteAllText(Path.Combine(folder, "AudioPod.ini"), "# made by the test\nWorkspace=" + workspace + "\nVolume=35\nReadSpeed=1.5\n");
             using (var first = new PlayerForm())
             {
-                Assert.Equal(workspace, M.PropertyText(first.properties, "Workspace"));
+                Assert.Equal(workspace, M.ManagedText(M.GetProperty(first.properties, Native.Text("Workspace"))));
                 Assert.True(first.CurrentBook == null);
-                Assert.Equal("35", M.PropertyText(first.properties, "Volume"));
+                Assert.Equal("35", M.ManagedText(M.GetProperty(first.properties, Native.Text("Volume"))));
                 Assert.Equal(1.5, first.ReadSpeed());
                 Assert.True(first.ActiveBookmarks != null);
                 Assert.Equal(0, *(int*)((byte*)first.ActiveBookmarks + 12));

@@ -57,7 +57,9 @@ namespace AudioPod03
             this.SpoolerFileWatcher.Renamed += new RenamedEventHandler(this.SpoolerFileWatcher_Changed);
             this.InitializeBackgroundWorker();
             int volume;
-            this.SetVolumeSlider(int.TryParse(Module1.PropertyText(this.properties, "Volume"), out volume) ? volume : 50);
+            name = Module1.NativeText("Volume");
+            this.SetVolumeSlider(int.TryParse(Module1.ManagedText(Module1.GetProperty(this.properties, name)), out volume) ? volume : 50);
+            Module1.free(name);
             this.ReadPreference();
             // A book number on the command line, else the last bookmark, else the splash.
             sbyte* argument = this.GetCommandLineArgument(1);
@@ -126,7 +128,9 @@ namespace AudioPod03
         public unsafe double ReadSpeed()
         {
             double speed;
-            string text = this.properties == null ? null : Module1.PropertyText(this.properties, "ReadSpeed");
+            sbyte* name = Module1.NativeText("ReadSpeed");
+            string text = this.properties == null ? null : Module1.ManagedText(Module1.GetProperty(this.properties, name));
+            Module1.free(name);
             return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out speed) && speed > 0.0 ? speed : 1.0;
         }
 
@@ -155,7 +159,10 @@ namespace AudioPod03
             }
             Module1.DestroyProperties(previous);
             int volume;
-            if (int.TryParse(Module1.PropertyText(reloaded, "Volume"), out volume))
+            sbyte* name = Module1.NativeText("Volume");
+            string text = Module1.ManagedText(Module1.GetProperty(reloaded, name));
+            Module1.free(name);
+            if (int.TryParse(text, out volume))
             {
                 this.SetVolumeSlider(volume);
             }
@@ -487,21 +494,20 @@ namespace AudioPod03
         /// </summary>
         public unsafe void CheckForUpdate()
         {
-            string address = Module1.PropertyText(this.properties, "Update");
-            if (string.IsNullOrEmpty(address))
+            sbyte* title = Module1.NativeText("Update");
+            sbyte* url = Module1.GetProperty(this.properties, title);
+            if (url == null || *url == 0)
             {
+                Module1.free(title);
                 return;
             }
-            sbyte* title = Module1.NativeText("Update");
-            sbyte* message = Module1.NativeText("Fetching " + address);
+            sbyte* message = Module1.NativeText("Fetching " + Module1.ManagedText(url));
             AudioPodMessageDialog dialog = MessageDialog(this, title, message, 3);
             dialog.properties = this.properties;
             dialog.globalServers = this.globalServers;
-            sbyte* url = Module1.NativeText(address);
             apString* file = dialog.DownloadUpdateFile(url);
             dialog.AppendMessage(file != null ? "Saved as " + Module1.ManagedText(Module1.GetCString(file)) : "The update file could not be fetched");
             dialog.SetSelfDestructTimer(5);
-            Module1.free(url);
             Module1.free(message);
             Module1.free(title);
         }
@@ -771,7 +777,13 @@ namespace AudioPod03
 
         private unsafe string LibraryCard
         {
-            get { return this.properties == null ? null : Module1.PropertyText(this.properties, "LibraryCard"); }
+            get
+            {
+                sbyte* name = Module1.NativeText("LibraryCard");
+                string card = this.properties == null ? null : Module1.ManagedText(Module1.GetProperty(this.properties, name));
+                Module1.free(name);
+                return card;
+            }
         }
 
         /// <summary>Sends the bookmarks to the library server as bookmarks/CARD.xml, in the bookmark file's form.</summary>

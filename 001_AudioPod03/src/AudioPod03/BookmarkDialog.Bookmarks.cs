@@ -52,14 +52,11 @@ namespace AudioPod03
                     apString* cover = book == null ? null : Module1.GetDisplayText(this.fileManager, book);
                     apString* tags = Module1.CreateDragTags(nolot, Module1.GetBookmarkTimeA(bookmark));
                     this.BookmarkLayoutPanel.Controls.Add(this.CreateBookCoverThumbnail(cover == null ? null : Module1.TextOf(cover), Module1.TextOf(Module1.GetTitleText(bookmark)), Module1.TextOf(tags)));
-                    foreach (IntPtr text in new[] { (IntPtr)cover, (IntPtr)tags })
+                    if (cover != null)
                     {
-                        if (text != IntPtr.Zero)
-                        {
-                            Module1.DestroyString((apString*)text);
-                            Module1.delete((void*)text);
-                        }
+                        Module1.DeleteString(cover, 1u);
                     }
+                    Module1.DeleteString(tags, 1u);
                     if (book != null)
                     {
                         Module1.DeleteProfile(book, 1u);
@@ -74,7 +71,7 @@ namespace AudioPod03
         /// <summary>The highlighted thumbnails, or the current one where none is.</summary>
         private System.Collections.Generic.List<PictureBox> SelectedCovers()
         {
-            var covers = new System.Collections.Generic.List<PictureBox>();
+            System.Collections.Generic.List<PictureBox> covers = new System.Collections.Generic.List<PictureBox>();
             foreach (Control panel in this.BookmarkLayoutPanel.Controls)
             {
                 if ((panel.BackColor == System.Drawing.Color.Yellow || panel == this.CurrentObject) && panel.Controls.Count > 0)
@@ -88,7 +85,7 @@ namespace AudioPod03
         /// <summary>Puts the drag tags of the selected bookmarks on the clipboard.</summary>
         public void CopySelected()
         {
-            var text = new System.Text.StringBuilder();
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
             foreach (PictureBox cover in this.SelectedCovers())
             {
                 text.Append(cover.Tag).Append("\n");
@@ -149,7 +146,11 @@ namespace AudioPod03
         /// <summary>The tool tip of a thumbnail: its title and the time of its bookmark.</summary>
         public void UpdateBookmarkToolTip(Control control)
         {
-            PictureBox cover = control as PictureBox ?? (control.Controls.Count > 0 ? control.Controls[0] as PictureBox : null);
+            PictureBox cover = control as PictureBox;
+            if (cover == null && control.Controls.Count > 0)
+            {
+                cover = control.Controls[0] as PictureBox;
+            }
             if (cover == null || cover.Tag == null)
             {
                 return;
@@ -173,17 +174,13 @@ namespace AudioPod03
             sbyte* tags = Module1.NativeText(cover.Tag.ToString());
             sbyte* nolot = Module1.TagValue(tags, "NOLOT");
             sbyte* position = Module1.TagValue(tags, "POSITION");
-            if (nolot != null)
+            apProfile* book = nolot == null ? null : Module1.LoadProfile(this.fileManager, nolot);
+            if (book != null)
             {
-                apDragObject* dragObj = (apDragObject*)Module1.NewZeroed(40u);
-                Module1.ResetDragState(dragObj);
-                Module1.SetDragSlot(dragObj, Module1.atoi(nolot));
-                Module1.SetDragTimecode(dragObj, position == null ? 0.0 : Module1.atof(position));
-                sbyte* tagline = Module1.NativeText(cover.AccessibleName ?? "");
-                Module1.SetDragTagline(dragObj, tagline);
-                Module1.free(tagline);
-                Module1.SetDragOrigin(dragObj, e.X, e.Y);
-                this.CurrentDragObject = dragObj;
+                apDragObject* memory = (apDragObject*)Module1.@new(40u);
+                this.CurrentDragObject = Module1.ConstructDragObject(memory, book, position == null ? 0.0 : Module1.atof(position));
+                Module1.SetDragOrigin(this.CurrentDragObject, e.X, e.Y);
+                Module1.DeleteProfile(book, 1u);
             }
             Module1.free(tags);
             Module1.free(nolot);

@@ -67,7 +67,7 @@ namespace AudioPod03
         {
             AudioPodPlayerForm player = this.Player;
             apProperties* properties = player.properties;
-            string oldWorkspace = Module1.PropertyText(properties, "Workspace");
+            string oldWorkspace = Module1.WorkspaceFolder(properties);
             Control[] box = this.SettingsPanel.Controls.Find("Workspace", false);
             string newWorkspace = box.Length > 0 ? box[0].Text.Trim() : oldWorkspace;
             if (!string.IsNullOrEmpty(oldWorkspace) && !string.IsNullOrEmpty(newWorkspace) && oldWorkspace != newWorkspace && Directory.Exists(oldWorkspace))
