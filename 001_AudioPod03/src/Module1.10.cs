@@ -183,16 +183,10 @@ internal unsafe partial class Module1
         *(int*)((nint)c + 12) = (int)NewString(e);
     }
 
-    /// <summary>The comment at offset 100 when the book has one, else a new string of the book's duration
-    /// from the given offset (in whole seconds).</summary>
+    /// <summary>The book's comment (offset 100), null where it has none.</summary>
     internal static apString* GetCommentOrDefault(apProfile* c, double offset)
     {
-        apString* comment = (apString*)*(int*)((nint)c + 100);
-        if (comment != null)
-        {
-            return comment;
-        }
-        return NewStringFrom(((int)(*(double*)((nint)c + 72) - offset)).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        return GetComment(c);
     }
 
     // ---- Destructors ----------------------------------------------------------------------------
@@ -349,8 +343,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Commits the visibility set by the callers: a hidden audio part leaves the spool (its file
-    /// is removed and its entry freed); every other file stays.
+    /// Commits the visibility set by the callers: a hidden audio part's entry leaves the spool and
+    /// is freed (its file stays in the workspace); every other entry stays.
     /// </summary>
     internal static void kpc(apFileListType* filelist)
     {
@@ -360,7 +354,6 @@ internal unsafe partial class Module1
             apFileEntryType* next = (apFileEntryType*)*(int*)((nint)file + 24);
             if (*(byte*)((nint)file + 20) != 0 && *(int*)((nint)file + 16) == 1)
             {
-                remove((sbyte*)*(int*)file);
                 apFileEntryType* newer = (apFileEntryType*)*(int*)((nint)file + 28);
                 if (newer == null)
                 {
