@@ -14,8 +14,6 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    // ---- C++ library: ios_base, streambuf, filebuf, iterators, facets, mutex -------------------
-
     /// <summary>ios_base::clear: stores the state; a state bit that the exception mask holds throws.</summary>
     internal static void SetState(std.ios_base* stream, int _State, [MarshalAs(UnmanagedType.U1)] bool _Reraise)
     {
@@ -134,8 +132,6 @@ internal unsafe partial class Module1
         return Append(c, _Ptr, _Count);
     }
 
-    // ---- Strings --------------------------------------------------------------------------------
-
     /// <summary>A new string with the local date and time, "YYYY-MM-DD HH:MM:SS".</summary>
     internal static apString* CreateTemporaryString()
     {
@@ -189,8 +185,6 @@ internal unsafe partial class Module1
         return GetComment(c);
     }
 
-    // ---- Destructors ----------------------------------------------------------------------------
-
     /// <summary>Frees each bookmark of the set, its nodes, its name and description.</summary>
     internal static void DestroyBookmarkSet(apBookmarkSet* c)
     {
@@ -228,8 +222,6 @@ internal unsafe partial class Module1
         }
         return c;
     }
-
-    // ---- Ebook: chapters (list at ebook+68), pages (chapter+20), paragraphs (chapter+52), lines (para+72)
 
     internal static apEbookChapter* iGetChapter(apEbook* c, int index)
     {
@@ -285,8 +277,6 @@ internal unsafe partial class Module1
         *(int*)((nint)c + 12) = (int)NewString(text);
     }
 
-    // ---- Spooler: the workspace's book files --------------------------------------------------
-
     /// <summary>
     /// Adds the file at path: its book number is the name of its folder, its sequence the number
     /// in its name, its size the file's; type 1 audio part (.wav, .mp3), 2 profile (.xml),
@@ -296,11 +286,12 @@ internal unsafe partial class Module1
     {
         string full = ManagedText(path);
         string name = System.IO.Path.GetFileName(full);
-        string folder = System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(full) ?? "");
+        string folder = System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(full));
         string extension = System.IO.Path.GetExtension(name).ToLowerInvariant();
         apFileEntryType* entry = (apFileEntryType*)@new(32u);
         *(int*)entry = (int)NativeText(full);
-        int.TryParse(folder, out int nolot);
+        int nolot;
+        int.TryParse(folder, out nolot);
         *(int*)((nint)entry + 4) = nolot;
         *(int*)((nint)entry + 8) = FileNumber(name);
         *(int*)((nint)entry + 12) = System.IO.File.Exists(full) ? (int)new System.IO.FileInfo(full).Length : 0;
@@ -407,8 +398,6 @@ internal unsafe partial class Module1
         return false;
     }
 
-    // ---- File manager: a book's files in the workspace -----------------------------------------
-
     private static string BookFolder(apFileManager* manager, apProfile* profile)
     {
         return System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ParseNumber(profile).ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -503,8 +492,8 @@ internal unsafe partial class Module1
                 *(int*)((nint)entry + 4) = 0;
                 *(int*)((nint)entry + 8) = 0;
                 *(int*)((nint)entry + 12) = (int)ChildTime(child, "LEVEL");
-                *(int*)((nint)entry + 16) = (int)NewStringFrom(ChildText(child, "NAME") ?? "");
-                *(int*)((nint)entry + 20) = (int)NewStringFrom(ChildText(child, "KEY") ?? "");
+                *(int*)((nint)entry + 16) = (int)NewStringFrom(ChildText(child, "NAME"));
+                *(int*)((nint)entry + 20) = (int)NewStringFrom(ChildText(child, "KEY"));
                 AppendArrayItem((apArrayList*)index, (apObject*)entry);
             }
         }

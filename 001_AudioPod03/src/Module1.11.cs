@@ -125,12 +125,12 @@ internal unsafe partial class Module1
     /// <summary>Reads one FTP reply (its last line when it runs over several) and returns its code.</summary>
     private static int FtpReply(uint control, out string text)
     {
-        var reply = new System.Text.StringBuilder();
+        System.Text.StringBuilder reply = new System.Text.StringBuilder();
         sbyte one;
         text = "";
         while (true)
         {
-            var line = new System.Text.StringBuilder();
+            System.Text.StringBuilder line = new System.Text.StringBuilder();
             while (recv(control, &one, 1, 0) == 1 && one != '\n')
             {
                 if (one != '\r')
@@ -209,7 +209,7 @@ internal unsafe partial class Module1
         if (code == 200)
         {
             code = FtpCommand(control, "PASV", out text);
-            var numbers = System.Text.RegularExpressions.Regex.Match(text, @"(\d+),(\d+),(\d+),(\d+),(\d+),(\d+)");
+            System.Text.RegularExpressions.Match numbers = System.Text.RegularExpressions.Regex.Match(text, @"(\d+),(\d+),(\d+),(\d+),(\d+),(\d+)");
             if (code == 227 && numbers.Success)
             {
                 sbyte* host = NativeText(string.Join(".", numbers.Groups[1].Value, numbers.Groups[2].Value, numbers.Groups[3].Value, numbers.Groups[4].Value));
@@ -293,8 +293,9 @@ internal unsafe partial class Module1
         System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
         string partial = target + ".part";
         sbyte* name = NativeText(partial);
-        sbyte* mode = stackalloc sbyte[] { (sbyte)'w', (sbyte)'b', 0 };
+        sbyte* mode = NativeText("wb");
         _iobuf* file = fopen(name, mode);
+        free(mode);
         free(name);
         if (file == null)
         {

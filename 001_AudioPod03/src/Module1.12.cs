@@ -14,8 +14,6 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    // ---- The library manager --------------------------------------------------------------------
-
     /// <summary>
     /// A new file manager for the settings: properties at +12 and an FTP manager at +32 set to
     /// the first of the servers, fetching into Books/ of the workspace.
@@ -81,8 +79,6 @@ internal unsafe partial class Module1
         return path;
     }
 
-    // ---- Bookmarks ------------------------------------------------------------------------------
-
     internal static string BookmarkFileName(apFileManager* manager)
     {
         return System.IO.Path.Combine(WorkspaceFolder(manager), "Bookmarks.xml");
@@ -142,8 +138,8 @@ internal unsafe partial class Module1
                 *(double*)((nint)bookmark + 16) = ChildTime(child, "AUDIO");
                 *(double*)((nint)bookmark + 24) = ChildTime(child, "EBOOK");
                 *(int*)((nint)bookmark + 32) = (int)NewStringFrom(Unescape(nolot));
-                *(int*)((nint)bookmark + 36) = (int)NewStringFrom(Unescape(ChildText(child, "TITLE") ?? ""));
-                *(int*)((nint)bookmark + 40) = (int)NewStringFrom(Unescape(ChildText(child, "SNIPPET") ?? ""));
+                *(int*)((nint)bookmark + 36) = (int)NewStringFrom(Unescape(ChildText(child, "TITLE")));
+                *(int*)((nint)bookmark + 40) = (int)NewStringFrom(Unescape(ChildText(child, "SNIPPET")));
                 AppendArrayItem((apArrayList*)set, (apObject*)bookmark);
             }
         }
@@ -164,7 +160,7 @@ internal unsafe partial class Module1
         {
             return;
         }
-        var text = new System.Text.StringBuilder("<BOOKMARKS>\n");
+        System.Text.StringBuilder text = new System.Text.StringBuilder("<BOOKMARKS>\n");
         text.Append("<NAME>").Append(Escape(TextOf(GetName(bookmarks)))).Append("</NAME>\n");
         text.Append("<DESCRIPTION>").Append(Escape(TextOf(GetDescription(bookmarks)))).Append("</DESCRIPTION>\n");
         int count = *(int*)((nint)bookmarks + 12);
@@ -188,8 +184,6 @@ internal unsafe partial class Module1
         free(buffer);
         free(path);
     }
-
-    // ---- Settings, launches ---------------------------------------------------------------------
 
     /// <summary>
     /// The settings of AudioPod.ini in folder (one name=value a line, # starts a comment) as a
@@ -235,7 +229,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool SaveSettings(apProperties* properties, string folder)
     {
-        var text = new System.Text.StringBuilder();
+        System.Text.StringBuilder text = new System.Text.StringBuilder();
         for (int index = *(int*)((nint)properties + 12) - 1; index >= 0; index--)
         {
             apNameValuePair* pair = (apNameValuePair*)GetArrayItem((apArrayList*)properties, index);
@@ -338,8 +332,6 @@ internal unsafe partial class Module1
         free(name);
     }
 
-    // ---- Adverts -------------------------------------------------------------------------------
-
     /// <summary>
     /// The ad set of the workspace, Ads/ads.xml: its NAME (the folder of its pictures, Ads/NAME)
     /// and its ADs, each with ID, WIDTH, SECONDS (shown at the end of each minute), TITLE, LINK,
@@ -357,7 +349,7 @@ internal unsafe partial class Module1
         if (root != null)
         {
             set = (apAdSet*)NewZeroed(40u);
-            *(int*)((nint)set + 36) = (int)NewStringFrom(ChildText(root, "NAME") ?? "");
+            *(int*)((nint)set + 36) = (int)NewStringFrom(ChildText(root, "NAME"));
             apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
             for (int index = (children == null ? 0 : *(int*)((nint)children + 12)) - 1; index >= 0; index--)
             {
@@ -373,7 +365,7 @@ internal unsafe partial class Module1
                 string[] texts = { "TITLE", "LINK", "TARGET", "IMAGE" };
                 for (int field = 0; field < texts.Length; field++)
                 {
-                    *(int*)((nint)advert + 24 + 4 * field) = (int)NewStringFrom(ChildText(child, texts[field]) ?? "");
+                    *(int*)((nint)advert + 24 + 4 * field) = (int)NewStringFrom(ChildText(child, texts[field]));
                 }
                 AppendArrayItem((apArrayList*)set, (apObject*)advert);
             }
@@ -393,8 +385,6 @@ internal unsafe partial class Module1
         FreeString((nint)set + 36);
         delete(set);
     }
-
-    // ---- The drag object ------------------------------------------------------------------------
 
     /// <summary>A drag object in mem for the book at position: its number, the time and its title as tagline.</summary>
     internal static apDragObject* ConstructDragObject(apDragObject* mem, apProfile* book, double position)
@@ -462,8 +452,6 @@ internal unsafe partial class Module1
         return NewStringFrom(System.IO.Path.Combine(folder, GetDragSlot(c).ToString(CultureInfo.InvariantCulture) + ".apd"));
     }
 
-    // ---- Ebook helpers of the reader ------------------------------------------------------------
-
     /// <summary>The path of chapter number (from 0) of the book's text: chapterN.txt, N from 1.</summary>
     internal static apString* cGetFileName(apFileManager* manager, apProfile* book, int chapter)
     {
@@ -515,7 +503,7 @@ internal unsafe partial class Module1
         SetChapterStart(chapter, *(double*)((nint)ebook + 16) + span * number);
         SetChapterEnd(chapter, *(double*)((nint)ebook + 16) + span * (number + 1));
         *(int*)((nint)chapter + 52) = (int)NewZeroed(28u);
-        var paragraphs = new System.Collections.Generic.List<string>();
+        System.Collections.Generic.List<string> paragraphs = new System.Collections.Generic.List<string>();
         foreach (string block in System.Text.RegularExpressions.Regex.Split(ManagedText(text).Replace("\r", ""), "\n[ \t]*\n"))
         {
             string paragraph = block.Replace('\n', ' ').Trim();

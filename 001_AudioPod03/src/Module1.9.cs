@@ -315,16 +315,9 @@ internal unsafe partial class Module1
         {
             return null;
         }
-        apString* result = ConstructString((apString*)@new(40u), null);
-        NativeStringData* body = (NativeStringData*)((byte*)result + 12);
-        sbyte* open = stackalloc sbyte[] { (sbyte)'<', (sbyte)'m', (sbyte)'e', (sbyte)'t', (sbyte)'a', (sbyte)' ', (sbyte)'n', (sbyte)'a', (sbyte)'m', (sbyte)'e', (sbyte)'=', (sbyte)'"', 0 };
-        sbyte* middle = stackalloc sbyte[] { (sbyte)'"', (sbyte)' ', (sbyte)'c', (sbyte)'o', (sbyte)'n', (sbyte)'t', (sbyte)'e', (sbyte)'n', (sbyte)'t', (sbyte)'=', (sbyte)'"', 0 };
-        sbyte* close = stackalloc sbyte[] { (sbyte)'"', (sbyte)' ', (sbyte)'/', (sbyte)'>', 0 };
-        Append(result, open);
-        Append(result, tag);
-        Append(result, middle);
-        Append(result, value);
-        Append(result, close);
+        sbyte* text = NativeText("<meta name=\"" + ManagedText(tag) + "\" content=\"" + ManagedText(value) + "\" />");
+        apString* result = ConstructString((apString*)@new(40u), text);
+        free(text);
         return result;
     }
 
@@ -338,8 +331,9 @@ internal unsafe partial class Module1
         {
             return null;
         }
-        sbyte* mode = stackalloc sbyte[] { (sbyte)'r', (sbyte)'b', 0 };
+        sbyte* mode = NativeText("rb");
         _iobuf* file = fopen(filename, mode);
+        free(mode);
         if (file == null)
         {
             return null;
@@ -370,8 +364,9 @@ internal unsafe partial class Module1
         {
             return false;
         }
-        sbyte* mode = stackalloc sbyte[] { (sbyte)'w', (sbyte)'b', 0 };
+        sbyte* mode = NativeText("wb");
         _iobuf* file = fopen(filename, mode);
+        free(mode);
         if (file == null)
         {
             return false;
@@ -794,7 +789,8 @@ internal unsafe partial class Module1
         }
         foreach (string number in System.Text.RegularExpressions.Regex.Split(ManagedText(GetCString(list)), "[^0-9]+"))
         {
-            if (number.Length > 0 && int.TryParse(number, out int value) && value == nolot)
+            int value;
+            if (number.Length > 0 && int.TryParse(number, out value) && value == nolot)
             {
                 return true;
             }
@@ -894,10 +890,10 @@ internal unsafe partial class Module1
     /// </summary>
     static partial void FetchMissing(apFileManager* manager, string nolot, string name);
 
-    /// <summary>A new apString holding value.</summary>
+    /// <summary>A new apString holding value ("" for null).</summary>
     internal static apString* NewStringFrom(string value)
     {
-        sbyte* text = NativeText(value);
+        sbyte* text = NativeText(value == null ? "" : value);
         apString* result = ConstructString((apString*)@new(40u), text);
         free(text);
         return result;
@@ -1097,7 +1093,8 @@ internal unsafe partial class Module1
     private static double ChildTime(apXmlNode* node, string name)
     {
         string text = ChildText(node, name);
-        double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double value);
+        double value;
+        double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
         return value;
     }
 
@@ -1132,7 +1129,7 @@ internal unsafe partial class Module1
             for (int field = 0; field < tags.Length; field++)
             {
                 string text = ChildText(root, tags[field]);
-                *(int*)((nint)profile + 12 + 4 * field) = (int)NewStringFrom(text ?? "");
+                *(int*)((nint)profile + 12 + 4 * field) = (int)NewStringFrom(text);
             }
             string comment = ChildText(root, "COMMENT");
             if (comment != null)
@@ -1156,7 +1153,7 @@ internal unsafe partial class Module1
                 if (tag == "PART")
                 {
                     apAudioPart* part = (apAudioPart*)NewZeroed(40u);
-                    *(int*)((nint)part + 12) = (int)NewStringFrom(ChildText(child, "SOURCE") ?? "");
+                    *(int*)((nint)part + 12) = (int)NewStringFrom(ChildText(child, "SOURCE"));
                     *(double*)((nint)part + 32) = start;
                     *(double*)((nint)part + 16) = start + duration;
                     *(double*)((nint)part + 24) = start + duration;

@@ -32,13 +32,13 @@ namespace AudioPod03
         {
             this.SelfDestructTimer.Enabled = false;
             this.ReportTimer.Enabled = false;
-            foreach (IntPtr text in new[] { (IntPtr)this.URL, (IntPtr)this.UpdateFile })
+            if (this.URL != null)
             {
-                if (text != IntPtr.Zero)
-                {
-                    Module1.DestroyString((apString*)text);
-                    Module1.delete((void*)text);
-                }
+                Module1.DeleteString(this.URL, 1u);
+            }
+            if (this.UpdateFile != null)
+            {
+                Module1.DeleteString(this.UpdateFile, 1u);
             }
             this.URL = null;
             this.UpdateFile = null;

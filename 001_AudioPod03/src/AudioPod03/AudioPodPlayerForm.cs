@@ -31,7 +31,7 @@ namespace AudioPod03
             Module1.free(name);
             if (this.AudioPodInstanceHandle == null)
             {
-                this.Load += (sender, e) => this.Close();
+                this.Load += new EventHandler(this.SecondInstance_Load);
                 return;
             }
             string settingsFolder = Module1.DefaultWorkspace();
@@ -76,7 +76,18 @@ namespace AudioPod03
             {
                 this.LoadCoverArt(null);
             }
-            this.Shown += (sender, e) => this.CheckForUpdate();
+            this.Shown += new EventHandler(this.AudioPodPlayerForm_Shown);
+        }
+
+        /// <summary>A second start closes as soon as its window loads.</summary>
+        private void SecondInstance_Load(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void AudioPodPlayerForm_Shown(object sender, EventArgs e)
+        {
+            this.CheckForUpdate();
         }
 
         /// <summary>Closes the dialogs, frees what the constructor made, and lets the instance mutex go.</summary>
@@ -228,20 +239,15 @@ namespace AudioPod03
                 data.SetText(Module1.ManagedText(Module1.GetCString(buffer)));
                 if (path != null && Module1.WriteBufferToFile(path, buffer))
                 {
-                    var files = new System.Collections.Specialized.StringCollection();
-                    files.Add(Module1.ManagedText(Module1.GetCString(path)));
-                    data.SetFileDropList(files);
+                    data.SetData(DataFormats.FileDrop, new string[] { Module1.ManagedText(Module1.GetCString(path)) });
                 }
+                Module1.DeleteString(buffer, 1u);
             }
             source.DoDragDrop(data, DragDropEffects.Copy);
             ReleaseDrag(ref dragObj);
-            foreach (IntPtr text in new[] { (IntPtr)buffer, (IntPtr)path })
+            if (path != null)
             {
-                if (text != IntPtr.Zero)
-                {
-                    Module1.DestroyString((apString*)text);
-                    Module1.delete((void*)text);
-                }
+                Module1.DeleteString(path, 1u);
             }
         }
 
@@ -295,7 +301,7 @@ namespace AudioPod03
                 reader.properties = this.properties;
                 reader.fileManager = this.fileManager;
                 reader.globalServers = this.globalServers;
-                this.OwnDialog(reader, this.Width, 0, () => this.eBookReaderDlg = null);
+                this.OwnDialog(reader, this.Width, 0);
                 this.eBookReaderDlg = reader;
             }
             this.eBookReaderDlg.LoadEbook(this.CurrentBook, 0);
@@ -331,20 +337,40 @@ namespace AudioPod03
             }
         }
 
-        /// <summary>
-        /// Makes a dialog the player's own, placed x, y from the player; forget clears the
-        /// player's field for it once its window is gone.
-        /// </summary>
-        private void OwnDialog(Form dialog, int x, int y, Action forget)
+        /// <summary>Makes a dialog the player's own, placed x, y from the player.</summary>
+        private void OwnDialog(Form dialog, int x, int y)
         {
-            dialog.HandleDestroyed += (sender, e) =>
-            {
-                this.RemoveOwnedForm(dialog);
-                forget();
-            };
+            dialog.HandleDestroyed += new EventHandler(this.OwnedDialog_Destroyed);
             this.AddOwnedForm(dialog);
             dialog.StartPosition = FormStartPosition.Manual;
             dialog.Location = new System.Drawing.Point(this.Location.X + x, this.Location.Y + y);
+        }
+
+        /// <summary>Forgets a dialog of the player's once its window is gone.</summary>
+        private void OwnedDialog_Destroyed(object sender, EventArgs e)
+        {
+            Form dialog = (Form)sender;
+            this.RemoveOwnedForm(dialog);
+            if (dialog == this.eBookReaderDlg)
+            {
+                this.eBookReaderDlg = null;
+            }
+            if (dialog == this.FindDlg)
+            {
+                this.FindDlg = null;
+            }
+            if (dialog == this.BookmarkDlg)
+            {
+                this.BookmarkDlg = null;
+            }
+            if (dialog == this.TableOfContentDlg)
+            {
+                this.TableOfContentDlg = null;
+            }
+            if (dialog == this.IllustrationDlg)
+            {
+                this.IllustrationDlg = null;
+            }
         }
 
         /// <summary>Opens the find dialog, made once and owned by the player.</summary>
@@ -354,7 +380,7 @@ namespace AudioPod03
             {
                 this.FindDlg = new FindDialog();
                 this.FindDlg.myParentForm = this;
-                this.OwnDialog(this.FindDlg, 30, 20, () => this.FindDlg = null);
+                this.OwnDialog(this.FindDlg, 30, 20);
             }
             this.FindDlg.Show();
         }
@@ -397,10 +423,10 @@ namespace AudioPod03
                 Module1.SetProperty(this.properties, name, holder != null ? holder : empty);
                 Module1.free(empty);
                 Module1.free(name);
-                foreach (int offset in new[] { 12, 16, 20, 28 })
-                {
-                    Module1.free(*(void**)((IntPtr)record + offset));
-                }
+                Module1.free(Module1.GetLibraryCardBarcode(record));
+                Module1.free(Module1.GetLibraryCardPin(record));
+                Module1.free(Module1.GetLibraryCardHolderName(record));
+                Module1.free(Module1.GetLibraryCardNote(record));
                 Module1.delete(record);
                 this.InitFileWatcher.EnableRaisingEvents = false;
                 Module1.SaveSettings(this.properties, this.SettingsFolder);
@@ -468,22 +494,17 @@ namespace AudioPod03
         /// </summary>
         public unsafe void LaunchPodLoader()
         {
-            var arguments = new System.Collections.Generic.List<string>();
-            arguments.Add(this.CurrentBook == null ? "0" : Module1.ParseNumber(this.CurrentBook).ToString());
+            string arguments = this.CurrentBook == null ? "0" : Module1.ParseNumber(this.CurrentBook).ToString();
             apArrayList* servers = this.globalServers == null ? null : *(apArrayList**)((IntPtr)this.globalServers + 12);
             apServer* server = servers == null ? null : (apServer*)Module1.GetArrayItem(servers, 0);
             if (server != null)
             {
-                arguments.Add(this.SafeStringCreate(Module1.GetDnsName(server)));
-                arguments.Add(Module1.GetPort(server).ToString());
-                arguments.Add(this.SafeStringCreate(Module1.GetRootDir(server)));
-                foreach (int offset in new[] { 28, 36, 32, 40 })
-                {
-                    arguments.Add((*(int*)((IntPtr)server + offset)).ToString());
-                }
+                arguments += " \"" + this.SafeStringCreate(Module1.GetDnsName(server)) + "\" " + Module1.GetPort(server)
+                    + " \"" + this.SafeStringCreate(Module1.GetRootDir(server)) + "\" " + *(int*)((IntPtr)server + 28)
+                    + " " + *(int*)((IntPtr)server + 36) + " " + *(int*)((IntPtr)server + 32) + " " + *(int*)((IntPtr)server + 40);
             }
             string loader = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenviTiaLoader.exe");
-            var start = new System.Diagnostics.ProcessStartInfo(loader, string.Join(" ", arguments.ConvertAll(a => "\"" + a + "\"")));
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(loader, arguments);
             start.UseShellExecute = false;
             System.Diagnostics.Process.Start(start);
         }
@@ -524,7 +545,7 @@ namespace AudioPod03
                 dialog.globalServers = this.globalServers;
                 dialog.ActiveBookmarks = Module1.LoadBookmarks(this.fileManager);
                 dialog.WatchWorkspace(this.InitFileWatcher.Path, this.BookmarkFileWatcher.Path);
-                this.OwnDialog(dialog, this.Width, 0, () => this.BookmarkDlg = null);
+                this.OwnDialog(dialog, this.Width, 0);
                 this.BookmarkDlg = dialog;
             }
             this.BookmarkDlg.Show();
@@ -600,12 +621,13 @@ namespace AudioPod03
             return true;
         }
 
+        /// <summary>The path of the part's file, "" where neither the workspace nor the server has it.</summary>
         private unsafe string PartFile(int part)
         {
             apString* file = Module1.GetProfileText(this.fileManager, this.CurrentBook, part);
             if (file == null)
             {
-                return null;
+                return "";
             }
             string name = this.SafeStringCreate(file);
             Module1.DestroyString(file);
@@ -625,7 +647,7 @@ namespace AudioPod03
                 return;
             }
             AxWMPLib.AxWindowsMediaPlayer player = this.SelectPlayer(part);
-            string file = this.PartFile(part) ?? "";
+            string file = this.PartFile(part);
             if (player.URL != file)
             {
                 player.settings.autoStart = false;
@@ -758,7 +780,7 @@ namespace AudioPod03
             {
                 return;
             }
-            var found = new System.Collections.Generic.List<IntPtr>();
+            System.Collections.Generic.List<IntPtr> found = new System.Collections.Generic.List<IntPtr>();
             found.Add((IntPtr)Module1.GetDisplayText(manager, book));
             apArrayList* illustrations = Module1.GetIllustrations(book);
             for (int index = 0; illustrations != null && index < *(int*)((IntPtr)illustrations + 12) && !this.ImageWorker.CancellationPending; index++)
@@ -862,7 +884,7 @@ namespace AudioPod03
             {
                 return false;
             }
-            var report = new System.Text.StringBuilder();
+            System.Text.StringBuilder report = new System.Text.StringBuilder();
             report.Append("time=").Append(DateTime.Now.ToString("s")).Append('\n');
             if (this.CurrentBook != null)
             {
@@ -1027,7 +1049,7 @@ namespace AudioPod03
             {
                 this.TableOfContentDlg = new TableOfContentDialog();
                 this.TableOfContentDlg.myParentForm = this;
-                this.OwnDialog(this.TableOfContentDlg, 30, 20, () => this.TableOfContentDlg = null);
+                this.OwnDialog(this.TableOfContentDlg, 30, 20);
             }
             this.TableOfContentDlg.LoadParts();
             this.TableOfContentDlg.Show();
@@ -1047,7 +1069,7 @@ namespace AudioPod03
                 this.IllustrationDlg.properties = this.properties;
                 this.IllustrationDlg.fileManager = this.fileManager;
                 this.IllustrationDlg.globalServers = this.globalServers;
-                this.OwnDialog(this.IllustrationDlg, this.Width, 0, () => this.IllustrationDlg = null);
+                this.OwnDialog(this.IllustrationDlg, this.Width, 0);
             }
             this.IllustrationDlg.Show();
             this.IllustrationProcess();

@@ -26,33 +26,49 @@ namespace AudioPod03
             this.StartPosition = FormStartPosition.Manual;
             this.FindButton.Text = "Find";
             this.FindButton.Dock = DockStyle.Right;
-            this.FindButton.Click += (sender, e) => this.FindEntries();
+            this.FindButton.Click += new EventHandler(this.FindButton_Click);
             this.FindTextBox.Dock = DockStyle.Fill;
-            this.FindTextBox.KeyDown += (sender, e) =>
-            {
-                if (e.KeyCode == Keys.Enter)
-                {
-                    this.FindEntries();
-                    e.Handled = true;
-                }
-            };
-            var top = new Panel { Dock = DockStyle.Top, Height = 26 };
+            this.FindTextBox.KeyDown += new KeyEventHandler(this.FindTextBox_KeyDown);
+            Panel top = new Panel();
+            top.Dock = DockStyle.Top;
+            top.Height = 26;
             top.Controls.Add(this.FindTextBox);
             top.Controls.Add(this.FindButton);
             this.ResultListBox.Dock = DockStyle.Fill;
             this.ResultListBox.IntegralHeight = false;
-            this.ResultListBox.DoubleClick += (sender, e) => this.MoveToSelection();
-            this.ResultListBox.KeyDown += (sender, e) =>
-            {
-                if (e.KeyCode == Keys.Enter)
-                {
-                    this.MoveToSelection();
-                }
-            };
+            this.ResultListBox.DoubleClick += new EventHandler(this.ResultListBox_DoubleClick);
+            this.ResultListBox.KeyDown += new KeyEventHandler(this.ResultListBox_KeyDown);
             this.Controls.Add(this.ResultListBox);
             this.Controls.Add(top);
             this.AcceptButton = this.FindButton;
             this.ActiveControl = this.FindTextBox;
+        }
+
+        private void FindButton_Click(object sender, EventArgs e)
+        {
+            this.FindEntries();
+        }
+
+        private void FindTextBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                this.FindEntries();
+                e.Handled = true;
+            }
+        }
+
+        private void ResultListBox_DoubleClick(object sender, EventArgs e)
+        {
+            this.MoveToSelection();
+        }
+
+        private void ResultListBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                this.MoveToSelection();
+            }
         }
 
         /// <summary>Lists the index entries of the current book whose name holds the typed text.</summary>

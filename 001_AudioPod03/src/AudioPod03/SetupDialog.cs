@@ -28,15 +28,33 @@ namespace AudioPod03
             this.SettingsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100f));
             this.SettingsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
             this.SaveButton.Text = "Save";
-            this.SaveButton.Click += (sender, e) => this.SaveSettings();
+            this.SaveButton.Click += new EventHandler(this.SaveButton_Click);
             this.CloseButton.Text = "Close";
-            this.CloseButton.Click += (sender, e) => this.Close();
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, FlowDirection = FlowDirection.RightToLeft };
+            this.CloseButton.Click += new EventHandler(this.CloseButton_Click);
+            FlowLayoutPanel buttons = new FlowLayoutPanel();
+            buttons.Dock = DockStyle.Bottom;
+            buttons.Height = 32;
+            buttons.FlowDirection = FlowDirection.RightToLeft;
             buttons.Controls.Add(this.CloseButton);
             buttons.Controls.Add(this.SaveButton);
             this.Controls.Add(this.SettingsPanel);
             this.Controls.Add(buttons);
-            this.Load += (sender, e) => this.LoadSettings();
+            this.Load += new EventHandler(this.SetupDialog_Load);
+        }
+
+        private void SetupDialog_Load(object sender, EventArgs e)
+        {
+            this.LoadSettings();
+        }
+
+        private void SaveButton_Click(object sender, EventArgs e)
+        {
+            this.SaveSettings();
+        }
+
+        private void CloseButton_Click(object sender, EventArgs e)
+        {
+            this.Close();
         }
 
         private AudioPodPlayerForm Player
@@ -54,8 +72,16 @@ namespace AudioPod03
                 apNameValuePair* pair = (apNameValuePair*)Module1.GetArrayItem((apArrayList*)properties, index);
                 string name = Module1.ManagedText(Module1.GetCString(Module1.GetNameValueName(pair)));
                 apString* value = Module1.GetNameValueValue(pair);
-                this.SettingsPanel.Controls.Add(new Label { Text = name, AutoSize = true, Anchor = AnchorStyles.Left });
-                this.SettingsPanel.Controls.Add(new TextBox { Name = name, Text = value == null ? "" : Module1.ManagedText(Module1.GetCString(value)), Dock = DockStyle.Fill });
+                Label label = new Label();
+                label.Text = name;
+                label.AutoSize = true;
+                label.Anchor = AnchorStyles.Left;
+                TextBox box = new TextBox();
+                box.Name = name;
+                box.Text = value == null ? "" : Module1.ManagedText(Module1.GetCString(value));
+                box.Dock = DockStyle.Fill;
+                this.SettingsPanel.Controls.Add(label);
+                this.SettingsPanel.Controls.Add(box);
             }
         }
 

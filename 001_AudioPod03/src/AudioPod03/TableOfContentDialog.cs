@@ -24,15 +24,18 @@ namespace AudioPod03
             this.KeyPreview = true;
             this.PartListBox.Dock = DockStyle.Fill;
             this.PartListBox.IntegralHeight = false;
-            this.PartListBox.SelectedIndexChanged += this.PartListBox_SelectedIndexChanged;
+            this.PartListBox.SelectedIndexChanged += new EventHandler(this.PartListBox_SelectedIndexChanged);
             this.Controls.Add(this.PartListBox);
-            this.KeyDown += (sender, e) =>
+            this.KeyDown += new KeyEventHandler(this.TableOfContentDialog_KeyDown);
+        }
+
+        /// <summary>Up and Down move in the list; the other keys go to the player.</summary>
+        private void TableOfContentDialog_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.Up && e.KeyCode != Keys.Down)
             {
-                if (e.KeyCode != Keys.Up && e.KeyCode != Keys.Down)
-                {
-                    ((AudioPodPlayerForm)this.myParentForm).ProcessKeyboardHit(e);
-                }
-            };
+                ((AudioPodPlayerForm)this.myParentForm).ProcessKeyboardHit(e);
+            }
         }
 
         /// <summary>Lists the parts of the player's current book.</summary>

@@ -257,7 +257,7 @@ namespace AudioPod03
             {
                 TextBox box = this.NewLineBox();
                 box.Tag = line;
-                box.Text = this.ManuallyJustify(LineText(chapter, line), box) ?? "";
+                box.Text = this.ManuallyJustify(LineText(chapter, line), box);
                 this.PageLayoutPanel.Controls.Add(box);
             }
             this.PageLayoutPanel.ResumeLayout(true);
@@ -534,7 +534,8 @@ namespace AudioPod03
 
         private static void ReleaseChapter(apEbookChapter* chapter)
         {
-            foreach (int offset in new[] { 20, 52 })
+            // The page list (+20) and the paragraph list (+52).
+            for (int offset = 20; offset <= 52; offset += 32)
             {
                 apArrayList* list = *(apArrayList**)((IntPtr)chapter + offset);
                 if (list == null)

@@ -32,8 +32,8 @@ namespace ZenviTiaLoader
             this.server = CreateServer(commandLine);
             this.ConfigurationLabel.Text = Describe(this.server);
             this.SplashTimer.Interval = 1500;
-            this.SplashTimer.Tick += (sender, e) => CloseSplash();
-            this.Shown += (sender, e) => ShowSplash();
+            this.SplashTimer.Tick += new EventHandler(this.SplashTimer_Tick);
+            this.Shown += new EventHandler(this.PodLoaderForm_Shown);
         }
 
         /// <summary>A new server record from the arguments after the program's name (absent ones null).</summary>
@@ -49,8 +49,9 @@ namespace ZenviTiaLoader
             {
                 values[index] = index + 1 < commandLine.Length ? Module1.NativeText(commandLine[index + 1]) : null;
             }
-            sbyte* zero = stackalloc sbyte[] { (sbyte)'0', 0 };
+            sbyte* zero = Module1.NativeText("0");
             Module1.ConfigureFromArgs(created, values[0] != null ? values[0] : zero, values[1], values[2], values[3], values[4], values[5], values[6], values[7]);
+            Module1.free(zero);
             foreach (sbyte* value in values)
             {
                 if (value != null)
@@ -73,7 +74,7 @@ namespace ZenviTiaLoader
                 + "\nTransfer time: " + Module1.GetTransferDelta(server) + " (" + *(int*)((byte*)server + 40) + " transfers)";
         }
 
-        private void ShowSplash()
+        private void PodLoaderForm_Shown(object sender, EventArgs e)
         {
             this.Splash = new IntroDialog();
             this.Splash.SetImage(new Bitmap(231, 281));
@@ -81,7 +82,7 @@ namespace ZenviTiaLoader
             this.SplashTimer.Start();
         }
 
-        private void CloseSplash()
+        private void SplashTimer_Tick(object sender, EventArgs e)
         {
             this.SplashTimer.Stop();
             if (this.Splash != null)
@@ -99,15 +100,8 @@ namespace ZenviTiaLoader
             }
             if (this.server != null)
             {
-                foreach (int offset in new[] { 16, 24 })
-                {
-                    apString* text = (apString*)*(int*)((byte*)this.server + offset);
-                    if (text != null)
-                    {
-                        Module1.DestroyString(text);
-                        Module1.@delete(text);
-                    }
-                }
+                Module1.DeleteString((apXmlNode*)null, Module1.GetHostName(this.server));
+                Module1.DeleteString((apXmlNode*)null, Module1.GetRootDirectory(this.server));
                 Module1.@delete(this.server);
                 this.server = null;
             }
