@@ -200,7 +200,7 @@ internal unsafe partial class Module1
         *(byte*)((nint)c + 36) = 0;
     }
 
-    /// <summary>Frees the advert's link, title, target and image name.</summary>
+    /// <summary>Frees the advert's title (+24), link (+28), target (+32) and image name (+36).</summary>
     internal static void DestroyAdvert(apAdvert* c)
     {
         for (int offset = 24; offset <= 36; offset += 4)

@@ -619,8 +619,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// This int overload goes through FindPartIndexAt, while FindPartIndexAt2 below uses the
-	/// double overload of FindPartIndexAt instead.
+	/// This int overload and FindPartIndexAt2 below both go through the double overload of
+	/// FindPartIndexAt.
 	/// </summary>
 	internal static unsafe int FindPartIndexAt(apProfile* c, int pos)
 	{

@@ -56,7 +56,7 @@ internal unsafe partial class Module1
     internal static void SetStringEnd(NativeStringData* c, uint _Newsize)
     {
         *(int*)((byte*)c + 20) = (int)_Newsize;
-        TextOf(c)[_Newsize] = 0;
+        GetStringData(c)[_Newsize] = 0;
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
         }
         if (0u < _Count)
         {
-            sbyte* text = TextOf(c);
+            sbyte* text = GetStringData(c);
             uint after = length - _Off - _Count;
             if (0u < after)
             {
@@ -108,19 +108,13 @@ internal unsafe partial class Module1
         return c;
     }
 
-    /// <summary>The characters: inline at offset 4, or at the pointer there once the capacity reaches 16.</summary>
-    private static sbyte* TextOf(NativeStringData* c)
-    {
-        return (16u <= (uint)*(int*)((byte*)c + 24)) ? (sbyte*)*(int*)((byte*)c + 4) : (sbyte*)((byte*)c + 4);
-    }
-
     /// <summary>
     /// Appends _Count characters of _Ptr. Text that lies inside this string is clamped to its end
     /// and found again after the buffer grows.
     /// </summary>
     internal static NativeStringData* Append(NativeStringData* c, sbyte* _Ptr, uint _Count)
     {
-        sbyte* text = TextOf(c);
+        sbyte* text = GetStringData(c);
         uint length = (uint)*(int*)((byte*)c + 20);
         bool inside = text <= _Ptr && _Ptr < text + length;
         uint offset = (uint)(_Ptr - text);
@@ -134,7 +128,7 @@ internal unsafe partial class Module1
         }
         if (0u < _Count && Reserve(c, length + _Count))
         {
-            text = TextOf(c);
+            text = GetStringData(c);
             memcpy_s(text + length, (uint)*(int*)((byte*)c + 24) - length, inside ? text + offset : _Ptr, _Count);
             SetStringEnd(c, length + _Count);
         }
@@ -151,7 +145,7 @@ internal unsafe partial class Module1
         }
         if (0u < _Count && Reserve(c, length + _Count))
         {
-            sbyte* text = TextOf(c);
+            sbyte* text = GetStringData(c);
             for (uint index = 0u; index < _Count; index++)
             {
                 text[length + index] = _Ch;
@@ -282,7 +276,7 @@ internal unsafe partial class Module1
             Append(body, (uint)indent, (sbyte)' ');
         }
         Append(body, 2u, (sbyte)0);
-        sbyte* text = TextOf(body);
+        sbyte* text = GetStringData(body);
         uint length = (uint)*(int*)((byte*)body + 20);
         text[length - 2] = (sbyte)'<';
         text[length - 1] = (sbyte)'/';

@@ -83,6 +83,11 @@ internal unsafe partial class Module1
         return GetStringPointer(buffer);
     }
 
+    internal static sbyte* GetStringData(NativeStringData* c)
+    {
+        return GetStringPointer((NativeStd.StringBuffer*)c);
+    }
+
     internal static void rnp(apString* text)
     {
         DestroyString(text);

@@ -71,7 +71,7 @@ namespace AudioPod.Tests
                 using (var form = new PlayerForm())
                 {
                     Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
-                form.LauncheBookReader(false);
+                    form.LauncheBookReader(false);
                     Assert.Equal(1, form.eBookReaderDlg.eBook->chapterCount);
                     form.eBookReaderDlg.NextChapter();
                     Assert.Equal(0, form.eBookReaderDlg.eBook->chapterIndex);
@@ -80,7 +80,7 @@ namespace AudioPod.Tests
                 using (var form = new PlayerForm())
                 {
                     Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
-                form.LauncheBookReader(false);
+                    form.LauncheBookReader(false);
                     Assert.Equal(0, form.eBookReaderDlg.eBook->chapterCount);
                     Assert.True(M.iGetCurrentChapter(form.eBookReaderDlg.eBook) == null);
                 }

@@ -673,7 +673,7 @@ namespace AudioPod03
             this.LoadAudioSegment(part);
             AxWMPLib.AxWindowsMediaPlayer player = this.SelectPlayer(part);
             player.Ctlcontrols.currentPosition = start;
-            // The position counter counts from here, not from the last time it ran.
+            // The position counter counts from the start of the play.
             positionCounterElapsed = 0;
             positionCounterLastTick = (int)Module1.GetTickCount();
             player.Ctlcontrols.play();

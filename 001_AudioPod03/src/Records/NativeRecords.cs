@@ -42,7 +42,7 @@ public struct apEbookChapter
 {
     [FieldOffset(12)] public int chapterNum;     // GetChapterNumber
     [FieldOffset(16)] public int currentPage;
-    [FieldOffset(20)] public int paraListCount;  // the page list, tested before ioi
+    [FieldOffset(20)] public int paraListCount;  // the page list, tested before iGetPage
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 52)]
