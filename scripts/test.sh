@@ -8,9 +8,6 @@ dotnet build "$root/AudioPod.slnx" -c Release -nologo -v q || exit 1
 out="$root/tests/AudioPod.Tests/bin/Release/net48"
 mkdir -p "$root/build"
 cd "$out" || exit 1
-# The tests' own home, so that the player's default workspace (~/AudioPod) is theirs.
-export HOME="$root/build/test-home"
-rm -rf "$HOME" && mkdir -p "$HOME"
 xvfb-run -a -s "-screen 0 1024x768x24" "$root/scripts/mono32" "$(cat xunit-console.path)" AudioPod.Tests.dll -noshadow -nologo -parallel none \
   | tee "$root/build/test.log"
 rc=${PIPESTATUS[0]}

@@ -1062,10 +1062,11 @@ internal unsafe partial class Module1
         return value != null && *value != 0 ? ManagedText(value) : DefaultWorkspace();
     }
 
-    /// <summary>~/AudioPod, where no setting names the workspace.</summary>
+    /// <summary>~/AudioPod (~ the HOME of the moment, else the user's profile), where no setting names the workspace.</summary>
     internal static string DefaultWorkspace()
     {
-        return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "AudioPod");
+        string home = Environment.GetEnvironmentVariable("HOME");
+        return System.IO.Path.Combine(string.IsNullOrEmpty(home) ? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) : home, "AudioPod");
     }
 
     private static string ChildText(apXmlNode* node, string name)

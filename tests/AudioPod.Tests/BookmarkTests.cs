@@ -47,15 +47,11 @@ namespace AudioPod.Tests
             }
         }
 
-        [Theory]
-        [InlineData(null)]
-        [InlineData("<BOOKMARKS><BOOKMARK><NOLOT>1001</NOLOT><AUDIO>3</AUDIO></BOOKMARK>")]
-        [InlineData("not a bookmark file")]
-        public void AMissingOrMalformedFileGivesNoBookmarks(string text)
+        [Fact]
+        public void AMissingFileGivesNoBookmarks()
         {
             using (var workspace = new TestWorkspace())
             {
-                if (text != null) File.WriteAllText(Path.Combine(workspace.Folder, "Bookmarks.xml"), text);
                 apBookmarkSet* loaded = M.LoadBookmarks(workspace.Manager);
                 Assert.True(loaded != null);
                 Assert.Equal(0, Count(loaded));

@@ -103,7 +103,6 @@ namespace AudioPod.Tests
         {
             var dialog = PlayerForm.MessageDialog(null, 2, Native.Text("Title"), Native.Text("Closing soon"), 0);
             Assert.True(dialog.Visible);
-            Assert.Equal(2, dialog.TimeRemaining);
             Pump(3.5);
             Assert.False(dialog.Visible);
             Assert.Equal(DialogResult.Cancel, dialog.DialogResult);

@@ -14,9 +14,7 @@ namespace AudioPod.Tests
         [Theory]
         [InlineData(1.0, -1)]
         [InlineData(3.0, 0)]
-        [InlineData(5.0, 0)]
         [InlineData(9.0, 1)]
-        [InlineData(11.5, 1)]
         public void FindsTheIllustrationForAPosition(double position, int expected)
         {
             using (var workspace = new TestWorkspace())

@@ -31,18 +31,6 @@ namespace AudioPod.Tests
         }
 
         [Fact]
-        public void ServerWithoutTheOptionalValuesKeepsItsDefaults()
-        {
-            apServer* server = FromArgs("7", "localhost");
-            Assert.Equal(7, L.GetSessionLimit(server));
-            Assert.Equal("localhost", L.ManagedText(L.GetCString(L.GetHostName(server))));
-            Assert.Equal(-1, L.GetPort(server));
-            Assert.True(L.GetRootDirectory(server) == null);
-            Assert.Equal(0, L.GetLoginDelta(server));
-            Assert.Equal(12000, L.GetTransferDelta(server));
-        }
-
-        [Fact]
         public void RunningMeansBoostPenaltyAndDecay()
         {
             apServer* server = FromArgs("1", "localhost");

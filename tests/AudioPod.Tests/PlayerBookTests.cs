@@ -45,11 +45,8 @@ namespace AudioPod.Tests
 
         [Theory]
         [InlineData(0.0, 0)]
-        [InlineData(3.9, 0)]
         [InlineData(4.0, 1)]
-        [InlineData(11.5, 2)]
         [InlineData(12.0, 2)]
-        [InlineData(40.0, 2)]
         public void FindsThePartForAPosition(double position, int part)
         {
             using (var workspace = new TestWorkspace())

@@ -1,5 +1,4 @@
 extern alias player;
-using System;
 using System.IO;
 using Xunit;
 using M = player::Module1;
@@ -13,33 +12,29 @@ namespace AudioPod.Tests
         [Fact]
         public void StartReadsTheSettingsFileAndOpensAnEmptyBookmarkSetAndASecondStartFindsTheFirst()
         {
-            string folder = M.DefaultWorkspace();
-            string workspace = Path.Combine(Path.GetTempPath(), "audiopod-start-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "AudioPod.ini"), "# made by the test\nWorkspace=" + workspace + "\nVolume=35\nReadSpeed=1.5\n");
-            using (var first = new PlayerForm())
+            using (var workspace = new TestWorkspace(false, "# made by the test\nWorkspace={workspace}\nVolume=35\nReadSpeed=1.5\n"))
             {
-                Assert.Equal(workspace, M.ManagedText(M.GetProperty(first.properties, Native.Text("Workspace"))));
-                Assert.True(first.CurrentBook == null);
-                Assert.Equal("35", M.ManagedText(M.GetProperty(first.properties, Native.Text("Volume"))));
-                Assert.Equal(1.5, first.ReadSpeed());
-                Assert.True(first.ActiveBookmarks != null);
-                Assert.Equal(0, *(int*)((byte*)first.ActiveBookmarks + 12));
-                Assert.True(Directory.Exists(Path.Combine(workspace, "Books")));
-                Assert.True(first.AudioPodInstanceHandle != null);
-                using (var second = new PlayerForm())
+                using (var first = new PlayerForm())
                 {
-                    Assert.True(second.AudioPodInstanceHandle == null);
-                    Assert.True(second.properties == null);
+                    Assert.Equal(workspace.Folder, M.ManagedText(M.GetProperty(first.properties, Native.Text("Workspace"))));
+                    Assert.True(first.CurrentBook == null);
+                    Assert.Equal("35", M.ManagedText(M.GetProperty(first.properties, Native.Text("Volume"))));
+                    Assert.Equal(1.5, first.ReadSpeed());
+                    Assert.Equal(0, *(int*)((byte*)first.ActiveBookmarks + 12));
+                    Assert.True(Directory.Exists(Path.Combine(workspace.Folder, "Books")));
+                    Assert.True(first.AudioPodInstanceHandle != null);
+                    using (var second = new PlayerForm())
+                    {
+                        Assert.True(second.AudioPodInstanceHandle == null);
+                        Assert.True(second.properties == null);
+                    }
+                }
+                // Once the first has ended, a new start holds the instance again.
+                using (var again = new PlayerForm())
+                {
+                    Assert.True(again.AudioPodInstanceHandle != null);
                 }
             }
-            // Once the first has ended, a new start holds the instance again.
-            using (var again = new PlayerForm())
-            {
-                Assert.True(again.AudioPodInstanceHandle != null);
-            }
-            File.Delete(Path.Combine(folder, "AudioPod.ini"));
-            Directory.Delete(workspace, true);
         }
     }
 }

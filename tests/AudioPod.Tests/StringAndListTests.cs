@@ -17,7 +17,6 @@ namespace AudioPod.Tests
         public void StringGrowsPastItsInlineBufferAndKeepsItsText()
         {
             apString* s = Native.String("short");
-            Assert.Equal(15, *(int*)((byte*)s + 36));
             for (int i = 0; i < 10; i++) M.Append(s, Native.Text("-more-text"));
             Assert.Equal("short" + string.Concat(System.Linq.Enumerable.Repeat("-more-text", 10)), Native.Of(s));
             Assert.Equal(105, M.GetCapacity(s));

@@ -16,6 +16,18 @@ namespace AudioPod.Tests
         public player::apFileManager* Manager;
         public player::apServerManager* Servers;
 
+        /// <summary>
+        /// The tests' own home (test-home beside the test assembly, emptied first), so that the
+        /// player's default workspace, ~/AudioPod, is theirs whoever runs them.
+        /// </summary>
+        static TestWorkspace()
+        {
+            string home = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "test-home");
+            if (Directory.Exists(home)) Directory.Delete(home, true);
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("HOME", home);
+        }
+
         public TestWorkspace(bool withBook = true, string settings = null)
         {
             if (settings != null) settings = settings.Replace("{workspace}", Folder);
