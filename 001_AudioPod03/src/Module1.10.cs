@@ -14,8 +14,6 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    // ---- C++ library: ios_base, streambuf, filebuf, iterators, facets, mutex -------------------
-
     /// <summary>ios_base::clear: stores the state; a state bit that the exception mask holds throws.</summary>
     internal static void SetState(std.ios_base* stream, int _State, [MarshalAs(UnmanagedType.U1)] bool _Reraise)
     {
@@ -134,8 +132,6 @@ internal unsafe partial class Module1
         return Append(c, _Ptr, _Count);
     }
 
-    // ---- Strings --------------------------------------------------------------------------------
-
     /// <summary>A new string with the local date and time, "YYYY-MM-DD HH:MM:SS".</summary>
     internal static apString* CreateTemporaryString()
     {
@@ -173,39 +169,21 @@ internal unsafe partial class Module1
 
     internal static void SetAudioSource(apAudioPart* c, sbyte* e)
     {
-        apString* old = (apString*)*(int*)((byte*)c + 12);
-        if (old != null)
-        {
-            DestroyString(old);
-            delete(old);
-        }
-        *(int*)((byte*)c + 12) = (int)NewString(e);
+        FreeString((nint)c + 12);
+        *(int*)((nint)c + 12) = (int)NewString(e);
     }
 
     internal static void SetNumber(apProfile* c, sbyte* e)
     {
-        apString* old = (apString*)*(int*)((nint)c + 12);
-        if (old != null)
-        {
-            DestroyString(old);
-            delete(old);
-        }
+        FreeString((nint)c + 12);
         *(int*)((nint)c + 12) = (int)NewString(e);
     }
 
-    /// <summary>The comment at offset 100 when the book has one, else a new string of the book's duration
-    /// from the given offset (in whole seconds).</summary>
+    /// <summary>The book's comment (offset 100), null where it has none.</summary>
     internal static apString* GetCommentOrDefault(apProfile* c, double offset)
     {
-        apString* comment = (apString*)*(int*)((nint)c + 100);
-        if (comment != null)
-        {
-            return comment;
-        }
-        return NewStringFrom(((int)(*(double*)((nint)c + 72) - offset)).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        return GetComment(c);
     }
-
-    // ---- Destructors ----------------------------------------------------------------------------
 
     /// <summary>Frees each bookmark of the set, its nodes, its name and description.</summary>
     internal static void DestroyBookmarkSet(apBookmarkSet* c)
@@ -222,7 +200,7 @@ internal unsafe partial class Module1
         *(byte*)((nint)c + 36) = 0;
     }
 
-    /// <summary>Frees the advert's link, title, target and image name.</summary>
+    /// <summary>Frees the advert's title (+24), link (+28), target (+32) and image name (+36).</summary>
     internal static void DestroyAdvert(apAdvert* c)
     {
         for (int offset = 24; offset <= 36; offset += 4)
@@ -244,8 +222,6 @@ internal unsafe partial class Module1
         }
         return c;
     }
-
-    // ---- Ebook: chapters (list at ebook+68), pages (chapter+20), paragraphs (chapter+52), lines (para+72)
 
     internal static apEbookChapter* iGetChapter(apEbook* c, int index)
     {
@@ -301,8 +277,6 @@ internal unsafe partial class Module1
         *(int*)((nint)c + 12) = (int)NewString(text);
     }
 
-    // ---- Spooler: the workspace's book files --------------------------------------------------
-
     /// <summary>
     /// Adds the file at path: its book number is the name of its folder, its sequence the number
     /// in its name, its size the file's; type 1 audio part (.wav, .mp3), 2 profile (.xml),
@@ -312,22 +286,14 @@ internal unsafe partial class Module1
     {
         string full = ManagedText(path);
         string name = System.IO.Path.GetFileName(full);
-        string folder = System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(full) ?? "");
+        string folder = System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(full));
         string extension = System.IO.Path.GetExtension(name).ToLowerInvariant();
         apFileEntryType* entry = (apFileEntryType*)@new(32u);
         *(int*)entry = (int)NativeText(full);
-        int.TryParse(folder, out int nolot);
+        int nolot;
+        int.TryParse(folder, out nolot);
         *(int*)((nint)entry + 4) = nolot;
-        string digits = "";
-        foreach (char ch in System.IO.Path.GetFileNameWithoutExtension(name))
-        {
-            if (char.IsDigit(ch))
-            {
-                digits += ch;
-            }
-        }
-        int.TryParse(digits, out int sequence);
-        *(int*)((nint)entry + 8) = sequence;
+        *(int*)((nint)entry + 8) = FileNumber(name);
         *(int*)((nint)entry + 12) = System.IO.File.Exists(full) ? (int)new System.IO.FileInfo(full).Length : 0;
         int type = 7;
         if (extension == ".wav" || extension == ".mp3")
@@ -353,9 +319,23 @@ internal unsafe partial class Module1
         AddFile(filelist, entry);
     }
 
+    /// <summary>The number that the digits of a file's name make ("part2.wav" gives 2), 0 where it has none.</summary>
+    private static int FileNumber(string name)
+    {
+        int number = 0;
+        foreach (char ch in System.IO.Path.GetFileNameWithoutExtension(name))
+        {
+            if (char.IsDigit(ch))
+            {
+                number = number * 10 + (ch - '0');
+            }
+        }
+        return number;
+    }
+
     /// <summary>
-    /// Commits the visibility set by the callers: a hidden audio part leaves the spool (its file
-    /// is removed and its entry freed); every other file stays.
+    /// Commits the visibility set by the callers: a hidden audio part's entry leaves the spool and
+    /// is freed (its file stays in the workspace); every other entry stays.
     /// </summary>
     internal static void kpc(apFileListType* filelist)
     {
@@ -365,7 +345,6 @@ internal unsafe partial class Module1
             apFileEntryType* next = (apFileEntryType*)*(int*)((nint)file + 24);
             if (*(byte*)((nint)file + 20) != 0 && *(int*)((nint)file + 16) == 1)
             {
-                remove((sbyte*)*(int*)file);
                 apFileEntryType* newer = (apFileEntryType*)*(int*)((nint)file + 28);
                 if (newer == null)
                 {
@@ -395,20 +374,9 @@ internal unsafe partial class Module1
         {
             apAudioPart* part = (apAudioPart*)GetArrayItem(parts, index);
             apString* source = part == null ? null : (apString*)*(int*)((nint)part + 12);
-            if (source != null)
+            if (source != null && (uint)FileNumber(ManagedText(GetCString(source))) == sequence)
             {
-                string digits = "";
-                foreach (char ch in System.IO.Path.GetFileNameWithoutExtension(ManagedText(GetCString(source))))
-                {
-                    if (char.IsDigit(ch))
-                    {
-                        digits += ch;
-                    }
-                }
-                if (uint.TryParse(digits, out uint number) && number == sequence)
-                {
-                    return index;
-                }
+                return index;
             }
         }
         return count;
@@ -429,8 +397,6 @@ internal unsafe partial class Module1
         }
         return false;
     }
-
-    // ---- File manager: a book's files in the workspace -----------------------------------------
 
     private static string BookFolder(apFileManager* manager, apProfile* profile)
     {
@@ -526,8 +492,8 @@ internal unsafe partial class Module1
                 *(int*)((nint)entry + 4) = 0;
                 *(int*)((nint)entry + 8) = 0;
                 *(int*)((nint)entry + 12) = (int)ChildTime(child, "LEVEL");
-                *(int*)((nint)entry + 16) = (int)NewStringFrom(ChildText(child, "NAME") ?? "");
-                *(int*)((nint)entry + 20) = (int)NewStringFrom(ChildText(child, "KEY") ?? "");
+                *(int*)((nint)entry + 16) = (int)NewStringFrom(ChildText(child, "NAME"));
+                *(int*)((nint)entry + 20) = (int)NewStringFrom(ChildText(child, "KEY"));
                 AppendArrayItem((apArrayList*)index, (apObject*)entry);
             }
         }

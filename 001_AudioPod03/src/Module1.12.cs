@@ -14,18 +14,14 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    // ---- The library manager --------------------------------------------------------------------
-
     /// <summary>
-    /// A new file manager for the settings: properties at +12, an event at +28 for its worker,
-    /// and an FTP manager at +32 set to the first of the servers, fetching into Books/ of the
-    /// workspace.
+    /// A new file manager for the settings: properties at +12 and an FTP manager at +32 set to
+    /// the first of the servers, fetching into Books/ of the workspace.
     /// </summary>
     internal static apFileManager* CreateLibraryAccessManager(apProperties* properties, apServerManager* servers)
     {
         apFileManager* manager = (apFileManager*)NewZeroed(36u);
         *(int*)((nint)manager + 20) = -1;
-        *(int*)((nint)manager + 28) = (int)CreateEventA(null, 0, 0, null);
         apFtpManager* ftp = (apFtpManager*)NewZeroed(52u);
         *(int*)((nint)ftp + 28) = 30;
         *(int*)((nint)ftp + 48) = 1;
@@ -52,7 +48,7 @@ internal unsafe partial class Module1
         }
     }
 
-    /// <summary>Frees the manager, its event and its FTP manager; returns null for the caller's field.</summary>
+    /// <summary>Frees the manager and its FTP manager; returns null for the caller's field.</summary>
     internal static apFileManager* DeleteLibraryAccessManager(apFileManager* manager)
     {
         if (manager != null)
@@ -62,11 +58,6 @@ internal unsafe partial class Module1
             {
                 free((void*)*(int*)((nint)ftp + 16));
                 delete(ftp);
-            }
-            void* signal = (void*)*(int*)((nint)manager + 28);
-            if (signal != null)
-            {
-                CloseHandle(signal);
             }
             delete(manager);
         }
@@ -101,8 +92,6 @@ internal unsafe partial class Module1
         }
         return path;
     }
-
-    // ---- Bookmarks ------------------------------------------------------------------------------
 
     internal static string BookmarkFileName(apFileManager* manager)
     {
@@ -163,8 +152,8 @@ internal unsafe partial class Module1
                 *(double*)((nint)bookmark + 16) = ChildTime(child, "AUDIO");
                 *(double*)((nint)bookmark + 24) = ChildTime(child, "EBOOK");
                 *(int*)((nint)bookmark + 32) = (int)NewStringFrom(Unescape(nolot));
-                *(int*)((nint)bookmark + 36) = (int)NewStringFrom(Unescape(ChildText(child, "TITLE") ?? ""));
-                *(int*)((nint)bookmark + 40) = (int)NewStringFrom(Unescape(ChildText(child, "SNIPPET") ?? ""));
+                *(int*)((nint)bookmark + 36) = (int)NewStringFrom(Unescape(ChildText(child, "TITLE")));
+                *(int*)((nint)bookmark + 40) = (int)NewStringFrom(Unescape(ChildText(child, "SNIPPET")));
                 AppendArrayItem((apArrayList*)set, (apObject*)bookmark);
             }
         }
@@ -185,7 +174,7 @@ internal unsafe partial class Module1
         {
             return;
         }
-        var text = new System.Text.StringBuilder("<BOOKMARKS>\n");
+        System.Text.StringBuilder text = new System.Text.StringBuilder("<BOOKMARKS>\n");
         text.Append("<NAME>").Append(Escape(TextOf(GetName(bookmarks)))).Append("</NAME>\n");
         text.Append("<DESCRIPTION>").Append(Escape(TextOf(GetDescription(bookmarks)))).Append("</DESCRIPTION>\n");
         int count = *(int*)((nint)bookmarks + 12);
@@ -209,8 +198,6 @@ internal unsafe partial class Module1
         free(buffer);
         free(path);
     }
-
-    // ---- Settings, launches ---------------------------------------------------------------------
 
     /// <summary>
     /// The settings of AudioPod.ini in folder (one name=value a line, # starts a comment) as a
@@ -256,7 +243,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool SaveSettings(apProperties* properties, string folder)
     {
-        var text = new System.Text.StringBuilder();
+        System.Text.StringBuilder text = new System.Text.StringBuilder();
         for (int index = *(int*)((nint)properties + 12) - 1; index >= 0; index--)
         {
             apNameValuePair* pair = (apNameValuePair*)GetArrayItem((apArrayList*)properties, index);
@@ -294,19 +281,21 @@ internal unsafe partial class Module1
         apServerManager* manager = (apServerManager*)NewZeroed(20u);
         apArrayList* servers = (apArrayList*)NewZeroed(28u);
         *(int*)((nint)manager + 12) = (int)servers;
-        string host = PropertyText(properties, "ServerHost");
-        if (!string.IsNullOrEmpty(host))
+        sbyte* name = NativeText("ServerHost");
+        sbyte* host = GetProperty(properties, name);
+        free(name);
+        if (host != null && *host != 0)
         {
             apServer* server = (apServer*)NewZeroed(48u);
             ResetServer(server);
-            sbyte* text = NativeText(host);
-            SetDnsName(server, text);
-            free(text);
-            int.TryParse(PropertyText(properties, "ServerPort"), out int port);
-            SetPort(server, port > 0 ? port : 21);
-            text = NativeText(PropertyText(properties, "ServerFolder") ?? "/");
-            SetRootDir(server, text);
-            free(text);
+            SetDnsName(server, host);
+            name = NativeText("ServerPort");
+            sbyte* port = GetProperty(properties, name);
+            free(name);
+            SetPort(server, port != null && 0 < atoi(port) ? atoi(port) : 21);
+            name = NativeText("ServerFolder");
+            SetRootDir(server, GetProperty(properties, name));
+            free(name);
             AppendArrayItem(servers, (apObject*)server);
         }
         *(int*)((nint)manager + 16) = *(int*)((nint)servers + 12);
@@ -332,7 +321,10 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GuestID(apProperties* properties)
     {
-        return properties == null || string.IsNullOrEmpty(PropertyText(properties, "LibraryCard"));
+        sbyte* name = NativeText("LibraryCard");
+        sbyte* card = properties == null ? null : GetProperty(properties, name);
+        free(name);
+        return card == null || *card == 0;
     }
 
     /// <summary>Opens url with the system's opener.</summary>
@@ -349,16 +341,10 @@ internal unsafe partial class Module1
     /// <summary>Opens the community page that the SocialSpace setting names.</summary>
     internal static void LaunchSocialSpace(apProperties* properties)
     {
-        string address = properties == null ? null : PropertyText(properties, "SocialSpace");
-        if (!string.IsNullOrEmpty(address))
-        {
-            sbyte* url = NativeText(address);
-            LaunchBrowser(url);
-            free(url);
-        }
+        sbyte* name = NativeText("SocialSpace");
+        LaunchBrowser(properties == null ? null : GetProperty(properties, name));
+        free(name);
     }
-
-    // ---- Adverts -------------------------------------------------------------------------------
 
     /// <summary>
     /// The ad set of the workspace, Ads/ads.xml: its NAME (the folder of its pictures, Ads/NAME)
@@ -377,7 +363,7 @@ internal unsafe partial class Module1
         if (root != null)
         {
             set = (apAdSet*)NewZeroed(40u);
-            *(int*)((nint)set + 36) = (int)NewStringFrom(ChildText(root, "NAME") ?? "");
+            *(int*)((nint)set + 36) = (int)NewStringFrom(ChildText(root, "NAME"));
             apArrayList* children = (apArrayList*)*(int*)((nint)root + 24);
             for (int index = (children == null ? 0 : *(int*)((nint)children + 12)) - 1; index >= 0; index--)
             {
@@ -393,7 +379,7 @@ internal unsafe partial class Module1
                 string[] texts = { "TITLE", "LINK", "TARGET", "IMAGE" };
                 for (int field = 0; field < texts.Length; field++)
                 {
-                    *(int*)((nint)advert + 24 + 4 * field) = (int)NewStringFrom(ChildText(child, texts[field]) ?? "");
+                    *(int*)((nint)advert + 24 + 4 * field) = (int)NewStringFrom(ChildText(child, texts[field]));
                 }
                 AppendArrayItem((apArrayList*)set, (apObject*)advert);
             }
@@ -413,8 +399,6 @@ internal unsafe partial class Module1
         FreeString((nint)set + 36);
         delete(set);
     }
-
-    // ---- The drag object ------------------------------------------------------------------------
 
     /// <summary>A drag object in mem for the book at position: its number, the time and its title as tagline.</summary>
     internal static apDragObject* ConstructDragObject(apDragObject* mem, apProfile* book, double position)
@@ -477,13 +461,10 @@ internal unsafe partial class Module1
     /// <summary>The drag file for the object: Drag/NOLOT.apd in the workspace.</summary>
     internal static apString* CreateDragFileName(apProperties* properties, apDragObject* c)
     {
-        string workspace = properties == null ? null : PropertyText(properties, "Workspace");
-        string folder = System.IO.Path.Combine(string.IsNullOrEmpty(workspace) ? DefaultWorkspace() : workspace, "Drag");
+        string folder = System.IO.Path.Combine(WorkspaceFolder(properties), "Drag");
         System.IO.Directory.CreateDirectory(folder);
         return NewStringFrom(System.IO.Path.Combine(folder, GetDragSlot(c).ToString(CultureInfo.InvariantCulture) + ".apd"));
     }
-
-    // ---- Ebook helpers of the reader ------------------------------------------------------------
 
     /// <summary>The path of chapter number (from 0) of the book's text: chapterN.txt, N from 1.</summary>
     internal static apString* cGetFileName(apFileManager* manager, apProfile* book, int chapter)
@@ -536,7 +517,7 @@ internal unsafe partial class Module1
         SetChapterStart(chapter, *(double*)((nint)ebook + 16) + span * number);
         SetChapterEnd(chapter, *(double*)((nint)ebook + 16) + span * (number + 1));
         *(int*)((nint)chapter + 52) = (int)NewZeroed(28u);
-        var paragraphs = new System.Collections.Generic.List<string>();
+        System.Collections.Generic.List<string> paragraphs = new System.Collections.Generic.List<string>();
         foreach (string block in System.Text.RegularExpressions.Regex.Split(ManagedText(text).Replace("\r", ""), "\n[ \t]*\n"))
         {
             string paragraph = block.Replace('\n', ' ').Trim();

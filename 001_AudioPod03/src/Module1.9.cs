@@ -56,7 +56,7 @@ internal unsafe partial class Module1
     internal static void SetStringEnd(NativeStringData* c, uint _Newsize)
     {
         *(int*)((byte*)c + 20) = (int)_Newsize;
-        TextOf(c)[_Newsize] = 0;
+        GetStringData(c)[_Newsize] = 0;
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
         }
         if (0u < _Count)
         {
-            sbyte* text = TextOf(c);
+            sbyte* text = GetStringData(c);
             uint after = length - _Off - _Count;
             if (0u < after)
             {
@@ -108,19 +108,13 @@ internal unsafe partial class Module1
         return c;
     }
 
-    /// <summary>The characters: inline at offset 4, or at the pointer there once the capacity reaches 16.</summary>
-    private static sbyte* TextOf(NativeStringData* c)
-    {
-        return (16u <= (uint)*(int*)((byte*)c + 24)) ? (sbyte*)*(int*)((byte*)c + 4) : (sbyte*)((byte*)c + 4);
-    }
-
     /// <summary>
     /// Appends _Count characters of _Ptr. Text that lies inside this string is clamped to its end
     /// and found again after the buffer grows.
     /// </summary>
     internal static NativeStringData* Append(NativeStringData* c, sbyte* _Ptr, uint _Count)
     {
-        sbyte* text = TextOf(c);
+        sbyte* text = GetStringData(c);
         uint length = (uint)*(int*)((byte*)c + 20);
         bool inside = text <= _Ptr && _Ptr < text + length;
         uint offset = (uint)(_Ptr - text);
@@ -134,7 +128,7 @@ internal unsafe partial class Module1
         }
         if (0u < _Count && Reserve(c, length + _Count))
         {
-            text = TextOf(c);
+            text = GetStringData(c);
             memcpy_s(text + length, (uint)*(int*)((byte*)c + 24) - length, inside ? text + offset : _Ptr, _Count);
             SetStringEnd(c, length + _Count);
         }
@@ -151,7 +145,7 @@ internal unsafe partial class Module1
         }
         if (0u < _Count && Reserve(c, length + _Count))
         {
-            sbyte* text = TextOf(c);
+            sbyte* text = GetStringData(c);
             for (uint index = 0u; index < _Count; index++)
             {
                 text[length + index] = _Ch;
@@ -282,7 +276,7 @@ internal unsafe partial class Module1
             Append(body, (uint)indent, (sbyte)' ');
         }
         Append(body, 2u, (sbyte)0);
-        sbyte* text = TextOf(body);
+        sbyte* text = GetStringData(body);
         uint length = (uint)*(int*)((byte*)body + 20);
         text[length - 2] = (sbyte)'<';
         text[length - 1] = (sbyte)'/';
@@ -315,16 +309,9 @@ internal unsafe partial class Module1
         {
             return null;
         }
-        apString* result = ConstructString((apString*)@new(40u), null);
-        NativeStringData* body = (NativeStringData*)((byte*)result + 12);
-        sbyte* open = stackalloc sbyte[] { (sbyte)'<', (sbyte)'m', (sbyte)'e', (sbyte)'t', (sbyte)'a', (sbyte)' ', (sbyte)'n', (sbyte)'a', (sbyte)'m', (sbyte)'e', (sbyte)'=', (sbyte)'"', 0 };
-        sbyte* middle = stackalloc sbyte[] { (sbyte)'"', (sbyte)' ', (sbyte)'c', (sbyte)'o', (sbyte)'n', (sbyte)'t', (sbyte)'e', (sbyte)'n', (sbyte)'t', (sbyte)'=', (sbyte)'"', 0 };
-        sbyte* close = stackalloc sbyte[] { (sbyte)'"', (sbyte)' ', (sbyte)'/', (sbyte)'>', 0 };
-        Append(result, open);
-        Append(result, tag);
-        Append(result, middle);
-        Append(result, value);
-        Append(result, close);
+        sbyte* text = NativeText("<meta name=\"" + ManagedText(tag) + "\" content=\"" + ManagedText(value) + "\" />");
+        apString* result = ConstructString((apString*)@new(40u), text);
+        free(text);
         return result;
     }
 
@@ -338,8 +325,9 @@ internal unsafe partial class Module1
         {
             return null;
         }
-        sbyte* mode = stackalloc sbyte[] { (sbyte)'r', (sbyte)'b', 0 };
+        sbyte* mode = NativeText("rb");
         _iobuf* file = fopen(filename, mode);
+        free(mode);
         if (file == null)
         {
             return null;
@@ -370,8 +358,9 @@ internal unsafe partial class Module1
         {
             return false;
         }
-        sbyte* mode = stackalloc sbyte[] { (sbyte)'w', (sbyte)'b', 0 };
+        sbyte* mode = NativeText("wb");
         _iobuf* file = fopen(filename, mode);
+        free(mode);
         if (file == null)
         {
             return false;
@@ -419,16 +408,6 @@ internal unsafe partial class Module1
         *(int*)((byte*)list + 12) = count - 1;
     }
 
-    /// <summary>Adds item at the head of the list (index 0), as the lists of both programs do.</summary>
-    private static void PushItem(apArrayList* list, void* item)
-    {
-        _arraypart* part = (_arraypart*)malloc(8u);
-        *(int*)part = (int)item;
-        *(int*)((byte*)part + 4) = *(int*)((byte*)list + 24);
-        *(int*)((byte*)list + 24) = (int)part;
-        *(int*)((byte*)list + 12) = *(int*)((byte*)list + 12) + 1;
-    }
-
     /// <summary>A new, empty 28-byte list record (apArrayList, apXmlArgList).</summary>
     private static apArrayList* NewList()
     {
@@ -472,7 +451,7 @@ internal unsafe partial class Module1
         {
             DestroyXmlNode(root);
         }
-        DeleteOwnedString(*(int*)((byte*)document + 12));
+        FreeString((nint)document + 12);
         delete(document);
     }
 
@@ -591,7 +570,7 @@ internal unsafe partial class Module1
             *(int*)((byte*)arg + 8) = 0;
             *(int*)((byte*)arg + 12) = (int)NewStringFrom(argName, (int)(p - argName));
             *(int*)((byte*)arg + 16) = 0;
-            PushItem(args, arg);
+            AppendArrayItem(args, (apObject*)arg);
             lastArg = arg;
             while (IsXmlSpace(*p))
             {
@@ -691,7 +670,7 @@ internal unsafe partial class Module1
                 list = NewList();
                 *(int*)((byte*)node + 24) = (int)list;
             }
-            PushItem(list, child);
+            AppendArrayItem(list, (apObject*)child);
         }
     }
 
@@ -710,28 +689,19 @@ internal unsafe partial class Module1
         *(int*)((byte*)list + 24) = (int)previous;
     }
 
-    private static void DeleteOwnedString(int text)
-    {
-        if (text != 0)
-        {
-            DestroyString((apString*)text);
-            delete((void*)text);
-        }
-    }
-
     /// <summary>Frees a node with its name, value, arguments and children.</summary>
     internal static void DestroyXmlNode(apXmlNode* node)
     {
-        DeleteOwnedString(*(int*)((byte*)node + 12));
-        DeleteOwnedString(*(int*)((byte*)node + 20));
+        FreeString((nint)node + 12);
+        FreeString((nint)node + 20);
         apArrayList* args = (apArrayList*)*(int*)((byte*)node + 16);
         if (args != null)
         {
             while (0 < *(int*)((byte*)args + 12))
             {
                 apXmlArg* arg = (apXmlArg*)*(int*)*(int*)((byte*)args + 24);
-                DeleteOwnedString(*(int*)((byte*)arg + 12));
-                DeleteOwnedString(*(int*)((byte*)arg + 16));
+                FreeString((nint)arg + 12);
+                FreeString((nint)arg + 16);
                 delete(arg);
                 RemoveAt(args, 0);
             }
@@ -813,7 +783,8 @@ internal unsafe partial class Module1
         }
         foreach (string number in System.Text.RegularExpressions.Regex.Split(ManagedText(GetCString(list)), "[^0-9]+"))
         {
-            if (number.Length > 0 && int.TryParse(number, out int value) && value == nolot)
+            int value;
+            if (number.Length > 0 && int.TryParse(number, out value) && value == nolot)
             {
                 return true;
             }
@@ -913,25 +884,10 @@ internal unsafe partial class Module1
     /// </summary>
     static partial void FetchMissing(apFileManager* manager, string nolot, string name);
 
-    /// <summary>Item index of a list (count at 12, head at 24), or null outside it.</summary>
-    private static void* ItemAt(apArrayList* list, int index)
-    {
-        if (index < 0 || *(int*)((nint)list + 12) <= index)
-        {
-            return null;
-        }
-        _arraypart* part = (_arraypart*)*(int*)((nint)list + 24);
-        for (int step = 0; step < index; step++)
-        {
-            part = (_arraypart*)*(int*)((nint)part + 4);
-        }
-        return (void*)*(int*)part;
-    }
-
-    /// <summary>A new apString holding value.</summary>
+    /// <summary>A new apString holding value ("" for null).</summary>
     internal static apString* NewStringFrom(string value)
     {
-        sbyte* text = NativeText(value);
+        sbyte* text = NativeText(value == null ? "" : value);
         apString* result = ConstructString((apString*)@new(40u), text);
         free(text);
         return result;
@@ -946,28 +902,6 @@ internal unsafe partial class Module1
     private static apString* NewStringFrom(sbyte* text)
     {
         return ConstructString((apString*)@new(40u), text);
-    }
-
-    /// <summary>The value string of the named setting in a name/value list (pairs: +12 name, +16 value), or null.</summary>
-    internal static apString* PropertyValue(apProperties* properties, string name)
-    {
-        for (int index = 0; index < *(int*)((nint)properties + 12); index++)
-        {
-            apNameValuePair* pair = (apNameValuePair*)ItemAt((apArrayList*)properties, index);
-            apString* key = (apString*)*(int*)((nint)pair + 12);
-            if (key != null && ManagedText(GetCString(key)) == name)
-            {
-                return (apString*)*(int*)((nint)pair + 16);
-            }
-        }
-        return null;
-    }
-
-    /// <summary>The text of the named setting, or null.</summary>
-    internal static string PropertyText(apProperties* properties, string name)
-    {
-        apString* value = PropertyValue(properties, name);
-        return value == null ? null : TextOf(value);
     }
 
     /// <summary>The malloc'd value of &lt;tag&gt; in buffer, or null.</summary>
@@ -1016,24 +950,23 @@ internal unsafe partial class Module1
         {
             for (int index = *(int*)((nint)servers + 12) - 1; index >= 0; index--)
             {
-                apServer* server = (apServer*)ItemAt(servers, index);
+                apServer* server = (apServer*)GetArrayItem(servers, index);
                 apString* host = (apString*)*(int*)((nint)server + 16);
                 if (host != null && CompareTo(host, name) == 0)
                 {
-                    PushItem(found, server);
+                    AppendArrayItem(found, (apObject*)server);
                 }
             }
         }
         return found;
     }
 
+    /// <summary>Frees the string that a record's field holds, if any, and clears the field.</summary>
     private static void FreeString(nint slot)
     {
-        apString* text = (apString*)*(int*)slot;
-        if (text != null)
+        if (*(int*)slot != 0)
         {
-            DestroyString(text);
-            delete(text);
+            DeleteString((apString*)*(int*)slot, 1u);
         }
         *(int*)slot = 0;
     }
@@ -1053,45 +986,12 @@ internal unsafe partial class Module1
         *(int*)((nint)c + 24) = 0;
     }
 
-    /// <summary>Frees each item of a list with freeItem, then the nodes and the list itself.</summary>
-    private static void FreeListAt(nint slot, delegate*<void*, void> freeItem)
-    {
-        apArrayList* list = (apArrayList*)*(int*)slot;
-        if (list != null)
-        {
-            for (int index = *(int*)((nint)list + 12) - 1; index >= 0; index--)
-            {
-                freeItem(ItemAt(list, index));
-            }
-            DestroyArrayList(list);
-            delete(list);
-        }
-        *(int*)slot = 0;
-    }
-
-    private static void FreeAudioPart(void* part)
-    {
-        FreeString((nint)part + 12);
-        delete(part);
-    }
-
-    private static void FreeStringItem(void* text)
-    {
-        DestroyString((apString*)text);
-        delete(text);
-    }
-
-    private static void FreeRecord(void* record)
-    {
-        delete(record);
-    }
-
     /// <summary>Frees an index of lal: its entries (level, name, key) and its book number.</summary>
     internal static void DestroyIndex(apIndex* index)
     {
         for (int position = *(int*)((nint)index + 12) - 1; position >= 0; position--)
         {
-            void* entry = ItemAt((apArrayList*)index, position);
+            void* entry = GetArrayItem((apArrayList*)index, position);
             FreeString((nint)entry + 16);
             FreeString((nint)entry + 20);
             delete(entry);
@@ -1108,9 +1008,33 @@ internal unsafe partial class Module1
         {
             FreeString((nint)c + offset);
         }
-        FreeListAt((nint)c + 88, &FreeAudioPart);
-        FreeListAt((nint)c + 92, &FreeStringItem);
-        FreeListAt((nint)c + 96, &FreeRecord);
+        // The parts (their source at +12), the notes (strings) and the illustrations.
+        for (int offset = 88; offset <= 96; offset += 4)
+        {
+            apArrayList* list = (apArrayList*)*(int*)((nint)c + offset);
+            for (int index = list == null ? -1 : *(int*)((nint)list + 12) - 1; index >= 0; index--)
+            {
+                void* item = GetArrayItem(list, index);
+                if (offset == 88)
+                {
+                    FreeString((nint)item + 12);
+                }
+                if (offset == 92)
+                {
+                    DeleteString((apString*)item, 1u);
+                }
+                else
+                {
+                    delete(item);
+                }
+            }
+            if (list != null)
+            {
+                DestroyArrayList(list);
+                delete(list);
+            }
+            *(int*)((nint)c + offset) = 0;
+        }
         FreeString((nint)c + 100);
         *(int*)((nint)c + 64) = 0;
     }
@@ -1126,15 +1050,23 @@ internal unsafe partial class Module1
     /// <summary>The workspace folder: the Workspace setting of the manager's properties (offset 12).</summary>
     internal static string WorkspaceFolder(apFileManager* manager)
     {
-        apProperties* properties = manager == null ? null : (apProperties*)*(int*)((nint)manager + 12);
-        string value = properties == null ? null : PropertyText(properties, "Workspace");
-        return !string.IsNullOrEmpty(value) ? value : DefaultWorkspace();
+        return WorkspaceFolder(manager == null ? null : (apProperties*)*(int*)((nint)manager + 12));
     }
 
-    /// <summary>~/AudioPod, where no setting names the workspace.</summary>
+    /// <summary>The workspace folder that the Workspace setting names, else the default one.</summary>
+    internal static string WorkspaceFolder(apProperties* properties)
+    {
+        sbyte* name = NativeText("Workspace");
+        sbyte* value = properties == null ? null : GetProperty(properties, name);
+        free(name);
+        return value != null && *value != 0 ? ManagedText(value) : DefaultWorkspace();
+    }
+
+    /// <summary>~/AudioPod (~ the HOME of the moment, else the user's profile), where no setting names the workspace.</summary>
     internal static string DefaultWorkspace()
     {
-        return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "AudioPod");
+        string home = Environment.GetEnvironmentVariable("HOME");
+        return System.IO.Path.Combine(string.IsNullOrEmpty(home) ? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) : home, "AudioPod");
     }
 
     private static string ChildText(apXmlNode* node, string name)
@@ -1156,7 +1088,8 @@ internal unsafe partial class Module1
     private static double ChildTime(apXmlNode* node, string name)
     {
         string text = ChildText(node, name);
-        double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double value);
+        double value;
+        double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
         return value;
     }
 
@@ -1191,7 +1124,7 @@ internal unsafe partial class Module1
             for (int field = 0; field < tags.Length; field++)
             {
                 string text = ChildText(root, tags[field]);
-                *(int*)((nint)profile + 12 + 4 * field) = (int)NewStringFrom(text ?? "");
+                *(int*)((nint)profile + 12 + 4 * field) = (int)NewStringFrom(text);
             }
             string comment = ChildText(root, "COMMENT");
             if (comment != null)
@@ -1215,11 +1148,11 @@ internal unsafe partial class Module1
                 if (tag == "PART")
                 {
                     apAudioPart* part = (apAudioPart*)NewZeroed(40u);
-                    *(int*)((nint)part + 12) = (int)NewStringFrom(ChildText(child, "SOURCE") ?? "");
+                    *(int*)((nint)part + 12) = (int)NewStringFrom(ChildText(child, "SOURCE"));
                     *(double*)((nint)part + 32) = start;
                     *(double*)((nint)part + 16) = start + duration;
                     *(double*)((nint)part + 24) = start + duration;
-                    PushItem(parts, (apObject*)part);
+                    AppendArrayItem(parts, (apObject*)part);
                     end = Math.Max(end, start + duration);
                 }
                 else if (tag == "ILLUSTRATION")
@@ -1229,12 +1162,12 @@ internal unsafe partial class Module1
                     *(double*)((nint)illustration + 24) = start;
                     *(double*)((nint)illustration + 32) = start + duration;
                     *(double*)((nint)illustration + 40) = duration;
-                    PushItem(illustrations, (apObject*)illustration);
+                    AppendArrayItem(illustrations, (apObject*)illustration);
                 }
             }
             for (int index = 0; index < *(int*)((nint)illustrations + 12); index++)
             {
-                *(int*)((nint)ItemAt(illustrations, index) + 16) = index;
+                *(int*)((nint)GetArrayItem(illustrations, index) + 16) = index;
             }
             // A book without illustrations keeps no list for them.
             if (*(int*)((nint)illustrations + 12) == 0)

@@ -31,7 +31,7 @@ namespace AudioPod03
             Module1.free(name);
             if (this.AudioPodInstanceHandle == null)
             {
-                this.Load += (sender, e) => this.Close();
+                this.Load += new EventHandler(this.SecondInstance_Load);
                 return;
             }
             string settingsFolder = Module1.DefaultWorkspace();
@@ -59,7 +59,9 @@ namespace AudioPod03
             // The workers end while the window can still pump their completion, before Dispose frees the book.
             this.FormClosing += new FormClosingEventHandler(this.AudioPodPlayerForm_FormClosing);
             int volume;
-            this.SetVolumeSlider(int.TryParse(Module1.PropertyText(this.properties, "Volume"), out volume) ? volume : 50);
+            name = Module1.NativeText("Volume");
+            this.SetVolumeSlider(int.TryParse(Module1.ManagedText(Module1.GetProperty(this.properties, name)), out volume) ? volume : 50);
+            Module1.free(name);
             this.ReadPreference();
             // A book number on the command line, else the last bookmark, else the splash.
             sbyte* argument = this.GetCommandLineArgument(1);
@@ -76,7 +78,18 @@ namespace AudioPod03
             {
                 this.LoadCoverArt(null);
             }
-            this.Shown += (sender, e) => this.CheckForUpdate();
+            this.Shown += new EventHandler(this.AudioPodPlayerForm_Shown);
+        }
+
+        /// <summary>A second start closes as soon as its window loads.</summary>
+        private void SecondInstance_Load(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void AudioPodPlayerForm_Shown(object sender, EventArgs e)
+        {
+            this.CheckForUpdate();
         }
 
         private void AudioPodPlayerForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -134,7 +147,9 @@ namespace AudioPod03
         public unsafe double ReadSpeed()
         {
             double speed;
-            string text = this.properties == null ? null : Module1.PropertyText(this.properties, "ReadSpeed");
+            sbyte* name = Module1.NativeText("ReadSpeed");
+            string text = this.properties == null ? null : Module1.ManagedText(Module1.GetProperty(this.properties, name));
+            Module1.free(name);
             return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out speed) && speed > 0.0 ? speed : 1.0;
         }
 
@@ -180,7 +195,10 @@ namespace AudioPod03
             Module1.DestroyServerManager(previousServers);
             Module1.DestroyProperties(previous);
             int volume;
-            if (int.TryParse(Module1.PropertyText(reloaded, "Volume"), out volume))
+            sbyte* name = Module1.NativeText("Volume");
+            string text = Module1.ManagedText(Module1.GetProperty(reloaded, name));
+            Module1.free(name);
+            if (int.TryParse(text, out volume))
             {
                 this.SetVolumeSlider(volume);
             }
@@ -246,20 +264,15 @@ namespace AudioPod03
                 data.SetText(Module1.ManagedText(Module1.GetCString(buffer)));
                 if (path != null && Module1.WriteBufferToFile(path, buffer))
                 {
-                    var files = new System.Collections.Specialized.StringCollection();
-                    files.Add(Module1.ManagedText(Module1.GetCString(path)));
-                    data.SetFileDropList(files);
+                    data.SetData(DataFormats.FileDrop, new string[] { Module1.ManagedText(Module1.GetCString(path)) });
                 }
+                Module1.DeleteString(buffer, 1u);
             }
             source.DoDragDrop(data, DragDropEffects.Copy);
             ReleaseDrag(ref dragObj);
-            foreach (IntPtr text in new[] { (IntPtr)buffer, (IntPtr)path })
+            if (path != null)
             {
-                if (text != IntPtr.Zero)
-                {
-                    Module1.DestroyString((apString*)text);
-                    Module1.delete((void*)text);
-                }
+                Module1.DeleteString(path, 1u);
             }
         }
 
@@ -313,7 +326,7 @@ namespace AudioPod03
                 reader.properties = this.properties;
                 reader.fileManager = this.fileManager;
                 reader.globalServers = this.globalServers;
-                this.OwnDialog(reader, this.Width, 0, () => this.eBookReaderDlg = null);
+                this.OwnDialog(reader, this.Width, 0);
                 this.eBookReaderDlg = reader;
             }
             this.eBookReaderDlg.LoadEbook(this.CurrentBook, 0);
@@ -349,20 +362,40 @@ namespace AudioPod03
             }
         }
 
-        /// <summary>
-        /// Makes a dialog the player's own, placed x, y from the player; forget clears the
-        /// player's field for it once its window is gone.
-        /// </summary>
-        private void OwnDialog(Form dialog, int x, int y, Action forget)
+        /// <summary>Makes a dialog the player's own, placed x, y from the player.</summary>
+        private void OwnDialog(Form dialog, int x, int y)
         {
-            dialog.HandleDestroyed += (sender, e) =>
-            {
-                this.RemoveOwnedForm(dialog);
-                forget();
-            };
+            dialog.HandleDestroyed += new EventHandler(this.OwnedDialog_Destroyed);
             this.AddOwnedForm(dialog);
             dialog.StartPosition = FormStartPosition.Manual;
             dialog.Location = new System.Drawing.Point(this.Location.X + x, this.Location.Y + y);
+        }
+
+        /// <summary>Forgets a dialog of the player's once its window is gone.</summary>
+        private void OwnedDialog_Destroyed(object sender, EventArgs e)
+        {
+            Form dialog = (Form)sender;
+            this.RemoveOwnedForm(dialog);
+            if (dialog == this.eBookReaderDlg)
+            {
+                this.eBookReaderDlg = null;
+            }
+            if (dialog == this.FindDlg)
+            {
+                this.FindDlg = null;
+            }
+            if (dialog == this.BookmarkDlg)
+            {
+                this.BookmarkDlg = null;
+            }
+            if (dialog == this.TableOfContentDlg)
+            {
+                this.TableOfContentDlg = null;
+            }
+            if (dialog == this.IllustrationDlg)
+            {
+                this.IllustrationDlg = null;
+            }
         }
 
         /// <summary>Opens the find dialog, made once and owned by the player.</summary>
@@ -372,7 +405,7 @@ namespace AudioPod03
             {
                 this.FindDlg = new FindDialog();
                 this.FindDlg.myParentForm = this;
-                this.OwnDialog(this.FindDlg, 30, 20, () => this.FindDlg = null);
+                this.OwnDialog(this.FindDlg, 30, 20);
             }
             this.FindDlg.Show();
         }
@@ -415,10 +448,10 @@ namespace AudioPod03
                 Module1.SetProperty(this.properties, name, holder != null ? holder : empty);
                 Module1.free(empty);
                 Module1.free(name);
-                foreach (int offset in new[] { 12, 16, 20, 28 })
-                {
-                    Module1.free(*(void**)((IntPtr)record + offset));
-                }
+                Module1.free(Module1.GetLibraryCardBarcode(record));
+                Module1.free(Module1.GetLibraryCardPin(record));
+                Module1.free(Module1.GetLibraryCardHolderName(record));
+                Module1.free(Module1.GetLibraryCardNote(record));
                 Module1.delete(record);
                 this.InitFileWatcher.EnableRaisingEvents = false;
                 Module1.SaveSettings(this.properties, this.SettingsFolder);
@@ -486,22 +519,17 @@ namespace AudioPod03
         /// </summary>
         public unsafe void LaunchPodLoader()
         {
-            var arguments = new System.Collections.Generic.List<string>();
-            arguments.Add(this.CurrentBook == null ? "0" : Module1.ParseNumber(this.CurrentBook).ToString());
+            string arguments = this.CurrentBook == null ? "0" : Module1.ParseNumber(this.CurrentBook).ToString();
             apArrayList* servers = this.globalServers == null ? null : *(apArrayList**)((IntPtr)this.globalServers + 12);
             apServer* server = servers == null ? null : (apServer*)Module1.GetArrayItem(servers, 0);
             if (server != null)
             {
-                arguments.Add(this.SafeStringCreate(Module1.GetDnsName(server)));
-                arguments.Add(Module1.GetPort(server).ToString());
-                arguments.Add(this.SafeStringCreate(Module1.GetRootDir(server)));
-                foreach (int offset in new[] { 28, 36, 32, 40 })
-                {
-                    arguments.Add((*(int*)((IntPtr)server + offset)).ToString());
-                }
+                arguments += " \"" + this.SafeStringCreate(Module1.GetDnsName(server)) + "\" " + Module1.GetPort(server)
+                    + " \"" + this.SafeStringCreate(Module1.GetRootDir(server)) + "\" " + *(int*)((IntPtr)server + 28)
+                    + " " + *(int*)((IntPtr)server + 36) + " " + *(int*)((IntPtr)server + 32) + " " + *(int*)((IntPtr)server + 40);
             }
             string loader = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenviTiaLoader.exe");
-            var start = new System.Diagnostics.ProcessStartInfo(loader, string.Join(" ", arguments.ConvertAll(a => "\"" + a + "\"")));
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(loader, arguments);
             start.UseShellExecute = false;
             System.Diagnostics.Process.Start(start);
         }
@@ -512,21 +540,20 @@ namespace AudioPod03
         /// </summary>
         public unsafe void CheckForUpdate()
         {
-            string address = Module1.PropertyText(this.properties, "Update");
-            if (string.IsNullOrEmpty(address))
+            sbyte* title = Module1.NativeText("Update");
+            sbyte* url = Module1.GetProperty(this.properties, title);
+            if (url == null || *url == 0)
             {
+                Module1.free(title);
                 return;
             }
-            sbyte* title = Module1.NativeText("Update");
-            sbyte* message = Module1.NativeText("Fetching " + address);
+            sbyte* message = Module1.NativeText("Fetching " + Module1.ManagedText(url));
             AudioPodMessageDialog dialog = MessageDialog(this, title, message, 3);
             dialog.properties = this.properties;
             dialog.globalServers = this.globalServers;
-            sbyte* url = Module1.NativeText(address);
             apString* file = dialog.DownloadUpdateFile(url);
             dialog.AppendMessage(file != null ? "Saved as " + Module1.ManagedText(Module1.GetCString(file)) : "The update file could not be fetched");
             dialog.SetSelfDestructTimer(5);
-            Module1.free(url);
             Module1.free(message);
             Module1.free(title);
         }
@@ -543,7 +570,7 @@ namespace AudioPod03
                 dialog.globalServers = this.globalServers;
                 dialog.ActiveBookmarks = Module1.LoadBookmarks(this.fileManager);
                 dialog.WatchWorkspace(this.InitFileWatcher.Path, this.BookmarkFileWatcher.Path);
-                this.OwnDialog(dialog, this.Width, 0, () => this.BookmarkDlg = null);
+                this.OwnDialog(dialog, this.Width, 0);
                 this.BookmarkDlg = dialog;
             }
             this.BookmarkDlg.Show();
@@ -624,12 +651,13 @@ namespace AudioPod03
             return true;
         }
 
+        /// <summary>The path of the part's file, "" where neither the workspace nor the server has it.</summary>
         private unsafe string PartFile(int part)
         {
             apString* file = Module1.GetProfileText(this.fileManager, this.CurrentBook, part);
             if (file == null)
             {
-                return null;
+                return "";
             }
             string name = this.SafeStringCreate(file);
             Module1.DestroyString(file);
@@ -649,7 +677,7 @@ namespace AudioPod03
                 return;
             }
             AxWMPLib.AxWindowsMediaPlayer player = this.SelectPlayer(part);
-            string file = this.PartFile(part) ?? "";
+            string file = this.PartFile(part);
             if (player.URL != file)
             {
                 player.settings.autoStart = false;
@@ -675,7 +703,7 @@ namespace AudioPod03
             this.LoadAudioSegment(part);
             AxWMPLib.AxWindowsMediaPlayer player = this.SelectPlayer(part);
             player.Ctlcontrols.currentPosition = start;
-            // The position counter counts from here, not from the last time it ran.
+            // The position counter counts from the start of the play.
             positionCounterElapsed = 0;
             positionCounterLastTick = (int)Module1.GetTickCount();
             player.Ctlcontrols.play();
@@ -782,7 +810,7 @@ namespace AudioPod03
             {
                 return;
             }
-            var found = new System.Collections.Generic.List<IntPtr>();
+            System.Collections.Generic.List<IntPtr> found = new System.Collections.Generic.List<IntPtr>();
             found.Add((IntPtr)Module1.GetDisplayText(manager, book));
             apArrayList* illustrations = Module1.GetIllustrations(book);
             for (int index = 0; illustrations != null && index < *(int*)((IntPtr)illustrations + 12) && !this.ImageWorker.CancellationPending; index++)
@@ -801,7 +829,13 @@ namespace AudioPod03
 
         private unsafe string LibraryCard
         {
-            get { return this.properties == null ? null : Module1.PropertyText(this.properties, "LibraryCard"); }
+            get
+            {
+                sbyte* name = Module1.NativeText("LibraryCard");
+                string card = this.properties == null ? null : Module1.ManagedText(Module1.GetProperty(this.properties, name));
+                Module1.free(name);
+                return card;
+            }
         }
 
         /// <summary>Sends the bookmarks, where there are any, to the library server as bookmarks/CARD.xml, in the bookmark file's form.</summary>
@@ -880,7 +914,7 @@ namespace AudioPod03
             {
                 return false;
             }
-            var report = new System.Text.StringBuilder();
+            System.Text.StringBuilder report = new System.Text.StringBuilder();
             report.Append("time=").Append(DateTime.Now.ToString("s")).Append('\n');
             if (this.CurrentBook != null)
             {
@@ -1046,7 +1080,7 @@ namespace AudioPod03
             {
                 this.TableOfContentDlg = new TableOfContentDialog();
                 this.TableOfContentDlg.myParentForm = this;
-                this.OwnDialog(this.TableOfContentDlg, 30, 20, () => this.TableOfContentDlg = null);
+                this.OwnDialog(this.TableOfContentDlg, 30, 20);
             }
             this.TableOfContentDlg.LoadParts();
             this.TableOfContentDlg.Show();
@@ -1066,7 +1100,7 @@ namespace AudioPod03
                 this.IllustrationDlg.properties = this.properties;
                 this.IllustrationDlg.fileManager = this.fileManager;
                 this.IllustrationDlg.globalServers = this.globalServers;
-                this.OwnDialog(this.IllustrationDlg, this.Width, 0, () => this.IllustrationDlg = null);
+                this.OwnDialog(this.IllustrationDlg, this.Width, 0);
             }
             this.IllustrationDlg.Show();
             this.IllustrationProcess();
