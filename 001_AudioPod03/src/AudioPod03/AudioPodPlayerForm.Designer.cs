@@ -2351,14 +2351,13 @@ namespace AudioPod03
                 }
                 this.ContentWorker.CancelAsync();
             }
-            if (wait && (this.ContentWorker.IsBusy || this.ImageWorker.IsBusy))
+            if (wait)
             {
-                do
+                while (this.ContentWorker.IsBusy || this.ImageWorker.IsBusy)
                 {
                     Thread.Sleep(10);
                     Application.DoEvents();
                 }
-                while (this.ContentWorker.IsBusy || this.ImageWorker.IsBusy);
             }
         }
 
