@@ -108,11 +108,15 @@ namespace AudioPod.Tests
                 form.LauncheBookReader(true);
                 form.LaunchIllustrationDialog();
                 string moved = Path.Combine(servers.Folder, "moved");
+                Directory.CreateDirectory(moved);
+                File.WriteAllText(Path.Combine(moved, "Bookmarks.xml"), "<BOOKMARKS><BOOKMARK><NOLOT>1001</NOLOT><AUDIO>0</AUDIO></BOOKMARK></BOOKMARKS>");
                 File.WriteAllText(Path.Combine(form.SettingsFolder, "AudioPod.ini"), servers.Settings(moved));
                 var before = form.properties;
                 PlayerBookTests.Pump(5.0, () => form.properties != before);
                 // The servers are built again from the settings, and the managers use them.
                 Assert.Equal(servers.FtpPort, M.GetPort(*(apServer**)((byte*)*(apFtpManager**)((byte*)form.backgroundFileManager + 32) + 12)));
+                // The new workspace's bookmarks are read.
+                Assert.Equal(1, *(int*)((byte*)form.ActiveBookmarks + 12));
                 // The dialogs hold the settings that are in force.
                 Assert.True(form.eBookReaderDlg.properties == form.properties && form.IllustrationDlg.properties == form.properties);
                 // A fetched file goes to the new workspace.
@@ -120,6 +124,50 @@ namespace AudioPod.Tests
                 var book = M.LoadProfile(form.fileManager, Native.Text("1001"));
                 Assert.True(File.Exists(Path.Combine(moved, "Books", "1001", "Profile.xml")));
                 M.DeleteProfile(book, 1u);
+            }
+        }
+
+        [Fact]
+        public void AWorkspaceMovedInSetupFromTheSettingsFolderIsTakenWithoutARestart()
+        {
+            using (var servers = new LibraryServers())
+            using (var workspace = new TestWorkspace(false))
+            {
+                // The default: the settings folder is the workspace.
+                File.WriteAllText(Path.Combine(M.DefaultWorkspace(), "AudioPod.ini"), servers.Settings(M.DefaultWorkspace()));
+                using (var form = new PlayerForm())
+                {
+                    string moved = Path.Combine(workspace.Folder, "moved");
+                    form.LaunchSetupDialog();
+                    form.SetupDlg.Controls.Find("Workspace", true)[0].Text = moved;
+                    form.SetupDlg.Controls.Find("ServerFolder", true)[0].Text = "/library";
+                    // OK to the move.
+                    var confirm = new System.Windows.Forms.Timer { Interval = 100 };
+                    confirm.Tick += (sender, e) => { foreach (var open in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<System.Windows.Forms.Form>(System.Windows.Forms.Application.OpenForms))) if (open.Modal) open.DialogResult = System.Windows.Forms.DialogResult.OK; };
+                    confirm.Start();
+                    var before = form.properties;
+                    form.SetupDlg.SaveSettings();
+                    confirm.Dispose();
+                    PlayerBookTests.Pump(5.0, () => form.properties != before);
+                    // A missing book comes from the new server folder into the new workspace.
+                    PutBookOnServer(servers);
+                    Directory.CreateDirectory(Path.Combine(servers.Folder, "library"));
+                    Directory.Move(Path.Combine(servers.Folder, "1001"), Path.Combine(servers.Folder, "library", "1001"));
+                    var book = M.LoadProfile(form.fileManager, Native.Text("1001"));
+                    Assert.True(File.Exists(Path.Combine(moved, "Books", "1001", "Profile.xml")));
+                    M.DeleteProfile(book, 1u);
+                    // The new Bookmarks.xml is watched, and the bookmark dialog opens on it.
+                    File.WriteAllText(Path.Combine(moved, "Bookmarks.xml"), "<BOOKMARKS><BOOKMARK><NOLOT>1001</NOLOT><AUDIO>0</AUDIO></BOOKMARK></BOOKMARKS>");
+                    PlayerBookTests.Pump(5.0, () => form.ActiveBookmarks != null && *(int*)((byte*)form.ActiveBookmarks + 12) == 1);
+                    Assert.True(form.ActiveBookmarks != null && *(int*)((byte*)form.ActiveBookmarks + 12) == 1);
+                    form.LaunchBookmarkDialog();
+                    // A later save still reaches the player.
+                    before = form.properties;
+                    form.SetupDlg.Controls.Find("ServerFolder", true)[0].Text = "/";
+                    form.SetupDlg.SaveSettings();
+                    PlayerBookTests.Pump(5.0, () => form.properties != before);
+                    Assert.Equal("/", M.ManagedText(M.GetProperty(form.properties, Native.Text("ServerFolder"))));
+                }
             }
         }
 

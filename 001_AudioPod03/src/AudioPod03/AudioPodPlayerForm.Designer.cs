@@ -179,7 +179,7 @@ namespace AudioPod03
 
         private System.Windows.Forms.Timer CommStateTimer;
 
-        private System.IO.FileSystemWatcher InitFileWatcher;
+        internal System.IO.FileSystemWatcher InitFileWatcher;
 
         private System.Windows.Forms.Button ExitButton;
 

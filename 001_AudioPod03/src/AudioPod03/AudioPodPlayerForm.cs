@@ -166,7 +166,8 @@ namespace AudioPod03
 
         /// <summary>
         /// Reloads AudioPod.ini when it changes outside or in setup, builds the servers again from
-        /// it, points the managers and the open dialogs at both, and applies the volume and read speed.
+        /// it, points the managers, the watchers and the open dialogs at both and at the workspace
+        /// (reading its bookmarks), and applies the volume and read speed.
         /// </summary>
         private unsafe void InitFileWatcher_Changed(object sender, FileSystemEventArgs e)
         {
@@ -177,8 +178,14 @@ namespace AudioPod03
             this.globalServers = Module1.CreateServerManager(reloaded);
             Module1.SetLibraryAccess(this.fileManager, reloaded, this.globalServers);
             Module1.SetLibraryAccess(this.backgroundFileManager, reloaded, this.globalServers);
+            string workspace = Module1.WorkspaceFolder(this.fileManager);
+            Directory.CreateDirectory(Path.Combine(workspace, "Books"));
+            this.BookmarkFileWatcher.Path = workspace;
+            this.SpoolerFileWatcher.Path = Path.Combine(workspace, "Books");
+            this.BookmarkFileWatcher_Changed(sender, e);
             if (this.BookmarkDlg != null)
             {
+                this.BookmarkDlg.WatchWorkspace(this.SettingsFolder, workspace);
                 this.BookmarkDlg.properties = reloaded;
                 this.BookmarkDlg.globalServers = this.globalServers;
             }

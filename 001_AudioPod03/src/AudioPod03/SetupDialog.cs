@@ -113,6 +113,13 @@ namespace AudioPod03
                 {
                     box[0].Text = oldWorkspace;
                 }
+                else
+                {
+                    // Where the workspace was the settings folder, the move took the watched folder away.
+                    Directory.CreateDirectory(player.SettingsFolder);
+                    player.InitFileWatcher.EnableRaisingEvents = false;
+                    player.InitFileWatcher.EnableRaisingEvents = true;
+                }
             }
             foreach (Control control in this.SettingsPanel.Controls)
             {
