@@ -63,6 +63,11 @@ namespace AudioPod.Tests
                 form.PositionVirtualMediaStream(1.0);
                 reader.PositionToPageContainingOffset(1.0);
                 Assert.Equal(0, reader.eBook->chapterIndex);
+                // The book's very end is on the last chapter's last page.
+                reader.PositionToPageContainingOffset(M.GetEndTime(reader.eBook));
+                int pages = M.ioj(M.iGetCurrentChapter(reader.eBook));
+                Assert.Equal(1, reader.eBook->chapterIndex);
+                Assert.EndsWith("page " + pages + " of " + pages, reader.Controls.Find("BookHeaderLabel", true)[0].Text);
             }
         }
 
@@ -140,10 +145,11 @@ namespace AudioPod.Tests
                 Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
                 form.LauncheBookReader(false);
                 var reader = form.eBookReaderDlg;
-                Control line = reader.Controls.Find("PageLayoutPanel", true)[0].Controls[1];
+                // A paragraph's short last line, padded to the page's width.
+                Control line = reader.Controls.Find("PageLayoutPanel", true)[0].Controls.Cast<Control>().First(box => box.Text.Contains("  "));
                 var press = new MouseEventArgs(MouseButtons.Left, 1, line.Left + 5, line.Top + 2, 0);
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(reader.Controls.Find("RenderedPagePictureBox", true)[0], new object[] { press });
-                Assert.Contains("<CONTEXT>" + line.Text.Trim() + "</CONTEXT>", Native.Of(M.CreateExternalDragBuffer(reader.CurrentDragObject)));
+                Assert.Contains("<CONTEXT>" + string.Join(" ", line.Text.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries)) + "</CONTEXT>", Native.Of(M.CreateExternalDragBuffer(reader.CurrentDragObject)));
             }
         }
     }

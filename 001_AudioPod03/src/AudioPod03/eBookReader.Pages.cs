@@ -343,6 +343,11 @@ namespace AudioPod03
             }
             apEbookChapter* current = Module1.iGetCurrentChapter(ebook);
             apEbookPage* page = current == null ? null : Module1.FindPageAtOffset(current, offset);
+            if (page == null && current != null && Module1.ioj(current) > 0 && offset >= Module1.GetChapterEnd(current))
+            {
+                // The chapter's end, the book's last second, is on its last page.
+                page = Module1.iGetPage(current, Module1.ioj(current) - 1);
+            }
             if (page != null && (otherChapter || Module1.GetPageNumber(page) != current->currentPage))
             {
                 this.PositionToPage(Module1.GetPageNumber(page));
@@ -395,9 +400,8 @@ namespace AudioPod03
                 return;
             }
             this.CurrentDragObject = Module1.ConstructDragObject((apDragObject*)Module1.@new(40u), this.CurrentBook, offset);
-            sbyte* line = Module1.NativeText(this.GetControlAtLocation(e).Text.Trim());
-            Module1.SetDragContextLine(this.CurrentDragObject, line);
-            Module1.free(line);
+            apString* line = LineText(Module1.iGetCurrentChapter(this.eBook), (int)this.GetControlAtLocation(e).Tag);
+            Module1.SetDragContextLine(this.CurrentDragObject, Module1.GetCString(line));
             Module1.SetDragOrigin(this.CurrentDragObject, e.X, e.Y);
         }
 
