@@ -52,15 +52,25 @@ namespace AudioPod.Tests
         }
 
         [Fact]
-        public void SpaceInAnEmptyWorkspaceTakesInTheServersBookmarksAndKeepsThem()
+        public void ClosingSendsTheBookmarksThatSpaceInAnEmptyWorkspaceTakesIn()
         {
             using (var servers = new LibraryServers())
-            using (var workspace = new TestWorkspace(false, servers.Settings("{workspace}") + "LibraryCard=778899\n"))
+            using (var workspace = new TestWorkspace(true, servers.Settings("{workspace}") + "LibraryCard=778899\n"))
             {
                 PutBookOnServer(servers);
                 string card = Path.Combine(servers.Folder, "bookmarks", "778899.xml");
                 Directory.CreateDirectory(Path.GetDirectoryName(card));
-                File.WriteAllText(card, "<BOOKMARKS><BOOKMARK><NOLOT>1001</NOLOT><AUDIO>5</AUDIO></BOOKMARK></BOOKMARKS>");
+                using (var form = new PlayerForm())
+                {
+                    Assert.True(form.LoadBook(Native.Text("1001"), 5.0));
+                    form.Show();
+                    form.SetPlayerMode(3);
+                    form.SetPlayerMode(2);
+                    form.Close();
+                }
+                Assert.Contains("<NOLOT>1001</NOLOT>", File.ReadAllText(card));
+                Directory.Delete(Path.Combine(workspace.Folder, "Books"), true);
+                File.Delete(Path.Combine(workspace.Folder, "Bookmarks.xml"));
                 using (var form = new PlayerForm())
                 {
                     form.SetPlayerMode(3);

@@ -56,7 +56,8 @@ namespace AudioPod03
             // A fetched file arrives under its own name by a rename.
             this.SpoolerFileWatcher.Renamed += new RenamedEventHandler(this.SpoolerFileWatcher_Changed);
             this.InitializeBackgroundWorker();
-            // The workers end while the window can still pump their completion, before Dispose frees the book.
+            // The workers end while the window can still pump their completion, before Dispose frees the book;
+            // then the bookmarks go to the library server.
             this.FormClosing += new FormClosingEventHandler(this.AudioPodPlayerForm_FormClosing);
             int volume;
             name = Module1.NativeText("Volume");
@@ -95,6 +96,7 @@ namespace AudioPod03
         private void AudioPodPlayerForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.StopBackgroundWorkers(true);
+            this.SyncBookmarksWithLibrary(true);
         }
 
         /// <summary>Closes the dialogs, frees what the constructor made, and lets the instance mutex go.</summary>
