@@ -1,6 +1,7 @@
 extern alias player;
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Xunit;
 using M = player::Module1;
@@ -153,7 +154,7 @@ namespace AudioPod.Tests
                     form.SetupDlg.Controls.Find("ServerFolder", true)[0].Text = "/library";
                     // OK to the move.
                     var confirm = new System.Windows.Forms.Timer { Interval = 100 };
-                    confirm.Tick += (sender, e) => { foreach (var open in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<System.Windows.Forms.Form>(System.Windows.Forms.Application.OpenForms))) if (open.Modal) open.DialogResult = System.Windows.Forms.DialogResult.OK; };
+                    confirm.Tick += (sender, e) => { foreach (var open in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray()) if (open.Modal) open.DialogResult = System.Windows.Forms.DialogResult.OK; };
                     confirm.Start();
                     var before = form.properties;
                     form.SetupDlg.SaveSettings();
