@@ -1580,6 +1580,7 @@ internal partial class Module1
                 @delete((void*)p);
             }
         }
+        FreeString((nint)c + 32);
         *((int*)((byte*)c + 32)) = (int)e1;
     }
 
@@ -1608,6 +1609,7 @@ internal partial class Module1
                 @delete((void*)p);
             }
         }
+        FreeString((nint)c + 32);
         *((int*)((byte*)c + 32)) = (int)s;
     }
 
@@ -1650,6 +1652,7 @@ internal partial class Module1
                 @delete((void*)p);
             }
         }
+        FreeString((nint)c + 36);
         *((int*)((byte*)c + 36)) = (int)e1;
     }
 }

@@ -29,6 +29,7 @@ internal partial class Module1
             }
         }
 
+        FreeString((nint)c + 36);
         *(apString**)((byte*)c + 36) = s;
     }
 
@@ -246,6 +247,7 @@ internal partial class Module1
                 }
             }
 
+            FreeString((nint)c + 28);
             *(apString**)((byte*)c + 28) = copy;
         }
     }
@@ -583,10 +585,10 @@ internal partial class Module1
     {
         bool result = false;
         int v1 = *(int*)((byte*)c + 32);
-        if (v1 > 0)
+        if (v1 >= 0)
         {
             int v2 = *(int*)((byte*)c + 36);
-            if (v2 > 0)
+            if (v2 >= 0)
             {
                 int i = Math.Abs((int)(v2 - y));
                 if (Math.Abs((int)(v1 - x)) > 2)

@@ -653,7 +653,7 @@ internal partial class Module1
                 start = (apAudioPart*)GetArrayItem((apArrayList*)tmp, current_time);
             }
         }
-        era_start = *(double*)((nint)start + 32);
+        era_start = (start != null) ? *(double*)((nint)start + 32) : 0.0;
         part = null;
         if ((n >= 0))
         {
@@ -663,7 +663,7 @@ internal partial class Module1
                 part = (apAudioPart*)GetArrayItem((apArrayList*)tmp, n);
             }
         }
-        return *(double*)((nint)part + 16) - era_start;
+        return (part != null) ? *(double*)((nint)part + 16) - era_start : 0.0;
     }
 
     internal static unsafe void HideAllFiles(apFileListType* filelist)

@@ -983,7 +983,7 @@ internal partial class Module1
     /// Finds the entry at the current position and converts its name text with atoi. Example: with
     /// position 2 and 5 entries, the walk starts at the head node at offset 24 and follows the link
     /// at node offset 4 twice. The third node's word at offset 0 is the entry, and its name at
-    /// offset 16 holding "12" yields 12; non-numeric text yields 0.
+    /// offset 16 holding "12" yields 12; non-numeric text, or a position with no entry, yields 0.
     /// </summary>
     internal unsafe static int ParseIndexCurrentNumber(apIndex* c)
     {
@@ -1007,7 +1007,7 @@ internal partial class Module1
         }
         else
         {
-            value = null;
+            return 0;
         }
         apString* entry = ((apString**)((IntPtr)value + 16))[0];
         return atoi((sbyte*)((16u <= (uint)((int*)((IntPtr)entry + 12 + 24))[0]) ? ((IntPtr*)((IntPtr)entry + 12 + 4))[0] : ((IntPtr)entry + 12 + 4)));
@@ -1015,7 +1015,7 @@ internal partial class Module1
 
     /// <summary>
     /// Performs the same list walk as ParseIndexCurrentNumber, but returns the entry's name
-    /// apString pointer at offset 16 instead of parsing it.
+    /// apString pointer at offset 16 instead of parsing it (null for a position with no entry).
     /// </summary>
     internal unsafe static apString* GetIndexCurrentString(apIndex* c)
     {
@@ -1037,7 +1037,7 @@ internal partial class Module1
         }
         else
         {
-            value = null;
+            return null;
         }
         return ((apString**)((IntPtr)value + 16))[0];
     }

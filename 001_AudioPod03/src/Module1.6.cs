@@ -136,17 +136,16 @@ internal partial class Module1
 	{
 		if (e != null)
 		{
-			// The previous title is destroyed and freed before the copy is made. The field is
-			// zeroed before NewString runs, so if construction throws it holds no pointer to freed
-			// memory.
+			// The copy is made before the previous title is destroyed and freed, so a title set
+			// from the stored title's own characters is copied while they are still there.
+			apString* title = NewString(e);
 			apString* old = (apString*)*(int*)((nint)c + 52);
 			if (old != null)
 			{
 				DestroyString(old);
 				delete((void*)old);
 			}
-			*(int*)((nint)c + 52) = 0;
-			*(int*)((nint)c + 52) = (int)NewString(e);
+			*(int*)((nint)c + 52) = (int)title;
 		}
 	}
 
@@ -165,7 +164,9 @@ internal partial class Module1
 			sbyte* chars = GetChars(e);
 			if (chars != null)
 			{
-				*(int*)((nint)c + 48) = (int)NewString(chars);
+				apString* subtitle = NewString(chars);
+				FreeString((nint)c + 48);
+				*(int*)((nint)c + 48) = (int)subtitle;
 			}
 		}
 	}
@@ -174,7 +175,9 @@ internal partial class Module1
 	{
 		if (e != null)
 		{
-			*(int*)((nint)c + 48) = (int)NewString(e);
+			apString* subtitle = NewString(e);
+			FreeString((nint)c + 48);
+			*(int*)((nint)c + 48) = (int)subtitle;
 		}
 	}
 
@@ -769,7 +772,9 @@ internal partial class Module1
 	{
 		if (buffer != null)
 		{
-			*(int*)((nint)c + 100) = (int)NewString(buffer);
+			apString* comment = NewString(buffer);
+			FreeString((nint)c + 100);
+			*(int*)((nint)c + 100) = (int)comment;
 		}
 	}
 

@@ -417,12 +417,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns the value at offset 32 of the string, which is data+20, the same word GetLength
-    /// reads.
+    /// Returns the value at offset 36 of the string, which is data+24, the capacity word.
     /// </summary>
     internal static unsafe int GetCapacity(apString* text)
     {
-        return *(int*)((nint)text + 32);
+        return *(int*)((nint)text + 36);
     }
 
     /// <summary>

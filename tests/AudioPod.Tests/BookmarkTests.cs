@@ -116,6 +116,7 @@ namespace AudioPod.Tests
                     Assert.Equal("The Test Tide at 00:00:02", dialog.toolTips.GetToolTip(cover));
                     typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cover, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
                     Assert.EndsWith("<TITLE>The Test Tide</TITLE>", Native.Of(M.CreateExternalDragBuffer(dialog.CurrentDragObject)));
+                    Assert.Equal("Прилив", M.ManagedText(dialog.StringToCharBuffer("Прилив")));
                 }
             }
         }

@@ -234,6 +234,7 @@ namespace AudioPod.Tests
                 var update = dialog.DownloadUpdateFile(Native.Text(address + "update.txt"));
                 Assert.Equal(Path.Combine(workspace.Folder, "Updates", "update.txt"), Native.Of(update));
                 Assert.Equal("version=4\n", File.ReadAllText(Native.Of(update)));
+                Assert.Equal("Прилив", M.ManagedText(dialog.StringToCharBuffer("Прилив")));
                 dialog.Dispose();
             }
         }

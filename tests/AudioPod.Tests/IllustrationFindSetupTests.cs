@@ -67,6 +67,13 @@ namespace AudioPod.Tests
                 find.ResultListBox.SelectedIndex = 0;
                 find.MoveToSelection();
                 Assert.Equal(7.0, *(double*)((byte*)form.CurrentBook + 120));
+
+                // A position past the last entry has no entry.
+                var index = M.lal(workspace.Manager, Native.Text("1001"));
+                M.SetIndexCurrentPosition(index, *(int*)((byte*)index + 12));
+                Assert.True(M.GetIndexCurrentString(index) == null);
+                Assert.Equal(0, M.ParseIndexCurrentNumber(index));
+                M.DestroyIndex(index);
             }
         }
 

@@ -38,6 +38,12 @@ namespace AudioPod.Tests
                 Assert.Equal(3, M.GetPartCount(book));
                 Assert.Equal(4.0, M.GetAudioStartTime(M.GetAudioPart(book, 1)));
                 Assert.Equal(2, *(int*)((byte*)M.GetIllustrations(book) + 12));
+                // A title set from the book's own title, and a book before its first part.
+                M.SetTitle(book, Native.Text("The Test Tide, a Longer Title"));
+                M.SetTitle(book, M.GetTitle(book));
+                Assert.Equal("The Test Tide, a Longer Title", Native.Of(M.GetTitle(book)));
+                *(int*)((byte*)book + 104) = -1;
+                Assert.Equal(4.0, M.GetPartDuration(Native.Zeroed<player::apFileListType>(8u), book));
                 M.DeleteProfile(book, 1u);
                 Assert.True(M.LoadProfile(workspace.Manager, Native.Text("2002")) == null);
             }

@@ -133,6 +133,7 @@ namespace AudioPod.Tests
                 var data = new DataObject(DataFormats.Text, "<NOLOT>2002</NOLOT><POSITION>1.000</POSITION>");
                 form.apDragDrop(new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.Equal("The Second Tide", Native.Of(M.GetTitle(form.eBookReaderDlg.CurrentBook)));
+                Assert.Equal("Прилив", M.ManagedText(form.eBookReaderDlg.StringToCharBuffer("Прилив")));
             }
         }
 

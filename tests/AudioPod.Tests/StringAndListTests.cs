@@ -19,8 +19,8 @@ namespace AudioPod.Tests
             apString* s = Native.String("short");
             for (int i = 0; i < 10; i++) M.Append(s, Native.Text("-more-text"));
             Assert.Equal("short" + string.Concat(System.Linq.Enumerable.Repeat("-more-text", 10)), Native.Of(s));
-            Assert.Equal(105, M.GetCapacity(s));
-            Assert.True(*(uint*)((byte*)s + 36) >= 105u);
+            Assert.Equal(105u, *(uint*)((byte*)s + 32));
+            Assert.True(M.GetCapacity(s) >= 105);
             M.Append(s, 3, (sbyte)'!');
             Assert.EndsWith("text!!!", Native.Of(s));
             Native.Free(s);

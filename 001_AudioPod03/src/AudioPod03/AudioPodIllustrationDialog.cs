@@ -186,13 +186,7 @@ namespace AudioPod03
             SByte* convertedString = null;
             if (str != null)
             {
-                Int32 buffer_index;
-                convertedString = (SByte*)Module1.malloc((UInt32)(str.Length + 1));
-                for (buffer_index = 0; buffer_index < str.Length; buffer_index++)
-                {
-                    convertedString[buffer_index] = (SByte)Convert.ToByte(Convert.ToChar(str.Substring(buffer_index, 1)));
-                }
-                convertedString[buffer_index] = 0;
+                convertedString = Module1.NativeText(str);
             }
             return convertedString;
         }

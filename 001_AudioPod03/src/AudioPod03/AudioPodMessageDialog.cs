@@ -185,12 +185,7 @@ namespace AudioPod03
             sbyte* pStr = null;
             if (str != null)
             {
-                pStr = (sbyte*)Module1.malloc((uint)str.Length + 1);
-                for (int i = 0; i < str.Length; i++)
-                {
-                    pStr[i] = (sbyte)(System.Convert.ToByte(System.Convert.ToChar(str.Substring(i, 1))));
-                }
-                pStr[str.Length] = 0;
+                pStr = Module1.NativeText(str);
             }
             return pStr;
         }
@@ -344,8 +339,8 @@ namespace AudioPod03
                         Module1.delete((void*)pString);
                     }
                     this.URL = (apString*)0;
-                    this.fileManager = Module1.DeleteLibraryAccessManager(this.fileManager);
                 }
+                this.fileManager = Module1.DeleteLibraryAccessManager(this.fileManager);
             }
             return this.UpdateFile;
         }
@@ -354,6 +349,7 @@ namespace AudioPod03
         {
             this.SourceDir = src;
             this.DestDir = dst;
+            this.FileCount = 0;
 
             this.AppendMessage("Review Workspace Content");
             this.MessageProgressBar.Value = 0;
@@ -411,6 +407,8 @@ namespace AudioPod03
             }
             catch (System.Exception)
             {
+                // a folder that can't be read counts as a file that can't be copied, so the move fails
+                numFiles = numFiles + 1;
             }
             return numFiles;
         }

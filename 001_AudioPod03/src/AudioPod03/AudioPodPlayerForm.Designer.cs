@@ -1126,22 +1126,10 @@ namespace AudioPod03
 
         public unsafe static sbyte* StringToCharBuffer(string str)
         {
-            int index;
             sbyte* buffer = null;
             if (str != null)
             {
-                buffer = (sbyte*)Module1.malloc((uint)(str.Length + 1));
-                index = 0;
-                if (0 < str.Length)
-                {
-                    do
-                    {
-                        buffer[index] = (sbyte)System.Convert.ToByte(System.Convert.ToChar(str.Substring(index, 1)));
-                        index++;
-                    }
-                    while (index < str.Length);
-                }
-                buffer[index] = 0;
+                buffer = Module1.NativeText(str);
             }
             return buffer;
         }

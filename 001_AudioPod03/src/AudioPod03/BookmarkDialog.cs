@@ -213,17 +213,11 @@ namespace AudioPod03
 
         public unsafe SByte* StringToCharBuffer(string str)
         {
-            Int32 i;
             SByte* returnString = null;
 
             if (str != null)
             {
-                returnString = (SByte*)Module1.malloc((uint)str.Length + 1);
-                for (i = 0; i < str.Length; i++)
-                {
-                    returnString[i] = (SByte)Convert.ToByte(Convert.ToChar(str.Substring(i, 1)));
-                }
-                returnString[i] = 0;
+                returnString = Module1.NativeText(str);
             }
             return returnString;
         }
@@ -415,6 +409,7 @@ namespace AudioPod03
                     using (Bitmap bm = new System.Drawing.Bitmap(fullpathname))
                     {
                         Bitmap replicated = new System.Drawing.Bitmap(bm);
+                        aPicture.BackgroundImage.Dispose();
                         aPicture.BackgroundImage = replicated;
                     }
                 }

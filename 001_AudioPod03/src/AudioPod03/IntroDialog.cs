@@ -23,6 +23,10 @@ namespace AudioPod03
 				{
 					components.Dispose();
 				}
+				if (IntroArtPictureBox.BackgroundImage != null)
+				{
+					IntroArtPictureBox.BackgroundImage.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -89,7 +93,12 @@ namespace AudioPod03
 		public unsafe void SetIntroArt( Image bmp )
 		{
 			Bitmap b = new Bitmap( bmp );
+			Image old = IntroArtPictureBox.BackgroundImage;
 			IntroArtPictureBox.BackgroundImage = b;
+			if (old != null)
+			{
+				old.Dispose();
+			}
 
 			IntroArtPictureBox.Refresh();
 		}

@@ -62,15 +62,9 @@ namespace AudioPod03
         public sbyte *StringToCharBuffer(String str)
         {
             sbyte *buf = null;
-            int i;
             if (str != null)
             {
-                buf = (sbyte *)Module1.malloc((uint)(str.Length + 1));
-                for (i = 0; i < str.Length; i++)
-                {
-                    buf[i] = (sbyte)Convert.ToByte(Convert.ToChar(str.Substring(i, 1)));
-                }
-                buf[i] = (sbyte)0;
+                buf = Module1.NativeText(str);
             }
             return buf;
         }
@@ -222,7 +216,10 @@ namespace AudioPod03
                     current = Module1.iGetChapter(ebook, currentPage);
                 }
 
-                PostNewPosition(current->currentPage);
+                if (current != null)
+                {
+                    PostNewPosition(current->currentPage);
+                }
             }
         }
 
@@ -246,7 +243,7 @@ namespace AudioPod03
 
                 offset = -1.0;
 
-                if (chapter->paraListCount != 0)
+                if (chapter != null && chapter->paraListCount != 0)
                 {
                     page = Module1.iGetPage(chapter, pageNum);
                     if (page != null)
