@@ -40,11 +40,11 @@ internal partial class Module1
             p = buffer;
             if ((*buffer != 0))
             {
-                ch_3 = (int)*buffer;
+                ch_3 = (int)*(byte*)buffer;
                 while ((ch_3 < 32))
                 {
                     p = (&p[1]);
-                    ch_3 = (int)*p;
+                    ch_3 = (int)*(byte*)p;
                     if ((ch_3 == 0))
                         break;
                 }

@@ -191,7 +191,7 @@ unsafe partial class Module1
 				{
 					sbyte ch;
 					ch = *source;
-					if (ch > 31)
+					if ((byte)ch > 31)
 					{
 						*destination = ch;
 						destination++;
@@ -1056,7 +1056,7 @@ unsafe partial class Module1
 				do
 				{
 					previous = position - 1;
-					if (*previous > ' ')
+					if (*(byte*)previous > ' ')
 					{
 						break;
 					}

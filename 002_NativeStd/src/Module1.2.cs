@@ -265,7 +265,7 @@ internal partial class Module1
 				do
 				{
 					sbyte current = *source;
-					if (current > 31)
+					if ((byte)current > 31)
 					{
 						*target = current;
 						target++;
@@ -946,7 +946,7 @@ internal partial class Module1
 				do
 				{
 					sbyte* previous = cursor - 1;
-					if (*previous > 32)
+					if (*(byte*)previous > 32)
 					{
 						break;
 					}

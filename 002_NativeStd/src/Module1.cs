@@ -518,7 +518,7 @@ internal unsafe partial class Module1
 
     internal static int GetCapacity(apString* str)
     {
-        return *(int*)((byte*)str + 32);
+        return *(int*)((byte*)str + 36);
     }
 
     internal static int CompareTo(apString* str1, apString* str2)
@@ -871,7 +871,7 @@ internal unsafe partial class Module1
             {
                 arg = null;
             }
-            if (*(int*)((byte*)arg + 12) == (int)name) return arg;
+            if (CompareTo((apString*)*(int*)((byte*)arg + 12), name) == 0) return arg;
         }
         return null;
     }

@@ -54,5 +54,24 @@ namespace AudioPod.Tests
             L.UpdateLoginDelta(server, 11000);
             Assert.Equal(1100, L.GetLoginDelta(server));
         }
+
+        [Fact]
+        public void TextKeepsItsAccentedLettersAndAnArgumentIsFoundByItsName()
+        {
+            sbyte* text = L.NativeText("Café été\u0001\t");
+            L.SqueezeInvisibleCharsFromBuffer(text);
+            Assert.Equal("Café été", L.ManagedText(text));
+            sbyte* padded = L.NativeText("Café \t ");
+            L.StripTrailingWhiteSpace(padded);
+            Assert.Equal("Café", L.ManagedText(padded));
+
+            var list = (loader::apXmlArgList*)L.NewZeroed(28u);
+            var arg = (loader::apXmlArg*)L.NewZeroed(20u);
+            L.SetArgName(arg, L.NewStringFrom("id"));
+            L.SetArgValue(arg, L.NewStringFrom("1001"));
+            L.AppendArrayItem((loader::apArrayList*)list, (loader::apObject*)arg);
+            Assert.Equal("1001", L.ManagedText(L.GetCString(L.GetArgValueByName(list, L.NewStringFrom("id")))));
+            Assert.True(L.FindArgByName(list, L.NewStringFrom("name")) == null);
+        }
     }
 }

@@ -77,11 +77,15 @@ namespace AudioPod.Tests
             using (var workspace = new TestWorkspace())
             {
                 File.Delete(Path.Combine(workspace.Folder, "Books", "1001", "chapter2.txt"));
+                File.WriteAllText(Path.Combine(workspace.Folder, "Books", "1001", "chapter1.txt"), "Été sans fin, mon été");
                 using (var form = new PlayerForm())
                 {
                     Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
                     form.LauncheBookReader(false);
                     Assert.Equal(1, form.eBookReaderDlg.eBook->chapterCount);
+                    // Accented letters at a paragraph's ends are text, not white space.
+                    string line = form.eBookReaderDlg.Controls.Find("PageLayoutPanel", true)[0].Controls[0].Text;
+                    Assert.Equal("Été sans fin, mon été", string.Join(" ", line.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries)));
                     form.eBookReaderDlg.NextChapter();
                     Assert.Equal(0, form.eBookReaderDlg.eBook->chapterIndex);
                 }
