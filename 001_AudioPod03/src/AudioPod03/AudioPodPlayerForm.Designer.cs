@@ -2164,6 +2164,7 @@ namespace AudioPod03
                     {
                         Bitmap bitmap = new System.Drawing.Bitmap(text);
                         this.IllustrationDlg.IllustrationPictureBox.BackgroundImage = (System.Drawing.Image)new System.Drawing.Bitmap((System.Drawing.Image)bitmap);
+                        bitmap.Dispose();
                         this.IllustrationDlg.IllustrationPictureBox.Refresh();
                         this.IllustrationDlg.IllustrationPictureBox.Tag = text;
                     }

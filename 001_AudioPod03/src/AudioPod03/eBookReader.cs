@@ -394,9 +394,14 @@ namespace AudioPod03
                                 }
                                 save = null;
                             }
+                            else
+                            {
+                                // a word too wide for a line stands on its own: the next line starts after it
+                                token = (stopCharacter == 32) ? end + 1 : end;
+                            }
                             //append remaining word
 
-                            if (endOfLine != false)
+                            if (endOfLine != false && token[0] != 0)
                             {
                                 Module1.AddLine(para, token);
                             }
@@ -548,6 +553,8 @@ namespace AudioPod03
                 {
                     buffer = Module1.ImportFileAsBuffer(tmp->pString());
                 }
+                Module1.DestroyString(tmp);
+                Module1.delete((void*)tmp);
             }
             return buffer;
         }
@@ -695,8 +702,18 @@ namespace AudioPod03
                 bits = new Bitmap(width, height);
             }
 
+            Image oldImage = RenderedPagePictureBox.Image;
+            Image oldBackground = RenderedPagePictureBox.BackgroundImage;
             RenderedPagePictureBox.Image = null;
             RenderedPagePictureBox.BackgroundImage = bits;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
+            if (oldBackground != null)
+            {
+                oldBackground.Dispose();
+            }
 
             dstGraphics = Graphics.FromImage(bits as Image);
 
@@ -784,6 +801,11 @@ namespace AudioPod03
             }
 
             RenderedPagePictureBox.Image = new Bitmap(RenderedPagePictureBox.BackgroundImage);
+            dstGraphics.Dispose();
+            srcGraphics.Dispose();
+            linePen.Dispose();
+            whiteBrush.Dispose();
+            newPageBitmap.Dispose();
         }
 
         public Control GetControlAtLocation(MouseEventArgs e)
