@@ -139,12 +139,7 @@ internal partial class Module1
 			// The copy is made before the previous title is destroyed and freed, so a title set
 			// from the stored title's own characters is copied while they are still there.
 			apString* title = NewString(e);
-			apString* old = (apString*)*(int*)((nint)c + 52);
-			if (old != null)
-			{
-				DestroyString(old);
-				delete((void*)old);
-			}
+			FreeString((nint)c + 52);
 			*(int*)((nint)c + 52) = (int)title;
 		}
 	}
