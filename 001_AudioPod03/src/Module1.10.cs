@@ -25,7 +25,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>streambuf::_Init: points the six slots at the buffer's own pointers and empties them.</summary>
-    internal static void ldr(NarrowCharTraits* c)
+    internal static void InitBufferPointers(NarrowCharTraits* c)
     {
         for (int offset = 8; offset <= 44; offset += 4)
         {
@@ -36,45 +36,39 @@ internal unsafe partial class Module1
 
     /// <summary>filebuf::_Endwrite: with no conversion pending (offset 68) only the file is flushed.</summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool lda(std.ro* c)
+    internal static bool EndFileWrite(std.ro* c)
     {
         _iobuf* file = (_iobuf*)*(int*)((nint)c + 76);
         return file == null || fflush(file) == 0;
     }
 
     /// <summary>The character pointer of a string iterator (its word at offset 4).</summary>
-    internal static sbyte* lds(std.rr* iterator)
+    internal static sbyte* GetIteratorPointer(std.rr* iterator)
     {
         return (sbyte*)*(int*)((nint)iterator + 4);
     }
 
     /// <summary>Binds a string iterator to its container (offset 0) and character (offset 4).</summary>
-    internal static void ldx(std.rr* iterator, sbyte* _Ptr, std._Container_base* _Pstring)
+    internal static void BindIterator(std.rr* iterator, sbyte* _Ptr, std._Container_base* _Pstring)
     {
         *(int*)iterator = (int)_Pstring;
         *(int*)((nint)iterator + 4) = (int)_Ptr;
     }
 
     /// <summary>basic_ios::widen for narrow characters: the character itself.</summary>
-    internal static sbyte ldv(std.cz* c, sbyte _Byte)
+    internal static sbyte WidenChar(std.cz* c, sbyte _Byte)
     {
         return _Byte;
     }
 
-    /// <summary>ios_base::_Addstd for a standard stream.</summary>
-    internal static void yyt(std.ios_base* stream)
-    {
-        AddStandardStream(stream);
-    }
-
     /// <summary>facet::_Incref: one more user (count at offset 4).</summary>
-    internal static void eco(std.locale.facet* facet)
+    internal static void IncrementFacetReference(std.locale.facet* facet)
     {
         *(int*)((nint)facet + 4) = *(int*)((nint)facet + 4) + 1;
     }
 
     /// <summary>facet::_Decref: one user fewer; the last one frees the facet.</summary>
-    internal static void yyw(std.locale.facet* facet)
+    internal static void DecrementFacetReference(std.locale.facet* facet)
     {
         int users = *(int*)((nint)facet + 4) - 1;
         *(int*)((nint)facet + 4) = users;
@@ -85,7 +79,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>codecvt ctor: a facet with _Refs users.</summary>
-    internal static std.rq* lek(std.rq* c, uint _Refs)
+    internal static std.rq* ConstructCodeConverter(std.rq* c, uint _Refs)
     {
         *(int*)c = 0;
         *(int*)((nint)c + 4) = (int)_Refs;
@@ -93,7 +87,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>ctype&lt;char&gt; ctor: a facet with _Refs users, its table and whether it owns it.</summary>
-    internal static std.CharConverter* kzp(std.CharConverter* c, int _Table, [MarshalAs(UnmanagedType.U1)] bool _Deletetable, uint _Refs)
+    internal static std.CharConverter* ConstructCharConverter(std.CharConverter* c, int _Table, [MarshalAs(UnmanagedType.U1)] bool _Deletetable, uint _Refs)
     {
         *(int*)c = 0;
         *(int*)((nint)c + 4) = (int)_Refs;
@@ -105,14 +99,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>string::assign(_Count, _Ch).</summary>
-    internal static NativeStringData* ejj(NativeStringData* c, uint _Count, sbyte _Ch)
+    internal static NativeStringData* AssignRepeatedChar(NativeStringData* c, uint _Count, sbyte _Ch)
     {
         EraseRange(c, 0u, uint.MaxValue);
         return Append(c, _Count, _Ch);
     }
 
     /// <summary>_Mutex ctor: its critical section.</summary>
-    internal static void dxf(std._Mutex* mutex)
+    internal static void ConstructMutex(std._Mutex* mutex)
     {
         _Mtxinit((_RTL_CRITICAL_SECTION*)mutex);
     }
@@ -236,42 +230,42 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The chapter's page count.</summary>
-    internal static int ioj(apEbookChapter* c)
+    internal static int GetPageCount(apEbookChapter* c)
     {
         apArrayList* pages = (apArrayList*)*(int*)((nint)c + 20);
         return pages == null ? 0 : *(int*)((nint)pages + 12);
     }
 
     /// <summary>Paragraph index of the chapter.</summary>
-    internal static apEbookPara* inj(apEbookChapter* c, int index)
+    internal static apEbookPara* GetParagraph(apEbookChapter* c, int index)
     {
         apArrayList* paragraphs = (apArrayList*)*(int*)((nint)c + 52);
         return paragraphs == null ? null : (apEbookPara*)GetArrayItem(paragraphs, index);
     }
 
     /// <summary>The paragraph's line count (0 when it has no lines, so no time of its own).</summary>
-    internal static int jkm(apEbookPara* para, int index)
+    internal static int GetLineCount(apEbookPara* para, int index)
     {
         apArrayList* lines = (apArrayList*)*(int*)((nint)para + 72);
         return lines == null ? 0 : *(int*)((nint)lines + 12);
     }
 
     /// <summary>Start seconds of line index within the paragraph.</summary>
-    internal static double jjt(apEbookPara* para, int index)
+    internal static double GetLineStartTime(apEbookPara* para, int index)
     {
-        return *(double*)((nint)para + 24) + GetOffsetForIndex(para, index < jkm(para, index) ? index : 0);
+        return *(double*)((nint)para + 24) + GetOffsetForIndex(para, index < GetLineCount(para, index) ? index : 0);
     }
 
     /// <summary>The time a line takes: the paragraph's duration over its line count (0 without lines).</summary>
-    internal static void jjq(apEbookPara* para)
+    internal static void RecalculateLineStep(apEbookPara* para)
     {
-        int count = jkm(para, 0);
+        int count = GetLineCount(para, 0);
         double duration = *(double*)((nint)para + 48);
         *(double*)((nint)para + 56) = (0 < count && 0.0 < duration) ? duration / count : 0.0;
     }
 
     /// <summary>The ebook's title (offset 12), a copy of text.</summary>
-    internal static void ict(apEbook* c, sbyte* text)
+    internal static void SetTitleFromText(apEbook* c, sbyte* text)
     {
         FreeString((nint)c + 12);
         *(int*)((nint)c + 12) = (int)NewString(text);
@@ -282,7 +276,7 @@ internal unsafe partial class Module1
     /// in its name, its size the file's; type 1 audio part (.wav, .mp3), 2 profile (.xml),
     /// 3 cover or illustration (.png, .jpg, .bmp, .gif), 5 chapter text (.txt), 7 any other.
     /// </summary>
-    internal static void kpa(apFileListType* filelist, sbyte* path)
+    internal static void AddFileFromPath(apFileListType* filelist, sbyte* path)
     {
         string full = ManagedText(path);
         string name = System.IO.Path.GetFileName(full);
@@ -337,7 +331,7 @@ internal unsafe partial class Module1
     /// Commits the visibility set by the callers: a hidden audio part's entry leaves the spool and
     /// is freed (its file stays in the workspace); every other entry stays.
     /// </summary>
-    internal static void kpc(apFileListType* filelist)
+    internal static void UnlinkHiddenParts(apFileListType* filelist)
     {
         apFileEntryType* file = (apFileEntryType*)*(int*)((nint)filelist + 4);
         while (file != null)
@@ -366,7 +360,7 @@ internal unsafe partial class Module1
 
     /// <summary>The index of the book's part whose file carries this sequence number (parts are
     /// numbered from 1 in their file names), or the part count when none does.</summary>
-    internal static int oxx(apProfile* book, uint sequence)
+    internal static int FindPartIndexOfSequence(apProfile* book, uint sequence)
     {
         int count = *(int*)((nint)book + 64);
         apArrayList* parts = (apArrayList*)*(int*)((nint)book + 88);
@@ -390,7 +384,7 @@ internal unsafe partial class Module1
         for (apFileEntryType* file = (apFileEntryType*)*(int*)((nint)filelist + 4); file != null; file = (apFileEntryType*)*(int*)((nint)file + 24))
         {
             if (*(int*)((nint)file + 16) == 1 && *(int*)((nint)file + 4) == nolot && *(byte*)((nint)file + 20) == 0
-                && oxx(book, (uint)*(int*)((nint)file + 8)) == part)
+                && FindPartIndexOfSequence(book, (uint)*(int*)((nint)file + 8)) == part)
             {
                 return true;
             }
@@ -422,7 +416,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The path of audio part number (from 0) of the book.</summary>
-    internal static apString* las(apFileManager* manager, apProfile* profile, int number)
+    internal static apString* GetPartFileName(apFileManager* manager, apProfile* profile, int number)
     {
         apArrayList* parts = profile == null ? null : (apArrayList*)*(int*)((nint)profile + 88);
         apAudioPart* part = parts == null ? null : (apAudioPart*)GetArrayItem(parts, number);
@@ -431,19 +425,19 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The path of the book's current part (offset 104) when number is -1, else of that part.</summary>
-    internal static apString* lav(apFileManager* manager, apProfile* profile, int number)
+    internal static apString* GetCurrentPartFileName(apFileManager* manager, apProfile* profile, int number)
     {
-        return las(manager, profile, number < 0 && profile != null ? *(int*)((nint)profile + 104) : number);
+        return GetPartFileName(manager, profile, number < 0 && profile != null ? *(int*)((nint)profile + 104) : number);
     }
 
     /// <summary>The path of the book's cover, cover.png.</summary>
-    internal static apString* laz(apFileManager* manager, apProfile* profile)
+    internal static apString* GetCoverFileName(apFileManager* manager, apProfile* profile)
     {
         return BookFile(manager, profile, "cover.png");
     }
 
     /// <summary>The path of an illustration's picture, illustrationN.png (N its index from 1).</summary>
-    internal static apString* lau(apFileManager* manager, apProfile* profile, apIllustration* illustration)
+    internal static apString* GetIllustrationFileName(apFileManager* manager, apProfile* profile, apIllustration* illustration)
     {
         if (illustration == null)
         {
@@ -453,7 +447,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The path of advert number of the set: Ads/NAME/adN.png (or .txt where text is false).</summary>
-    internal static apString* lbb(apFileManager* manager, apAdSet* adSet, int number, [MarshalAs(UnmanagedType.U1)] bool graphic)
+    internal static apString* GetAdvertFileName(apFileManager* manager, apAdSet* adSet, int number, [MarshalAs(UnmanagedType.U1)] bool graphic)
     {
         apString* name = adSet == null ? null : (apString*)*(int*)((nint)adSet + 36);
         string folder = System.IO.Path.Combine(WorkspaceFolder(manager), "Ads", name == null ? "" : ManagedText(GetCString(name)));
@@ -465,7 +459,7 @@ internal unsafe partial class Module1
     /// Loads a book's index, Books/NOLOT/index.xml: ENTRY elements with LEVEL, NAME, KEY (a
     /// position) under one root; null when the book has no index.
     /// </summary>
-    internal static apIndex* lal(apFileManager* manager, sbyte* nolot)
+    internal static apIndex* LoadIndexFile(apFileManager* manager, sbyte* nolot)
     {
         string path = System.IO.Path.Combine(WorkspaceFolder(manager), "Books", ManagedText(nolot).Trim(), "index.xml");
         if (!System.IO.File.Exists(path))

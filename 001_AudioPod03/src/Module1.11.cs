@@ -31,12 +31,12 @@ internal unsafe partial class Module1
     /// Fetches file from the server's folder dir into the local folder, trying up to retries
     /// times. Returns 0 on success, else the last FTP reply code (or -1 where no server answered).
     /// </summary>
-    internal static int lpj(apFtpManager* c, sbyte* directory, sbyte* fileName, int retries)
+    internal static int FtpRetrieve(apFtpManager* c, sbyte* directory, sbyte* fileName, int retries)
     {
         return FtpTransfer(c, directory, fileName, null, retries);
     }
 
-    /// <summary>Sends the local file to the server's folder dir as fileName; 0 on success, as lpj.</summary>
+    /// <summary>Sends the local file to the server's folder dir as fileName; 0 on success, as FtpRetrieve.</summary>
     internal static int FtpStore(apFtpManager* c, sbyte* directory, sbyte* fileName, string localFile)
     {
         return FtpTransfer(c, directory, fileName, localFile, 3);
@@ -83,7 +83,7 @@ internal unsafe partial class Module1
         }
         sbyte* directory = NativeText(nolot);
         sbyte* file = NativeText(name);
-        lpj(ftp, directory, file, 2);
+        FtpRetrieve(ftp, directory, file, 2);
         free(file);
         free(directory);
     }

@@ -493,7 +493,7 @@ internal unsafe partial class Module1
             DestroyString(line);
             delete(line);
         }
-        jjq(para);
+        RecalculateLineStep(para);
     }
 
     /// <summary>
@@ -556,13 +556,13 @@ internal unsafe partial class Module1
         double total = 0.0;
         for (int index = 0; index < count; index++)
         {
-            total += ManagedText(GetCString(GetText(inj(chapter, index)))).Length;
+            total += ManagedText(GetCString(GetText(GetParagraph(chapter, index)))).Length;
         }
         double start = GetChapterStart(chapter);
         double length = GetChapterEnd(chapter) - start;
         for (int index = 0; index < count; index++)
         {
-            apEbookPara* para = inj(chapter, index);
+            apEbookPara* para = GetParagraph(chapter, index);
             double share = total > 0.0 ? ManagedText(GetCString(GetText(para))).Length / total : 0.0;
             SetStartTime(para, start);
             start += length * share;
@@ -582,8 +582,8 @@ internal unsafe partial class Module1
         int count = paragraphs == null ? 0 : *(int*)((nint)paragraphs + 12);
         for (int index = 0; index < count; index++)
         {
-            apEbookPara* para = inj(chapter, index);
-            int lines = jkm(para, 0);
+            apEbookPara* para = GetParagraph(chapter, index);
+            int lines = GetLineCount(para, 0);
             if (lines == 0)
             {
                 continue;

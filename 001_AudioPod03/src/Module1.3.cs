@@ -856,7 +856,7 @@ internal partial class Module1
 
             if (text != null)
             {
-                ict(c, text);
+                SetTitleFromText(c, text);
             }
         }
     }
@@ -908,18 +908,18 @@ internal partial class Module1
     {
         double seconds = -1.0;
         int index = num;
-        apEbookPara* paragraph = inj(c, num);
+        apEbookPara* paragraph = GetParagraph(c, num);
         if (paragraph != null)
         {
-            if (jkm(paragraph, num) <= 0)
+            if (GetLineCount(paragraph, num) <= 0)
             {
                 index = num + 1;
-                paragraph = inj(c, index);
+                paragraph = GetParagraph(c, index);
             }
 
             if (paragraph != null)
             {
-                seconds = jjt(paragraph, index);
+                seconds = GetLineStartTime(paragraph, index);
             }
         }
 
@@ -1015,7 +1015,7 @@ internal partial class Module1
         apEbookPage* found = null;
         int index = 0;
 
-        while (index < ioj(c))
+        while (index < GetPageCount(c))
         {
             apEbookPage* page = iGetPage(c, index);
             if ((page != null) &&
@@ -1040,7 +1040,7 @@ internal partial class Module1
         apEbookPage* found = null;
         int index = 0;
 
-        while (index < ioj(c))
+        while (index < GetPageCount(c))
         {
             apEbookPage* page = iGetPage(c, index);
             if (page != null && *(int*)((byte*)page + 16) <= line && line <= *(int*)((byte*)page + 20))

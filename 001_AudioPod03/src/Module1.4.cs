@@ -80,7 +80,7 @@ internal partial class Module1
                 *(int*)((nint)para + 16) = (int)tmpstr_4;
             }
         }
-        jjq(para);
+        RecalculateLineStep(para);
         return;
     }
 
@@ -102,7 +102,7 @@ internal partial class Module1
         {
             *(double*)((nint)para + 48) = -1d;
         }
-        jjq(para);
+        RecalculateLineStep(para);
         return;
     }
 
@@ -133,7 +133,7 @@ internal partial class Module1
         {
             *(double*)((nint)para + 48) = -1d;
         }
-        jjq(para);
+        RecalculateLineStep(para);
         return;
     }
 
@@ -157,7 +157,7 @@ internal partial class Module1
             *(double*)((nint)para + 48) = (((double)(int)((*(double*)((nint)para + 40) - *(double*)((nint)para + 24)) * 1000d)) / 1000d);
         else
             *(double*)((nint)para + 48) = -1d;
-        jjq(para);
+        RecalculateLineStep(para);
         return;
     }
 
@@ -532,7 +532,7 @@ internal partial class Module1
                 p = (sbyte*)*(int*)((nint)str + 4);
             else
                 p = (sbyte*)((nint)str + 4);
-            kpa(filelist, p);
+            AddFileFromPath(filelist, p);
         }
     }
 
@@ -678,7 +678,7 @@ internal partial class Module1
                 file = (apFileEntryType*)*(int*)((nint)file + 24);
             } while ((file != null));
         }
-        kpc(filelist);
+        UnlinkHiddenParts(filelist);
         return;
     }
 
@@ -804,7 +804,7 @@ internal partial class Module1
                 file = (apFileEntryType*)*(int*)((nint)file + 24);
             } while ((file != null));
         }
-        kpc(filelist);
+        UnlinkHiddenParts(filelist);
         return;
     }
 
@@ -829,7 +829,7 @@ internal partial class Module1
                 file = (apFileEntryType*)*(int*)((nint)file + 24);
             } while ((file != null));
         }
-        kpc(filelist);
+        UnlinkHiddenParts(filelist);
     }
 
     internal static unsafe void UpdateFileVisibility(apFileListType* filelist, apProfile* book)
@@ -862,7 +862,7 @@ internal partial class Module1
                 if ((((byte)((*(int*)((nint)file + 16) == 1) ? 1 : 0) != 0)) && (*(int*)((nint)file + 4) == nolot))
                 {
                     num = num + 1;
-                    n = oxx(book, (uint)*(int*)((nint)file + 8));
+                    n = FindPartIndexOfSequence(book, (uint)*(int*)((nint)file + 8));
                     if ((n < total))
                         total = n;
                 }
@@ -882,7 +882,7 @@ internal partial class Module1
             {
                 if ((((byte)((*(int*)((nint)file + 16) == 1) ? 1 : 0) != 0)) && (*(int*)((nint)file + 4) == nolot))
                 {
-                    n = oxx(book, (uint)*(int*)((nint)file + 8));
+                    n = FindPartIndexOfSequence(book, (uint)*(int*)((nint)file + 8));
                     if (((n < total) || (n > last)))
                     {
                         *(sbyte*)((nint)file + 20) = 1;
@@ -891,7 +891,7 @@ internal partial class Module1
                 file = (apFileEntryType*)*(int*)((nint)file + 24);
             } while ((file != null));
         }
-        kpc(filelist);
+        UnlinkHiddenParts(filelist);
         return;
     }
 
@@ -907,7 +907,7 @@ internal partial class Module1
 
     internal static unsafe std._Mutex* InitializeMutex(std._Mutex* mutex)
     {
-        dxf(mutex);
+        ConstructMutex(mutex);
         return mutex;
     }
 
@@ -977,13 +977,13 @@ internal partial class Module1
 
     internal static unsafe void ReleaseFacet(std.locale.facet* facet)
     {
-        yyw(facet);
+        DecrementFacetReference(facet);
     }
 
     internal static unsafe std.locale* InitializeLocale(std.locale* locale)
     {
         *(int*)locale = (int)InitLocale();
-        eco((std.locale.facet*)GetGlobalLocale());
+        IncrementFacetReference((std.locale.facet*)GetGlobalLocale());
         return locale;
     }
 
@@ -997,7 +997,7 @@ internal partial class Module1
             try
             {
                 if ((converter != null))
-                    created = kzp(converter, 0, false, 0U);
+                    created = ConstructCharConverter(converter, 0, false, 0U);
                 else
                     created = null;
             }
@@ -1073,7 +1073,7 @@ internal partial class Module1
             text = (sbyte*)*(int*)((nint)str + 4);
         else
             text = (sbyte*)((nint)str + 4);
-        return lal(manager, text);
+        return LoadIndexFile(manager, text);
     }
 
     internal static unsafe apProfile* LoadProfile(apFileManager* manager, apString* name)
@@ -1090,7 +1090,7 @@ internal partial class Module1
 
     internal static unsafe apString* GetProfileText(apFileManager* manager, apProfile* profile, int number)
     {
-        return las(manager, profile, number);
+        return GetPartFileName(manager, profile, number);
     }
 
     internal static unsafe apString* GetIllustrationText(apFileManager* manager, apProfile* profile, int number)
@@ -1104,29 +1104,29 @@ internal partial class Module1
             if ((illustrations != 0U))
                 illustration = (apIllustration*)GetArrayItem((apArrayList*)illustrations, number);
         }
-        return lau(manager, profile, illustration);
+        return GetIllustrationFileName(manager, profile, illustration);
     }
 
     internal static unsafe apString* GetIllustrationText(apFileManager* manager, apProfile* profile)
     {
         apIllustration* illustration;
         illustration = FindIllustrationAt(profile, *(double*)((nint)profile + 120));
-        return lau(manager, profile, illustration);
+        return GetIllustrationFileName(manager, profile, illustration);
     }
 
     internal static unsafe apString* GetCurrentProfileText(apFileManager* manager, apProfile* profile)
     {
-        return lav(manager, profile, -1);
+        return GetCurrentPartFileName(manager, profile, -1);
     }
 
     internal static unsafe apString* GetDisplayText(apFileManager* manager, apProfile* profile)
     {
-        return laz(manager, profile);
+        return GetCoverFileName(manager, profile);
     }
 
     internal static unsafe apString* GetAdText(apFileManager* manager, apAdSet* adSet, int sequenceNumber)
     {
-        return lbb(manager, adSet, sequenceNumber, true);
+        return GetAdvertFileName(manager, adSet, sequenceNumber, true);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

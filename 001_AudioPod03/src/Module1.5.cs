@@ -92,7 +92,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Applies the same empty initialisation as InitStringBuffer, so ejj starts from an empty
+    /// Applies the same empty initialisation as InitStringBuffer, so AssignRepeatedChar starts from an empty
     /// record when it fills it with _Count copies of _Ch.
     /// </summary>
     internal unsafe static NativeStringData* InitStringBufferFill(NativeStringData* c, uint _Count, sbyte _Ch)
@@ -100,7 +100,7 @@ internal partial class Module1
         ((int*)((IntPtr)c + 24))[0] = 15;
         ((int*)((IntPtr)c + 20))[0] = 0;
         ((sbyte*)((IntPtr)c + 4))[0] = 0;
-        ejj(c, _Count, _Ch);
+        AssignRepeatedChar(c, _Count, _Ch);
         return c;
     }
 
@@ -122,7 +122,7 @@ internal partial class Module1
         {
             ptr = (sbyte*)((IntPtr)c + 4);
         }
-        ldx((std.rr*)(void*)_Iterator, ptr, (std._Container_base*)c);
+        BindIterator((std.rr*)(void*)_Iterator, ptr, (std._Container_base*)c);
         return _Iterator;
     }
 
@@ -139,7 +139,7 @@ internal partial class Module1
 
     /// <summary>
     /// Closes the attached file and resets the buffer to its detached state in every case. The
-    /// result is c only when a file was open, lda succeeded and fclose returned 0; otherwise it is
+    /// result is c only when a file was open, EndFileWrite succeeded and fclose returned 0; otherwise it is
     /// null.
     /// </summary>
     internal static unsafe std.ro* CloseFile(std.ro* c)
@@ -151,9 +151,9 @@ internal partial class Module1
         }
         else
         {
-            // fclose is still called when lda fails, so the file is closed even after the first
+            // fclose is still called when EndFileWrite fails, so the file is closed even after the first
             // step reports failure.
-            if (!lda((std.ro*)c))
+            if (!EndFileWrite((std.ro*)c))
             {
                 result = null;
             }
@@ -164,9 +164,9 @@ internal partial class Module1
         }
         ((sbyte*)((IntPtr)c + 72))[0] = 0;
         ((sbyte*)((IntPtr)c + 65))[0] = 0;
-        // The flags at offsets 72 and 65 are cleared before ldr. The file pointer at 76, offset 68
+        // The flags at offsets 72 and 65 are cleared before InitBufferPointers. The file pointer at 76, offset 68
         // (set to cou) and offset 60 are reset after it, in the same order AttachFile uses.
-        ldr((NarrowCharTraits*)c);
+        InitBufferPointers((NarrowCharTraits*)c);
         ((int*)((IntPtr)c + 76))[0] = 0;
         ((int*)((IntPtr)c + 68))[0] = cou;
         ((int*)((IntPtr)c + 60))[0] = 0;
@@ -175,18 +175,18 @@ internal partial class Module1
 
     /// <summary>
     /// Connects the buffer to a C file. Offset 72 records whether _Which is _Openfl, offset 65 is
-    /// cleared, and ldr runs before any pointer slot is written.
+    /// cleared, and InitBufferPointers runs before any pointer slot is written.
     /// </summary>
     internal static unsafe void AttachFile(std.ro* c, _iobuf* _File, std.ro._Initfl _Which)
     {
         int datum = ((_Which == std.ro._Initfl._Openfl) ? 1 : 0);
         ((sbyte*)((IntPtr)c + 72))[0] = (sbyte)datum;
         ((sbyte*)((IntPtr)c + 65))[0] = 0;
-        ldr((NarrowCharTraits*)c);
+        InitBufferPointers((NarrowCharTraits*)c);
         // For a non-null file, the get and put slots alias fields inside the file record itself:
         // _File+8 backs offsets 16 and 20, _File backs 32 and 36, and _File+4 backs 48 and 52.
         // This is the same slot layout SetBufferPointers writes. With a null file, those slots
-        // keep whatever ldr left in them.
+        // keep whatever InitBufferPointers left in them.
         if (_File != null)
         {
             sbyte** value = (sbyte**)((IntPtr)_File + 8);
@@ -276,19 +276,19 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetStringData(std.rp* _Iterator)
     {
-        return lds((std.rr*)(void*)_Iterator);
+        return GetIteratorPointer((std.rr*)(void*)_Iterator);
     }
 
     /// <summary>
     /// Sets up a stream over _Strbuf. InitializeStream runs first, then the buffer pointer goes to
-    /// offset 40, zero to offset 44, and the byte ldv returns for 32 to offset 48.
+    /// offset 40, zero to offset 44, and the byte WidenChar returns for 32 to offset 48.
     /// </summary>
     internal unsafe static void InitStreamBuffer(std.cz* c, NarrowCharTraits* _Strbuf, [MarshalAs(UnmanagedType.U1)] bool _Isstd)
     {
         InitializeStream((std.ios_base*)c);
         ((int*)((IntPtr)c + 40))[0] = (int)_Strbuf;
         ((int*)((IntPtr)c + 44))[0] = 0;
-        ((sbyte*)((IntPtr)c + 48))[0] = ldv((std.cz*)c, (sbyte)32);
+        ((sbyte*)((IntPtr)c + 48))[0] = WidenChar((std.cz*)c, (sbyte)32);
         // With a null buffer, 4 is ORed into the state at offset 8 without re-raising. ORing 4
         // twice and adding 0 amounts to a single OR.
         if (((int*)((IntPtr)c + 40))[0] == 0)
@@ -296,10 +296,11 @@ internal partial class Module1
             int mask = ((((int*)((IntPtr)c + 8))[0] | 4) | 4) + 0;
             SetState((std.ios_base*)c, mask, false);
         }
-        // Only a standard stream goes through yyt; any other stream has offset 4 cleared instead.
+        // Only a standard stream goes through AddStandardStream; any other stream has offset 4
+        // cleared instead.
         if (_Isstd)
         {
-            yyt((std.ios_base*)c);
+            AddStandardStream((std.ios_base*)c);
         }
         else
         {
@@ -323,12 +324,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Binds iterator c to _Ptr within the container _Pstring through ldx and returns c.
+    /// Binds iterator c to _Ptr within the container _Pstring through BindIterator and returns c.
     /// CopyStringTo makes the same call with the string's own data.
     /// </summary>
     internal unsafe static std.rp* AssignStringPointer(std.rp* c, sbyte* _Ptr, std._Container_base* _Pstring)
     {
-        ldx((std.rr*)(void*)c, _Ptr, _Pstring);
+        BindIterator((std.rr*)(void*)c, _Ptr, _Pstring);
         return c;
     }
 
@@ -350,12 +351,12 @@ internal partial class Module1
             std.rq* ptr = null;
             bool flag = false;
             // flag is set on both paths through the try, so the finally deletes the 8-byte block
-            // only when lek throws. In that case the exception propagates and the slot stays zero.
+            // only when ConstructCodeConverter throws. In that case the exception propagates and the slot stays zero.
             try
             {
                 if ((ptr = (std.rq*)@new(8u)) != null)
                 {
-                    ptr = lek(ptr, 0u);
+                    ptr = ConstructCodeConverter(ptr, 0u);
                     flag = true;
                 }
                 else
@@ -416,12 +417,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Forwards to lpj with a fixed final argument of 3; callers cannot change that value through
+    /// Forwards to FtpRetrieve with a fixed final argument of 3; callers cannot change that value through
     /// this method.
     /// </summary>
     internal unsafe static int FtpCommandWithRetries(apFtpManager* c, sbyte* directory, sbyte* fileName)
     {
-        return lpj(c, directory, fileName, 3);
+        return FtpRetrieve(c, directory, fileName, 3);
     }
 
     internal unsafe static void FtpNoOp(apFtpManager* c, int v1, int v2)

@@ -200,7 +200,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes the shared static CachedLocaleFacet. Every ResetBlu* method and rid write this same
+    /// Zeroes the shared static CachedLocaleFacet. Every ResetBlu* method and ResetLocaleFacetForString write this same
     /// field, so calling any one of them clears it for all.
     /// </summary>
     internal static unsafe void ResetBluForServer()
@@ -209,7 +209,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes the shared static CachedCtypeFacet, which the ResetBfy* methods and rie also clear.
+    /// Zeroes the shared static CachedCtypeFacet, which the ResetBfy* methods and ResetCtypeFacetForString also clear.
     /// </summary>
     internal static unsafe void ResetBfyForServer()
     {
@@ -605,7 +605,7 @@ internal partial class Module1
     /// <summary>
     /// Zeroes CachedLocaleFacet, the same shared field as the ResetBlu* methods.
     /// </summary>
-    internal static unsafe void rid()
+    internal static unsafe void ResetLocaleFacetForString()
     {
         CachedLocaleFacet = null;
     }
@@ -613,7 +613,7 @@ internal partial class Module1
     /// <summary>
     /// Zeroes CachedCtypeFacet, the same shared field as the ResetBfy* methods.
     /// </summary>
-    internal static unsafe void rie()
+    internal static unsafe void ResetCtypeFacetForString()
     {
         CachedCtypeFacet = null;
     }

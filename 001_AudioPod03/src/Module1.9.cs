@@ -986,7 +986,7 @@ internal unsafe partial class Module1
         *(int*)((nint)c + 24) = 0;
     }
 
-    /// <summary>Frees an index of lal: its entries (level, name, key) and its book number.</summary>
+    /// <summary>Frees an index of LoadIndexFile: its entries (level, name, key) and its book number.</summary>
     internal static void DestroyIndex(apIndex* index)
     {
         for (int position = *(int*)((nint)index + 12) - 1; position >= 0; position--)

@@ -46,7 +46,7 @@ namespace AudioPod.Tests
                 Assert.Equal(2, *(int*)((byte*)Server(workspace) + 40));
                 Assert.True(M.GetProfileText(workspace.Manager, book, 7) == null);
                 // A file that the server lacks is refused, not a library that is not reached.
-                Assert.Equal(550, M.lpj(Ftp(workspace), Native.Text("1001"), Native.Text("chapter9.txt"), 1));
+                Assert.Equal(550, M.FtpRetrieve(Ftp(workspace), Native.Text("1001"), Native.Text("chapter9.txt"), 1));
                 Assert.Equal(0, M.GetFtpStatus(Ftp(workspace)));
                 M.DeleteProfile(book, 1u);
             }
@@ -205,7 +205,7 @@ namespace AudioPod.Tests
                 using (var big = File.Create(Path.Combine(servers.Folder, "big", "large.bin"))) big.SetLength(256L << 20);
                 apFtpManager* ftp = Ftp(workspace);
                 int result = 0;
-                var transfer = new Thread(() => result = M.lpj(ftp, Native.Text("big"), Native.Text("large.bin"), 1));
+                var transfer = new Thread(() => result = M.FtpRetrieve(ftp, Native.Text("big"), Native.Text("large.bin"), 1));
                 transfer.Start();
                 while (M.GetFtpPercentComplete(ftp) <= 0.0 && transfer.IsAlive) Thread.Sleep(5);
                 M.AbortFtpTransfer(ftp, 1);

@@ -24,7 +24,7 @@ namespace AudioPod.Tests
                 Assert.Equal(expected, illustration == null ? -1 : *(int*)((byte*)illustration + 16));
                 if (illustration != null)
                 {
-                    Assert.Equal(Path.Combine(workspace.Folder, "Books", "1001", "illustration" + (expected + 1) + ".png"), Native.Of(M.lau(workspace.Manager, book, illustration)));
+                    Assert.Equal(Path.Combine(workspace.Folder, "Books", "1001", "illustration" + (expected + 1) + ".png"), Native.Of(M.GetIllustrationFileName(workspace.Manager, book, illustration)));
                 }
                 M.DeleteProfile(book, 1u);
             }
@@ -69,7 +69,7 @@ namespace AudioPod.Tests
                 Assert.Equal(7.0, *(double*)((byte*)form.CurrentBook + 120));
 
                 // A position past the last entry has no entry.
-                var index = M.lal(workspace.Manager, Native.Text("1001"));
+                var index = M.LoadIndexFile(workspace.Manager, Native.Text("1001"));
                 M.SetIndexCurrentPosition(index, *(int*)((byte*)index + 12));
                 Assert.True(M.GetIndexCurrentString(index) == null);
                 Assert.Equal(0, M.ParseIndexCurrentNumber(index));

@@ -27,13 +27,13 @@ namespace AudioPod.Tests
                 apEbookChapter* chapter = M.iGetCurrentChapter(reader.eBook);
                 Assert.Equal(0, chapter->chapterNum);
                 // Chapter 1 of the test book, 16-pixel serif on the reader's page.
-                Assert.Equal(2, M.ioj(chapter));
+                Assert.Equal(2, M.GetPageCount(chapter));
                 int lines = *(int*)((byte*)chapter + 64);
                 Assert.InRange(lines, 25, 35);
                 Assert.Equal(6.0, M.GetChapterEnd(chapter));
                 Assert.Contains("<END>6.000</END>", File.ReadAllText(Path.Combine(workspace.Folder, "Books", "1001", "chapter1.tags")));
 
-                var second = M.inj(chapter, 1);
+                var second = M.GetParagraph(chapter, 1);
                 Assert.Equal(0, M.iFindLineForTimeOffset(chapter, 0.0));
                 Assert.Equal(M.GetFirstNumber(second), M.iFindLineForTimeOffset(chapter, M.GetStartTime(second)));
                 double middle = (M.GetStartTime(second) + M.GetEndTime(second)) / 2;
@@ -65,7 +65,7 @@ namespace AudioPod.Tests
                 Assert.Equal(0, reader.eBook->chapterIndex);
                 // The book's very end is on the last chapter's last page.
                 reader.PositionToPageContainingOffset(M.GetEndTime(reader.eBook));
-                int pages = M.ioj(M.iGetCurrentChapter(reader.eBook));
+                int pages = M.GetPageCount(M.iGetCurrentChapter(reader.eBook));
                 Assert.Equal(1, reader.eBook->chapterIndex);
                 Assert.EndsWith("page " + pages + " of " + pages, reader.Controls.Find("BookHeaderLabel", true)[0].Text);
             }

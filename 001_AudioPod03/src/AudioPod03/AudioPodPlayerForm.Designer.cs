@@ -2146,7 +2146,7 @@ namespace AudioPod03
                 apProfile* currentBook = this.CurrentBook;
                 apFileManager* manager = this.fileManager;
                 apIllustration* illustration = Module1.FindIllustrationAt(currentBook, *(double*)((IntPtr)currentBook + 120));
-                apString* fileName = Module1.lau(manager, currentBook, illustration);
+                apString* fileName = Module1.GetIllustrationFileName(manager, currentBook, illustration);
                 if (fileName != null)
                 {
                     NativeStringData* item = (NativeStringData*)((IntPtr)fileName + 12);

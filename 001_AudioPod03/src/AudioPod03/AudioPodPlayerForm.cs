@@ -492,7 +492,7 @@ namespace AudioPod03
             }
             else
             {
-                file = Module1.lbb(this.fileManager, this.CurrentAdSet, id, false);
+                file = Module1.GetAdvertFileName(this.fileManager, this.CurrentAdSet, id, false);
                 if (file != null && this.LoadTextAdvertisment(Module1.GetCString(file), Module1.GetCString(*(apString**)((IntPtr)advert + 28))))
                 {
                     this.CurrentAdvertisment = advert;
@@ -772,7 +772,7 @@ namespace AudioPod03
                 foreach (string file in Directory.GetFiles(folder))
                 {
                     sbyte* name = Module1.NativeText(file);
-                    Module1.kpa(spooler, name);
+                    Module1.AddFileFromPath(spooler, name);
                     Module1.free(name);
                 }
             }
@@ -824,7 +824,7 @@ namespace AudioPod03
             apArrayList* illustrations = Module1.GetIllustrations(book);
             for (int index = 0; illustrations != null && index < *(int*)((IntPtr)illustrations + 12) && !this.ImageWorker.CancellationPending; index++)
             {
-                found.Add((IntPtr)Module1.lau(manager, book, Module1.GetIllustration(book, index)));
+                found.Add((IntPtr)Module1.GetIllustrationFileName(manager, book, Module1.GetIllustration(book, index)));
             }
             foreach (IntPtr file in found)
             {
@@ -878,7 +878,7 @@ namespace AudioPod03
             }
             sbyte* folder = Module1.NativeText("bookmarks");
             sbyte* name = Module1.NativeText(this.LibraryCard + ".xml");
-            int result = Module1.lpj(ftp, folder, name, 2);
+            int result = Module1.FtpRetrieve(ftp, folder, name, 2);
             Module1.free(name);
             Module1.free(folder);
             string file = Path.Combine(Module1.ManagedText(*(sbyte**)((IntPtr)ftp + 16)), "bookmarks", this.LibraryCard + ".xml");

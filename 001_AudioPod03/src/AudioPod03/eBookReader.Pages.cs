@@ -115,8 +115,8 @@ namespace AudioPod03
             int count = *(int*)(*(int*)((IntPtr)chapter + 52) + 12);
             for (int index = 0; index < count; index++)
             {
-                apEbookPara* para = Module1.inj(chapter, index);
-                if (Module1.GetFirstNumber(para) <= line && line <= Module1.GetLastNumber(para) && Module1.jkm(para, 0) > 0)
+                apEbookPara* para = Module1.GetParagraph(chapter, index);
+                if (Module1.GetFirstNumber(para) <= line && line <= Module1.GetLastNumber(para) && Module1.GetLineCount(para, 0) > 0)
                 {
                     return para;
                 }
@@ -133,7 +133,7 @@ namespace AudioPod03
                 return null;
             }
             apArrayList* lines = *(apArrayList**)((IntPtr)para + 72);
-            return (apString*)Module1.GetArrayItem(lines, Module1.jkm(para, 0) - 1 - (line - Module1.GetFirstNumber(para)));
+            return (apString*)Module1.GetArrayItem(lines, Module1.GetLineCount(para, 0) - 1 - (line - Module1.GetFirstNumber(para)));
         }
 
         /// <summary>When a line of the chapter is read: its paragraph's start and its share of the paragraph's time.</summary>
@@ -179,11 +179,11 @@ namespace AudioPod03
             int paragraphs = *(int*)(*(int*)((IntPtr)chapter + 52) + 12);
             for (int index = 0; index < paragraphs; index++)
             {
-                apEbookPara* para = Module1.inj(chapter, index);
+                apEbookPara* para = Module1.GetParagraph(chapter, index);
                 this.GenerateParaLines(para);
-                Module1.jjq(para);
+                Module1.RecalculateLineStep(para);
                 Module1.SetFirstNumber(para, line);
-                line += Module1.jkm(para, 0);
+                line += Module1.GetLineCount(para, 0);
                 Module1.SetLastNumber(para, line - 1);
             }
             *(int*)((IntPtr)chapter + 64) = line;
@@ -245,11 +245,11 @@ namespace AudioPod03
                 old.Dispose();
             }
             this.PageLayoutPanel.Controls.Clear();
-            if (book == null || chapter == null || Module1.ioj(chapter) == 0)
+            if (book == null || chapter == null || Module1.GetPageCount(chapter) == 0)
             {
                 return -1;
             }
-            page = Math.Min(Math.Max(0, page), Module1.ioj(chapter) - 1);
+            page = Math.Min(Math.Max(0, page), Module1.GetPageCount(chapter) - 1);
             chapter->currentPage = page;
             apEbookPage* record = Module1.iGetPage(chapter, page);
             this.PageLayoutPanel.SuspendLayout();
@@ -262,7 +262,7 @@ namespace AudioPod03
             }
             this.PageLayoutPanel.ResumeLayout(true);
             this.UpdateTitleAndChapter(book, this.eBook->chapterIndex);
-            this.BookHeaderLabel.Text += ", page " + (page + 1) + " of " + Module1.ioj(chapter);
+            this.BookHeaderLabel.Text += ", page " + (page + 1) + " of " + Module1.GetPageCount(chapter);
             return page;
         }
 
@@ -288,7 +288,7 @@ namespace AudioPod03
                 return;
             }
             this.eBook->dragPosition = 1;
-            if (chapter->currentPage + 1 < Module1.ioj(chapter))
+            if (chapter->currentPage + 1 < Module1.GetPageCount(chapter))
             {
                 this.PositionToPage(chapter->currentPage + 1);
                 this.PostNewPosition(chapter->currentPage);
@@ -319,7 +319,7 @@ namespace AudioPod03
             {
                 this.LoadChapter(previous);
                 apEbookChapter* chapter = Module1.iGetCurrentChapter(this.eBook);
-                int page = toLastPage ? Module1.ioj(chapter) - 1 : 0;
+                int page = toLastPage ? Module1.GetPageCount(chapter) - 1 : 0;
                 this.PositionToPage(page);
                 this.PostNewPosition(page);
             }
@@ -343,10 +343,10 @@ namespace AudioPod03
             }
             apEbookChapter* current = Module1.iGetCurrentChapter(ebook);
             apEbookPage* page = current == null ? null : Module1.FindPageAtOffset(current, offset);
-            if (page == null && current != null && Module1.ioj(current) > 0 && offset >= Module1.GetChapterEnd(current))
+            if (page == null && current != null && Module1.GetPageCount(current) > 0 && offset >= Module1.GetChapterEnd(current))
             {
                 // The chapter's end, the book's last second, is on its last page.
-                page = Module1.iGetPage(current, Module1.ioj(current) - 1);
+                page = Module1.iGetPage(current, Module1.GetPageCount(current) - 1);
             }
             if (page != null && (otherChapter || Module1.GetPageNumber(page) != current->currentPage))
             {
