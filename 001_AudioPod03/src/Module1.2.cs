@@ -503,18 +503,18 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Clears the shared static CachedLocaleFacet. ResetBlockCounterB through F write the same
+    /// Clears the shared static CachedLocaleFacet. ResetLocaleFacetB through F write the same
     /// field, so calling any one of them affects every reader.
     /// </summary>
-    internal static unsafe void ResetBlockCounter()
+    internal static unsafe void ResetLocaleFacetA()
     {
         CachedLocaleFacet = null;
     }
 
     /// <summary>
-    /// Clears CachedCtypeFacet, the field the ResetFileCounter variants B through F also zero.
+    /// Clears CachedCtypeFacet, the field that ResetCtypeFacetB through F also zero.
     /// </summary>
-    internal static unsafe void ResetFileCounter()
+    internal static unsafe void ResetCtypeFacetA()
     {
         CachedCtypeFacet = null;
     }
@@ -717,12 +717,12 @@ internal partial class Module1
         return (void*)c;
     }
 
-    internal static unsafe void ResetBlockCounterB()
+    internal static unsafe void ResetLocaleFacetB()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetFileCounterB()
+    internal static unsafe void ResetCtypeFacetB()
     {
         CachedCtypeFacet = null;
     }
@@ -818,12 +818,12 @@ internal partial class Module1
         SetAdSetName(c, s);
     }
 
-    internal static unsafe void ResetBlockCounterC()
+    internal static unsafe void ResetLocaleFacetC()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetFileCounterC()
+    internal static unsafe void ResetCtypeFacetC()
     {
         CachedCtypeFacet = null;
     }
@@ -1115,12 +1115,12 @@ internal partial class Module1
         return e;
     }
 
-    internal static unsafe void ResetBlockCounterD()
+    internal static unsafe void ResetLocaleFacetD()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetFileCounterD()
+    internal static unsafe void ResetCtypeFacetD()
     {
         CachedCtypeFacet = null;
     }
@@ -1239,12 +1239,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ResetBlockCounterE()
+    internal static unsafe void ResetLocaleFacetE()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetFileCounterE()
+    internal static unsafe void ResetCtypeFacetE()
     {
         CachedCtypeFacet = null;
     }
@@ -1476,12 +1476,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ResetBlockCounterF()
+    internal static unsafe void ResetLocaleFacetF()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetFileCounterF()
+    internal static unsafe void ResetCtypeFacetF()
     {
         CachedCtypeFacet = null;
     }

@@ -335,13 +335,13 @@ internal partial class Module1
         return rstate;
     }
 
-    internal static unsafe void ResetBlu()
+    internal static unsafe void ResetLocaleFacet()
     {
         CachedLocaleFacet = null;
         return;
     }
 
-    internal static unsafe void ResetBfy()
+    internal static unsafe void ResetCtypeFacet()
     {
         CachedCtypeFacet = null;
         return;
@@ -357,13 +357,13 @@ internal partial class Module1
         return *(int*)((nint)except + 16);
     }
 
-    internal static unsafe void ResetBluValue()
+    internal static unsafe void ResetLocaleFacetValue()
     {
         CachedLocaleFacet = null;
         return;
     }
 
-    internal static unsafe void ResetBfyValue()
+    internal static unsafe void ResetCtypeFacetValue()
     {
         CachedCtypeFacet = null;
         return;
@@ -469,13 +469,13 @@ internal partial class Module1
         return *(byte*)((nint)entry + 20) != 0;
     }
 
-    internal static unsafe void ResetBluLevel()
+    internal static unsafe void ResetLocaleFacetLevel()
     {
         CachedLocaleFacet = null;
         return;
     }
 
-    internal static unsafe void ResetBfyLevel()
+    internal static unsafe void ResetCtypeFacetLevel()
     {
         CachedCtypeFacet = null;
         return;
@@ -895,12 +895,12 @@ internal partial class Module1
         return;
     }
 
-    internal static unsafe void ResetBluMark()
+    internal static unsafe void ResetLocaleFacetMark()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyMark()
+    internal static unsafe void ResetCtypeFacetMark()
     {
         CachedCtypeFacet = null;
     }

@@ -382,15 +382,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Every ResetBluSlot method clears CachedLocaleFacet and every ResetBfySlot method clears
-    /// CachedCtypeFacet; the numbered copies all have the same effect.
+    /// Every ResetLocaleFacetSlot method clears CachedLocaleFacet and every ResetCtypeFacetSlot
+    /// method clears CachedCtypeFacet; the numbered copies all have the same effect.
     /// </summary>
-    internal unsafe static void ResetBluSlotOne()
+    internal unsafe static void ResetLocaleFacetSlotOne()
     {
         CachedLocaleFacet = null;
     }
 
-    internal unsafe static void ResetBfySlotOne()
+    internal unsafe static void ResetCtypeFacetSlotOne()
     {
         CachedCtypeFacet = null;
     }
@@ -547,12 +547,12 @@ internal partial class Module1
         return strncpy_s((sbyte*)_Dest, 32u, _Source, _Count);
     }
 
-    internal unsafe static void ResetBluSlotTwo()
+    internal unsafe static void ResetLocaleFacetSlotTwo()
     {
         CachedLocaleFacet = null;
     }
 
-    internal unsafe static void ResetBfySlotTwo()
+    internal unsafe static void ResetCtypeFacetSlotTwo()
     {
         CachedCtypeFacet = null;
     }
@@ -676,12 +676,12 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ResetBluSlotThree()
+    internal static unsafe void ResetLocaleFacetSlotThree()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfySlotThree()
+    internal static unsafe void ResetCtypeFacetSlotThree()
     {
         CachedCtypeFacet = null;
     }
@@ -1043,12 +1043,12 @@ internal partial class Module1
         return ((apString**)((IntPtr)value + 16))[0];
     }
 
-    internal unsafe static void ResetBluSlotFour()
+    internal unsafe static void ResetLocaleFacetSlotFour()
     {
         CachedLocaleFacet = null;
     }
 
-    internal unsafe static void ResetBfySlotFour()
+    internal unsafe static void ResetCtypeFacetSlotFour()
     {
         CachedCtypeFacet = null;
     }
@@ -1203,12 +1203,12 @@ internal partial class Module1
         return ((apString**)((IntPtr)c + 20))[0];
     }
 
-    internal unsafe static void ResetBluSlotFive()
+    internal unsafe static void ResetLocaleFacetSlotFive()
     {
         CachedLocaleFacet = null;
     }
 
-    internal unsafe static void ResetBfySlotFive()
+    internal unsafe static void ResetCtypeFacetSlotFive()
     {
         CachedCtypeFacet = null;
     }
@@ -1463,12 +1463,12 @@ internal partial class Module1
         return ((sbyte**)((IntPtr)c + 28))[0];
     }
 
-    internal unsafe static void ResetBluSlotSix()
+    internal unsafe static void ResetLocaleFacetSlotSix()
     {
         CachedLocaleFacet = null;
     }
 
-    internal unsafe static void ResetBfySlotSix()
+    internal unsafe static void ResetCtypeFacetSlotSix()
     {
         CachedCtypeFacet = null;
     }
@@ -1560,12 +1560,12 @@ internal partial class Module1
         return ((apString**)((IntPtr)c + 16))[0];
     }
 
-    internal static unsafe void ResetBluSlotSeven()
+    internal static unsafe void ResetLocaleFacetSlotSeven()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfySlotSeven()
+    internal static unsafe void ResetCtypeFacetSlotSeven()
     {
         CachedCtypeFacet = null;
     }

@@ -4,12 +4,12 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void ResetFirstFlag()
+	internal static unsafe void ResetLocaleFacetG()
 	{
 		CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ResetSecondFlag()
+	internal static unsafe void ResetCtypeFacetG()
 	{
 		CachedCtypeFacet = null;
 	}
@@ -41,12 +41,12 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void ResetThirdFlag()
+	internal static unsafe void ResetLocaleFacetH()
 	{
 		CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ResetFourthFlag()
+	internal static unsafe void ResetCtypeFacetH()
 	{
 		CachedCtypeFacet = null;
 	}
@@ -784,12 +784,12 @@ internal partial class Module1
 		return HasText((apString*)*(int*)((nint)c + 100));
 	}
 
-	internal static unsafe void ResetFifthFlag()
+	internal static unsafe void ResetLocaleFacetI()
 	{
 		CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ResetSixthFlag()
+	internal static unsafe void ResetCtypeFacetI()
 	{
 		CachedCtypeFacet = null;
 	}
@@ -879,22 +879,22 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe void ResetSeventhFlag()
+	internal static unsafe void ResetLocaleFacetJ()
 	{
 		CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ResetEighthFlag()
+	internal static unsafe void ResetCtypeFacetJ()
 	{
 		CachedCtypeFacet = null;
 	}
 
-	internal static unsafe void ResetNinthFlag()
+	internal static unsafe void ResetLocaleFacetK()
 	{
 		CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ResetTenthFlag()
+	internal static unsafe void ResetCtypeFacetK()
 	{
 		CachedCtypeFacet = null;
 	}

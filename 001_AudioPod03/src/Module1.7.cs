@@ -200,18 +200,18 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes the shared static CachedLocaleFacet. Every ResetBlu* method and ResetLocaleFacetForString write this same
+    /// Zeroes the shared static CachedLocaleFacet. Every ResetLocaleFacet* method writes this same
     /// field, so calling any one of them clears it for all.
     /// </summary>
-    internal static unsafe void ResetBluForServer()
+    internal static unsafe void ResetLocaleFacetForServer()
     {
         CachedLocaleFacet = null;
     }
 
     /// <summary>
-    /// Zeroes the shared static CachedCtypeFacet, which the ResetBfy* methods and ResetCtypeFacetForString also clear.
+    /// Zeroes the shared static CachedCtypeFacet, which the ResetCtypeFacet* methods also clear.
     /// </summary>
-    internal static unsafe void ResetBfyForServer()
+    internal static unsafe void ResetCtypeFacetForServer()
     {
         CachedCtypeFacet = null;
     }
@@ -239,12 +239,12 @@ internal partial class Module1
         return *(int*)((nint)manager + 16);
     }
 
-    internal static unsafe void ResetBluForServerManager()
+    internal static unsafe void ResetLocaleFacetForServerManager()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForServerManager()
+    internal static unsafe void ResetCtypeFacetForServerManager()
     {
         CachedCtypeFacet = null;
     }
@@ -302,12 +302,12 @@ internal partial class Module1
         return item;
     }
 
-    internal static unsafe void ResetBluForStack()
+    internal static unsafe void ResetLocaleFacetForStack()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForStack()
+    internal static unsafe void ResetCtypeFacetForStack()
     {
         CachedCtypeFacet = null;
     }
@@ -603,7 +603,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes CachedLocaleFacet, the same shared field as the ResetBlu* methods.
+    /// Zeroes CachedLocaleFacet, the same shared field as the ResetLocaleFacet* methods.
     /// </summary>
     internal static unsafe void ResetLocaleFacetForString()
     {
@@ -611,7 +611,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes CachedCtypeFacet, the same shared field as the ResetBfy* methods.
+    /// Zeroes CachedCtypeFacet, the same shared field as the ResetCtypeFacet* methods.
     /// </summary>
     internal static unsafe void ResetCtypeFacetForString()
     {
@@ -637,12 +637,12 @@ internal partial class Module1
         return strchr(delimiters, (int)character) != null;
     }
 
-    internal static unsafe void ResetBluForTokenizer()
+    internal static unsafe void ResetLocaleFacetForTokenizer()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForTokenizer()
+    internal static unsafe void ResetCtypeFacetForTokenizer()
     {
         CachedCtypeFacet = null;
     }
@@ -790,12 +790,12 @@ internal partial class Module1
         return *(double*)((nint)part + 24);
     }
 
-    internal static unsafe void ResetBluForTableOfContents()
+    internal static unsafe void ResetLocaleFacetForTableOfContents()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForTableOfContents()
+    internal static unsafe void ResetCtypeFacetForTableOfContents()
     {
         CachedCtypeFacet = null;
     }
@@ -834,12 +834,12 @@ internal partial class Module1
         return *(byte*)((nint)timer + 16) != 0;
     }
 
-    internal static unsafe void ResetBluForTimer()
+    internal static unsafe void ResetLocaleFacetForTimer()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForTimer()
+    internal static unsafe void ResetCtypeFacetForTimer()
     {
         CachedCtypeFacet = null;
     }
@@ -872,12 +872,12 @@ internal partial class Module1
         *(int*)((nint)arg + 16) = (int)value;
     }
 
-    internal static unsafe void ResetBluForXmlArg()
+    internal static unsafe void ResetLocaleFacetForXmlArg()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForXmlArg()
+    internal static unsafe void ResetCtypeFacetForXmlArg()
     {
         CachedCtypeFacet = null;
     }
@@ -924,12 +924,12 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe void ResetBluForXmlArgList()
+    internal static unsafe void ResetLocaleFacetForXmlArgList()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForXmlArgList()
+    internal static unsafe void ResetCtypeFacetForXmlArgList()
     {
         CachedCtypeFacet = null;
     }
@@ -961,12 +961,12 @@ internal partial class Module1
         AppendXmlCloseTag(output, 0, newLine, tagName);
     }
 
-    internal static unsafe void ResetBluForXmlDoc()
+    internal static unsafe void ResetLocaleFacetForXmlDoc()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForXmlDoc()
+    internal static unsafe void ResetCtypeFacetForXmlDoc()
     {
         CachedCtypeFacet = null;
     }
@@ -1089,12 +1089,12 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe void ResetBluForXmlNode()
+    internal static unsafe void ResetLocaleFacetForXmlNode()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForXmlNode()
+    internal static unsafe void ResetCtypeFacetForXmlNode()
     {
         CachedCtypeFacet = null;
     }
@@ -1147,12 +1147,12 @@ internal partial class Module1
         return (void*)bookmark;
     }
 
-    internal static unsafe void ResetBluForBookmark()
+    internal static unsafe void ResetLocaleFacetForBookmark()
     {
         CachedLocaleFacet = null;
     }
 
-    internal static unsafe void ResetBfyForBookmark()
+    internal static unsafe void ResetCtypeFacetForBookmark()
     {
         CachedCtypeFacet = null;
     }
