@@ -1088,12 +1088,7 @@ internal partial class Module1
         return LoadProfile(manager, text);
     }
 
-    internal static unsafe apString* GetProfileText(apFileManager* manager, apProfile* profile, int number)
-    {
-        return GetPartFileName(manager, profile, number);
-    }
-
-    internal static unsafe apString* GetIllustrationText(apFileManager* manager, apProfile* profile, int number)
+    internal static unsafe apString* GetIllustrationFileName(apFileManager* manager, apProfile* profile, int number)
     {
         uint illustrations;
         apIllustration* illustration;
@@ -1107,24 +1102,19 @@ internal partial class Module1
         return GetIllustrationFileName(manager, profile, illustration);
     }
 
-    internal static unsafe apString* GetIllustrationText(apFileManager* manager, apProfile* profile)
+    internal static unsafe apString* GetIllustrationFileName(apFileManager* manager, apProfile* profile)
     {
         apIllustration* illustration;
         illustration = FindIllustrationAt(profile, *(double*)((nint)profile + 120));
         return GetIllustrationFileName(manager, profile, illustration);
     }
 
-    internal static unsafe apString* GetCurrentProfileText(apFileManager* manager, apProfile* profile)
+    internal static unsafe apString* GetCurrentPartFileName(apFileManager* manager, apProfile* profile)
     {
         return GetCurrentPartFileName(manager, profile, -1);
     }
 
-    internal static unsafe apString* GetDisplayText(apFileManager* manager, apProfile* profile)
-    {
-        return GetCoverFileName(manager, profile);
-    }
-
-    internal static unsafe apString* GetAdText(apFileManager* manager, apAdSet* adSet, int sequenceNumber)
+    internal static unsafe apString* GetAdvertFileName(apFileManager* manager, apAdSet* adSet, int sequenceNumber)
     {
         return GetAdvertFileName(manager, adSet, sequenceNumber, true);
     }

@@ -37,14 +37,14 @@ namespace AudioPod.Tests
                 var book = M.LoadProfile(workspace.Manager, Native.Text("1001"));
                 Assert.True(book != null);
                 Assert.Equal("The Test Tide", Native.Of(M.GetTitle(book)));
-                string part = Native.Of(M.GetProfileText(workspace.Manager, book, 1));
+                string part = Native.Of(M.GetPartFileName(workspace.Manager, book, 1));
                 Assert.Equal(Path.Combine(workspace.Folder, "Books", "1001", "part2.wav"), part);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(servers.Folder, "1001", "part2.wav")), File.ReadAllBytes(part));
                 Assert.Equal(0, M.GetFtpStatus(Ftp(workspace)));
                 Assert.Equal(100.0, M.GetFtpPercentComplete(Ftp(workspace)));
                 Assert.Equal(2, *(int*)((byte*)Server(workspace) + 36));
                 Assert.Equal(2, *(int*)((byte*)Server(workspace) + 40));
-                Assert.True(M.GetProfileText(workspace.Manager, book, 7) == null);
+                Assert.True(M.GetPartFileName(workspace.Manager, book, 7) == null);
                 // A file that the server lacks is refused, not a library that is not reached.
                 Assert.Equal(550, M.FtpRetrieve(Ftp(workspace), Native.Text("1001"), Native.Text("chapter9.txt"), 1));
                 Assert.Equal(0, M.GetFtpStatus(Ftp(workspace)));

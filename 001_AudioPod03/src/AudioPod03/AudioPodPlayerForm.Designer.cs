@@ -954,7 +954,7 @@ namespace AudioPod03
             this.BookCoverPictureBox.BackgroundImage = this.SplashScreen.BackgroundImage;
             this.BookCoverPictureBox.Refresh();
             Bitmap bitmap;
-            apString* fileName = Module1.GetDisplayText(this.fileManager, book);
+            apString* fileName = Module1.GetCoverFileName(this.fileManager, book);
             if (fileName != null)
             {
                 try

@@ -475,7 +475,7 @@ namespace AudioPod03
         public unsafe void LoadGraphicAdvertisment(apAdvert* advert)
         {
             int id = *(int*)((IntPtr)advert + 12);
-            apString* file = Module1.GetAdText(this.fileManager, this.CurrentAdSet, id);
+            apString* file = Module1.GetAdvertFileName(this.fileManager, this.CurrentAdSet, id);
             if (file != null)
             {
                 try
@@ -663,7 +663,7 @@ namespace AudioPod03
         /// <summary>The path of the part's file, "" where neither the workspace nor the server has it.</summary>
         private unsafe string PartFile(int part)
         {
-            apString* file = Module1.GetProfileText(this.fileManager, this.CurrentBook, part);
+            apString* file = Module1.GetPartFileName(this.fileManager, this.CurrentBook, part);
             if (file == null)
             {
                 return "";
@@ -801,7 +801,7 @@ namespace AudioPod03
             Module1.free(nolot);
             for (int part = Math.Max(0, *(int*)((IntPtr)book + 104)); part < *(int*)((IntPtr)book + 64) && !this.ContentWorker.CancellationPending && book == this.CurrentBook && *(int*)((IntPtr)book + 80) != 0; part++)
             {
-                apString* local = Module1.GetProfileText(manager, book, part);
+                apString* local = Module1.GetPartFileName(manager, book, part);
                 if (local != null)
                 {
                     Module1.DestroyString(local);
@@ -820,7 +820,7 @@ namespace AudioPod03
                 return;
             }
             System.Collections.Generic.List<IntPtr> found = new System.Collections.Generic.List<IntPtr>();
-            found.Add((IntPtr)Module1.GetDisplayText(manager, book));
+            found.Add((IntPtr)Module1.GetCoverFileName(manager, book));
             apArrayList* illustrations = Module1.GetIllustrations(book);
             for (int index = 0; illustrations != null && index < *(int*)((IntPtr)illustrations + 12) && !this.ImageWorker.CancellationPending; index++)
             {

@@ -49,7 +49,7 @@ namespace AudioPod03
                     apBookmark* bookmark = (apBookmark*)Module1.GetArrayItem((apArrayList*)bookmarks, index);
                     apString* nolot = Module1.GetBookmarkLabel(bookmark);
                     apProfile* book = Module1.LoadProfile(this.fileManager, nolot);
-                    apString* cover = book == null ? null : Module1.GetDisplayText(this.fileManager, book);
+                    apString* cover = book == null ? null : Module1.GetCoverFileName(this.fileManager, book);
                     apString* tags = Module1.CreateDragTags(nolot, Module1.GetBookmarkTimeA(bookmark));
                     this.BookmarkLayoutPanel.Controls.Add(this.CreateBookCoverThumbnail(cover == null ? null : Module1.TextOf(cover), Module1.TextOf(Module1.GetTitleText(bookmark)), Module1.TextOf(tags)));
                     if (cover != null)
