@@ -3,8 +3,8 @@
  * 32-bit as libwin32standin.so and mapped by the Mono dllmap config beside each exe. Entries
  * whose glibc function behaves as the MSVC one (malloc, free, strlen, strstr, strchr, atoi, ...)
  * are not repeated here: the dllmap points at this library and its libc dependency answers them.
- * What differs from glibc is written below. Entries that only members no job runs would call are
- * left out.
+ * What differs from glibc is written below. Entries that only members the programs never run
+ * would call are left out.
  */
 #define _GNU_SOURCE
 #define _FILE_OFFSET_BITS 64
