@@ -36,7 +36,7 @@ internal unsafe partial class Module1
 
     /// <summary>filebuf::_Endwrite: with no conversion pending (offset 68) only the file is flushed.</summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool EndFileWrite(std.ro* c)
+    internal static bool EndFileWrite(std.FileBuffer* c)
     {
         _iobuf* file = (_iobuf*)*(int*)((nint)c + 76);
         return file == null || fflush(file) == 0;
@@ -79,7 +79,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>codecvt ctor: a facet with _Refs users.</summary>
-    internal static std.rq* ConstructCodeConverter(std.rq* c, uint _Refs)
+    internal static std.CodeConverter* ConstructCodeConverter(std.CodeConverter* c, uint _Refs)
     {
         *(int*)c = 0;
         *(int*)((nint)c + 4) = (int)_Refs;
@@ -127,7 +127,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>A new string with the local date and time, "YYYY-MM-DD HH:MM:SS".</summary>
-    internal static apString* CreateTemporaryString()
+    internal static apString* CreateTimestampString()
     {
         long now = GetCurrentUnixTime(null);
         tm* local = ToLocalTime(&now);

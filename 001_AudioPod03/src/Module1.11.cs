@@ -63,7 +63,7 @@ internal unsafe partial class Module1
         ((sbyte*)((IntPtr)c + 40))[0] = 0;
         for (int attempt = 0; attempt < retries; attempt++)
         {
-            result = FtpFetch(c, directory, fileName, localFile);
+            result = FtpTransferOnce(c, directory, fileName, localFile);
             if (result == 0 || ((sbyte*)((IntPtr)c + 40))[0] != 0)
             {
                 break;
@@ -159,7 +159,7 @@ internal unsafe partial class Module1
         return FtpReply(control, out text);
     }
 
-    private static int FtpFetch(apFtpManager* c, sbyte* directory, sbyte* fileName, string localFile)
+    private static int FtpTransferOnce(apFtpManager* c, sbyte* directory, sbyte* fileName, string localFile)
     {
         apServer* server = (apServer*)((int*)((IntPtr)c + 12))[0];
         if (server == null || GetDnsName(server) == null || fileName == null)

@@ -181,9 +181,9 @@ internal unsafe partial class Module1
         for (int index = 0; index < count; index++)
         {
             apBookmark* bookmark = (apBookmark*)GetArrayItem((apArrayList*)bookmarks, index);
-            text.Append("<BOOKMARK><NOLOT>").Append(Escape(TextOf(GetBookmarkLabel(bookmark)))).Append("</NOLOT>")
-                .Append("<AUDIO>").Append(GetBookmarkTimeA(bookmark).ToString("0.000", CultureInfo.InvariantCulture)).Append("</AUDIO>")
-                .Append("<EBOOK>").Append(GetBookmarkTimeB(bookmark).ToString("0.000", CultureInfo.InvariantCulture)).Append("</EBOOK>")
+            text.Append("<BOOKMARK><NOLOT>").Append(Escape(TextOf(GetBookmarkNolot(bookmark)))).Append("</NOLOT>")
+                .Append("<AUDIO>").Append(GetBookmarkAudioTime(bookmark).ToString("0.000", CultureInfo.InvariantCulture)).Append("</AUDIO>")
+                .Append("<EBOOK>").Append(GetBookmarkEbookTime(bookmark).ToString("0.000", CultureInfo.InvariantCulture)).Append("</EBOOK>")
                 .Append("<TITLE>").Append(Escape(TextOf(GetTitleText(bookmark)))).Append("</TITLE>")
                 .Append("<SNIPPET>").Append(Escape(TextOf(GetSnippet(bookmark)))).Append("</SNIPPET></BOOKMARK>\n");
         }
@@ -409,7 +409,7 @@ internal unsafe partial class Module1
         ResetDragState(mem);
         if (book != null)
         {
-            SetDragSlot(mem, ParseNumber(book));
+            SetDragNolot(mem, ParseNumber(book));
             SetDragTimecode(mem, position);
             apString* title = GetTitle(book);
             if (title != null)
@@ -442,7 +442,7 @@ internal unsafe partial class Module1
     /// <summary>The text that carries the drag object out: its drag tags and, where set, a CONTEXT and a TITLE tag.</summary>
     internal static apString* CreateExternalDragBuffer(apDragObject* c)
     {
-        sbyte* nolot = NativeText(GetDragSlot(c).ToString(CultureInfo.InvariantCulture));
+        sbyte* nolot = NativeText(GetDragNolot(c).ToString(CultureInfo.InvariantCulture));
         apString* buffer = CreateDragTags(nolot, 0, GetDragContextLine(c), GetDragTimecode(c));
         free(nolot);
         sbyte* tagline = GetDragTagline(c);
@@ -463,7 +463,7 @@ internal unsafe partial class Module1
     {
         string folder = System.IO.Path.Combine(WorkspaceFolder(properties), "Drag");
         System.IO.Directory.CreateDirectory(folder);
-        return NewStringFrom(System.IO.Path.Combine(folder, GetDragSlot(c).ToString(CultureInfo.InvariantCulture) + ".apd"));
+        return NewStringFrom(System.IO.Path.Combine(folder, GetDragNolot(c).ToString(CultureInfo.InvariantCulture) + ".apd"));
     }
 
     /// <summary>The path of chapter number (from 0) of the book's text: chapterN.txt, N from 1.</summary>
@@ -592,13 +592,13 @@ internal unsafe partial class Module1
             {
                 if (line < 0)
                 {
-                    line = GetFirstNumber(para);
+                    line = GetFirstLineNumber(para);
                 }
                 break;
             }
-            double step = GetStep(para);
+            double step = GetLineStep(para);
             int within = step > 0.0 ? (int)((offset - GetStartTime(para)) / step) : 0;
-            line = GetFirstNumber(para) + Math.Min(lines - 1, within);
+            line = GetFirstLineNumber(para) + Math.Min(lines - 1, within);
             if (offset < GetEndTime(para))
             {
                 break;

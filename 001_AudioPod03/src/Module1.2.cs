@@ -54,7 +54,7 @@ internal partial class Module1
     /// IsPointerInString uses it as the text's extent. It is not the heap-switch value at offset
     /// 24.
     /// </summary>
-    internal static unsafe uint GetStringCapacity(NativeStringData* c)
+    internal static unsafe uint GetStringLength(NativeStringData* c)
     {
         return (uint)(*((int*)((byte*)c + 20)));
     }
@@ -829,8 +829,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Sets id, width and height to -1 and all four string slots to null. A fresh advert therefore
-    /// fails IsAdvertValid until its id, width, height, link and target have been set.
+    /// Sets id, width and seconds to -1 and all four string slots to null. A fresh advert therefore
+    /// fails IsAdvertValid until its id, width, seconds, title and target have been set.
     /// </summary>
     internal static unsafe void InitAdvert(apAdvert* c)
     {
@@ -863,21 +863,21 @@ internal partial class Module1
         return *((int*)((byte*)c + 16));
     }
 
-    internal static unsafe void SetAdvertHeight(apAdvert* c, int e)
+    internal static unsafe void SetAdvertSeconds(apAdvert* c, int e)
     {
         *((int*)((byte*)c + 20)) = e;
     }
 
-    internal static unsafe int GetAdvertHeight(apAdvert* c)
+    internal static unsafe int GetAdvertSeconds(apAdvert* c)
     {
         return *((int*)((byte*)c + 20));
     }
 
     /// <summary>
-    /// Same free, clear, allocate and construct steps as SetAdSetName, applied to the link at
-    /// offset 24. The title, target and image setters repeat them for offsets 28, 32 and 36.
+    /// Same free, clear, allocate and construct steps as SetAdSetName, applied to the title at
+    /// offset 24. The link, target and image setters repeat them for offsets 28, 32 and 36.
     /// </summary>
-    internal static unsafe void SetAdvertUrl(apAdvert* c, sbyte* e)
+    internal static unsafe void SetAdvertTitle(apAdvert* c, sbyte* e)
     {
         uint p = (uint)(*((int*)((byte*)c + 24)));
         if (0u != p)
@@ -911,7 +911,7 @@ internal partial class Module1
         *((int*)((byte*)c + 24)) = (int)p;
     }
 
-    internal static unsafe void SetAdvertUrlFromString(apAdvert* c, apString* e)
+    internal static unsafe void SetAdvertTitleFromString(apAdvert* c, apString* e)
     {
         NativeStringData* p = (NativeStringData*)((byte*)e + 12);
         sbyte* s = null;
@@ -923,19 +923,19 @@ internal partial class Module1
         {
             s = (sbyte*)((byte*)p + 4);
         }
-        SetAdvertUrl(c, s);
+        SetAdvertTitle(c, s);
     }
 
     /// <summary>
     /// Returns the stored apString, or null if none was set or allocation returned null. The advert
-    /// keeps ownership: the next SetAdvertUrl call destroys and frees this object.
+    /// keeps ownership: the next SetAdvertTitle call destroys and frees this object.
     /// </summary>
-    internal static unsafe apString* GetAdvertUrl(apAdvert* c)
+    internal static unsafe apString* GetAdvertTitle(apAdvert* c)
     {
         return (apString*)*((int*)((byte*)c + 24));
     }
 
-    internal static unsafe void SetAdvertTitle(apAdvert* c, sbyte* e)
+    internal static unsafe void SetAdvertLink(apAdvert* c, sbyte* e)
     {
         uint p = (uint)(*((int*)((byte*)c + 28)));
         if (0u != p)
@@ -969,7 +969,7 @@ internal partial class Module1
         *((int*)((byte*)c + 28)) = (int)p;
     }
 
-    internal static unsafe void SetAdvertTitleFromString(apAdvert* c, apString* e)
+    internal static unsafe void SetAdvertLinkFromString(apAdvert* c, apString* e)
     {
         NativeStringData* p = (NativeStringData*)((byte*)e + 12);
         sbyte* s = null;
@@ -981,10 +981,10 @@ internal partial class Module1
         {
             s = (sbyte*)((byte*)p + 4);
         }
-        SetAdvertTitle(c, s);
+        SetAdvertLink(c, s);
     }
 
-    internal static unsafe apString* GetAdvertTitle(apAdvert* c)
+    internal static unsafe apString* GetAdvertLink(apAdvert* c)
     {
         return (apString*)*((int*)((byte*)c + 28));
     }
@@ -1084,9 +1084,9 @@ internal partial class Module1
 
     /// <summary>
     /// Evaluates every rule instead of returning early, so the result is the AND of all of them.
-    /// The id and width must be at least 0, the height at least 1, and the link and target strings
-    /// non-null; title and image are not checked. Example: id 4, width 0 and height 60 with link
-    /// and target set is valid, while height 0 is not.
+    /// The id and width must be at least 0, the seconds at least 1, and the title and target strings
+    /// non-null; link and image are not checked. Example: id 4, width 0 and seconds 60 with title
+    /// and target set is valid, while seconds 0 is not.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsAdvertValid(apAdvert* c)
@@ -1487,15 +1487,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Stores e at offset 16, then gets a string from CreateTemporaryString and passes its text to
+    /// Stores e at offset 16, then gets a string from CreateTimestampString and passes its text to
     /// SetSnippetFromText. The temporary is destroyed and freed right after, so SetSnippetFromText
-    /// must copy the text if it keeps it. When CreateTemporaryString returns null, only the time is
+    /// must copy the text if it keeps it. When CreateTimestampString returns null, only the time is
     /// stored.
     /// </summary>
-    internal static unsafe void SetBookmarkTimeA(apBookmark* c, double e)
+    internal static unsafe void SetBookmarkAudioTime(apBookmark* c, double e)
     {
         *((double*)((byte*)c + 16)) = e;
-        apString* p = CreateTemporaryString();
+        apString* p = CreateTimestampString();
         if (p != null)
         {
             NativeStringData* s = (NativeStringData*)((byte*)p + 12);
@@ -1514,18 +1514,18 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe double GetBookmarkTimeA(apBookmark* c)
+    internal static unsafe double GetBookmarkAudioTime(apBookmark* c)
     {
         return *((double*)((byte*)c + 16));
     }
 
     /// <summary>
-    /// Same store-then-snippet sequence as SetBookmarkTimeA, for the time at offset 24.
+    /// Same store-then-snippet sequence as SetBookmarkAudioTime, for the time at offset 24.
     /// </summary>
-    internal static unsafe void SetBookmarkTimeB(apBookmark* c, double e)
+    internal static unsafe void SetBookmarkEbookTime(apBookmark* c, double e)
     {
         *((double*)((byte*)c + 24)) = e;
-        apString* p = CreateTemporaryString();
+        apString* p = CreateTimestampString();
         if (p != null)
         {
             NativeStringData* s = (NativeStringData*)((byte*)p + 12);
@@ -1544,12 +1544,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe double GetBookmarkTimeB(apBookmark* c)
+    internal static unsafe double GetBookmarkEbookTime(apBookmark* c)
     {
         return *((double*)((byte*)c + 24));
     }
 
-    internal static unsafe void SetBookmarkLabel(apBookmark* c, apString* e)
+    internal static unsafe void SetBookmarkNolot(apBookmark* c, apString* e)
     {
         apString* p = null;
         NativeStringData* s = (NativeStringData*)((byte*)e + 12);
@@ -1585,10 +1585,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same allocate, construct and store steps as SetBookmarkLabel, but takes the text pointer
+    /// Same allocate, construct and store steps as SetBookmarkNolot, but takes the text pointer
     /// directly.
     /// </summary>
-    internal static unsafe void SetBookmarkLabelFromText(apBookmark* c, sbyte* e)
+    internal static unsafe void SetBookmarkNolotFromText(apBookmark* c, sbyte* e)
     {
         apString* p = null;
         p = (apString*)@new(40u);
@@ -1613,13 +1613,13 @@ internal partial class Module1
         *((int*)((byte*)c + 32)) = (int)s;
     }
 
-    internal static unsafe apString* GetBookmarkLabel(apBookmark* c)
+    internal static unsafe apString* GetBookmarkNolot(apBookmark* c)
     {
         return (apString*)*((int*)((byte*)c + 32));
     }
 
     /// <summary>
-    /// Same copy-and-store steps as SetBookmarkLabel, writing the note's new apString to offset 36.
+    /// Same copy-and-store steps as SetBookmarkNolot, writing the note's new apString to offset 36.
     /// </summary>
     internal static unsafe void SetBookmarkNote(apBookmark* c, apString* e)
     {

@@ -38,9 +38,9 @@ internal partial class Module1
         return *(apString**)((byte*)c + 36);
     }
 
-    internal static unsafe void SetSnippetFromTemporary(apBookmark* c)
+    internal static unsafe void SetSnippetFromTimestamp(apBookmark* c)
     {
-        apString* temporary = CreateTemporaryString();
+        apString* temporary = CreateTimestampString();
         if (temporary != null)
         {
             NativeStringData* data = (NativeStringData*)((byte*)temporary + 12);
@@ -413,10 +413,10 @@ internal partial class Module1
         *(byte*)((byte*)c + 36) = 0;
     }
 
-    internal static unsafe void MarkModifiedFromTemporary(apBookmarkSet* c)
+    internal static unsafe void MarkModifiedFromTimestamp(apBookmarkSet* c)
     {
         *(byte*)((byte*)c + 36) = 1;
-        apString* temporary = CreateTemporaryString();
+        apString* temporary = CreateTimestampString();
         if (temporary != null)
         {
             NativeStringData* data = (NativeStringData*)((byte*)temporary + 12);
@@ -462,12 +462,12 @@ internal partial class Module1
         *(int*)((byte*)c + 36) = -1;
     }
 
-    internal static unsafe void SetDragSlot(apDragObject* c, int nolot)
+    internal static unsafe void SetDragNolot(apDragObject* c, int nolot)
     {
         *(int*)((byte*)c + 12) = nolot;
     }
 
-    internal static unsafe int GetDragSlot(apDragObject* c)
+    internal static unsafe int GetDragNolot(apDragObject* c)
     {
         return *(int*)((byte*)c + 12);
     }

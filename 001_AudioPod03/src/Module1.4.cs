@@ -166,7 +166,7 @@ internal partial class Module1
         return (((double)(int)(*(double*)((nint)para + 48) * 1000d)) / 1000d);
     }
 
-    internal static unsafe double GetStep(apEbookPara* para)
+    internal static unsafe double GetLineStep(apEbookPara* para)
     {
         return *(double*)((nint)para + 56);
     }
@@ -184,22 +184,22 @@ internal partial class Module1
         return x;
     }
 
-    internal static unsafe void SetFirstNumber(apEbookPara* para, int num)
+    internal static unsafe void SetFirstLineNumber(apEbookPara* para, int num)
     {
         *(int*)((nint)para + 64) = num;
     }
 
-    internal static unsafe int GetFirstNumber(apEbookPara* para)
+    internal static unsafe int GetFirstLineNumber(apEbookPara* para)
     {
         return *(int*)((nint)para + 64);
     }
 
-    internal static unsafe void SetLastNumber(apEbookPara* para, int num)
+    internal static unsafe void SetLastLineNumber(apEbookPara* para, int num)
     {
         *(int*)((nint)para + 68) = num;
     }
 
-    internal static unsafe int GetLastNumber(apEbookPara* para)
+    internal static unsafe int GetLastLineNumber(apEbookPara* para)
     {
         return *(int*)((nint)para + 68);
     }
@@ -270,7 +270,7 @@ internal partial class Module1
         sbyte* msgstr;
         sbyte* content;
         nint cmp;
-        apString* recv_507_1776;
+        apString* lineString;
         std.NativeStringData* str;
         if ((line != null))
         {
@@ -297,11 +297,11 @@ internal partial class Module1
             {
                 if ((tmpstr != null))
                 {
-                    recv_507_1776 = ConstructString(tmpstr, msgstr);
+                    lineString = ConstructString(tmpstr, msgstr);
                 }
                 else
                 {
-                    recv_507_1776 = null;
+                    lineString = null;
                 }
             }
             catch
@@ -309,15 +309,15 @@ internal partial class Module1
                 delete((void*)tmpstr);
                 throw;
             }
-            if ((recv_507_1776 != null))
+            if ((lineString != null))
             {
-                str = (std.NativeStringData*)((nint)recv_507_1776 + 12);
+                str = (std.NativeStringData*)((nint)lineString + 12);
                 if ((16U <= (uint)*(int*)((nint)str + 24)))
                     content = (sbyte*)*(int*)((nint)str + 4);
                 else
                     content = (sbyte*)((nint)str + 4);
                 if ((content != null))
-                    AppendArrayItem((apArrayList*)*(int*)((nint)para + 72), (apObject*)recv_507_1776);
+                    AppendArrayItem((apArrayList*)*(int*)((nint)para + 72), (apObject*)lineString);
             }
             if ((msgstr != null))
                 free((void*)msgstr);
@@ -326,7 +326,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ContainsNumber(apEbookPara* para, int number)
+    internal static unsafe bool ContainsLine(apEbookPara* para, int number)
     {
         bool rstate;
         rstate = false;
@@ -682,15 +682,15 @@ internal partial class Module1
         return;
     }
 
-    internal static unsafe void ApplyBookmarks(apFileListType* filelist, apBookmarkSet* bookmarks, apString* ignoreNolot)
+    internal static unsafe void ApplyBookmarks(apFileListType* filelist, apBookmarkSet* bookmarks, apString* keepNolot)
     {
         int num;
         std.NativeStringData* file_181;
         sbyte* text;
         num = -1;
-        if ((ignoreNolot != null))
+        if ((keepNolot != null))
         {
-            file_181 = (std.NativeStringData*)((nint)ignoreNolot + 12);
+            file_181 = (std.NativeStringData*)((nint)keepNolot + 12);
             if ((16U <= (uint)*(int*)((nint)file_181 + 24)))
                 text = (sbyte*)*(int*)((nint)file_181 + 4);
             else
@@ -702,7 +702,7 @@ internal partial class Module1
         return;
     }
 
-    internal static unsafe void ApplyBookmarks(apFileListType* filelist, apBookmarkSet* bookmarks, int ignoreNolot)
+    internal static unsafe void ApplyBookmarks(apFileListType* filelist, apBookmarkSet* bookmarks, int keepNolot)
     {
         int index;
         int total;
@@ -720,14 +720,14 @@ internal partial class Module1
                 file = (apFileEntryType*)*(int*)((nint)file + 24);
             } while ((file != null));
         }
-        if ((ignoreNolot >= 0))
+        if ((keepNolot >= 0))
         {
             file = (apFileEntryType*)*(int*)((nint)filelist + 4);
             if ((file != null))
             {
                 do
                 {
-                    if ((*(int*)((nint)file + 4) == ignoreNolot))
+                    if ((*(int*)((nint)file + 4) == keepNolot))
                     {
                         *(sbyte*)((nint)file + 20) = 0;
                     }
@@ -962,8 +962,8 @@ internal partial class Module1
                 }
                 if ((*(int*)id == 0))
                 {
-                    *bqw = *bqw + 1;
-                    *(int*)id = *bqw;
+                    *LocaleIdCounter = *LocaleIdCounter + 1;
+                    *(int*)id = *LocaleIdCounter;
                 }
             }
             finally

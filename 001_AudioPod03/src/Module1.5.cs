@@ -71,7 +71,7 @@ internal partial class Module1
     /// Changes the buffering of the open file stored at offset 76 through setvbuf. Returns c on
     /// success, and null when no file is open or setvbuf reports failure.
     /// </summary>
-    internal static unsafe NarrowCharTraits* SetFileBuffer(std.ro* c, sbyte* _Buffer, int _Count)
+    internal static unsafe NarrowCharTraits* SetFileBuffer(std.FileBuffer* c, sbyte* _Buffer, int _Count)
     {
         uint num = (uint)((int*)((IntPtr)c + 76))[0];
         if ((int)num != 0)
@@ -84,7 +84,7 @@ internal partial class Module1
                 // After setvbuf, the get and put slots are re-pointed at the file's fields by
                 // running AttachFile again with _Openfl, which also sets the flag at offset 72
                 // back to 1.
-                AttachFile(c, (_iobuf*)((int*)((IntPtr)c + 76))[0], std.ro._Initfl._Openfl);
+                AttachFile(c, (_iobuf*)((int*)((IntPtr)c + 76))[0], std.FileBuffer._Initfl._Openfl);
                 return (NarrowCharTraits*)c;
             }
         }
@@ -142,9 +142,9 @@ internal partial class Module1
     /// result is c only when a file was open, EndFileWrite succeeded and fclose returned 0; otherwise it is
     /// null.
     /// </summary>
-    internal static unsafe std.ro* CloseFile(std.ro* c)
+    internal static unsafe std.FileBuffer* CloseFile(std.FileBuffer* c)
     {
-        std.ro* result = c;
+        std.FileBuffer* result = c;
         if (((int*)((IntPtr)c + 76))[0] == 0)
         {
             result = null;
@@ -153,7 +153,7 @@ internal partial class Module1
         {
             // fclose is still called when EndFileWrite fails, so the file is closed even after the first
             // step reports failure.
-            if (!EndFileWrite((std.ro*)c))
+            if (!EndFileWrite((std.FileBuffer*)c))
             {
                 result = null;
             }
@@ -165,10 +165,10 @@ internal partial class Module1
         ((sbyte*)((IntPtr)c + 72))[0] = 0;
         ((sbyte*)((IntPtr)c + 65))[0] = 0;
         // The flags at offsets 72 and 65 are cleared before InitBufferPointers. The file pointer at 76, offset 68
-        // (set to cou) and offset 60 are reset after it, in the same order AttachFile uses.
+        // (set to InitialConversionState) and offset 60 are reset after it, in the same order AttachFile uses.
         InitBufferPointers((NarrowCharTraits*)c);
         ((int*)((IntPtr)c + 76))[0] = 0;
-        ((int*)((IntPtr)c + 68))[0] = cou;
+        ((int*)((IntPtr)c + 68))[0] = InitialConversionState;
         ((int*)((IntPtr)c + 60))[0] = 0;
         return result;
     }
@@ -177,9 +177,9 @@ internal partial class Module1
     /// Connects the buffer to a C file. Offset 72 records whether _Which is _Openfl, offset 65 is
     /// cleared, and InitBufferPointers runs before any pointer slot is written.
     /// </summary>
-    internal static unsafe void AttachFile(std.ro* c, _iobuf* _File, std.ro._Initfl _Which)
+    internal static unsafe void AttachFile(std.FileBuffer* c, _iobuf* _File, std.FileBuffer._Initfl _Which)
     {
-        int datum = ((_Which == std.ro._Initfl._Openfl) ? 1 : 0);
+        int datum = ((_Which == std.FileBuffer._Initfl._Openfl) ? 1 : 0);
         ((sbyte*)((IntPtr)c + 72))[0] = (sbyte)datum;
         ((sbyte*)((IntPtr)c + 65))[0] = 0;
         InitBufferPointers((NarrowCharTraits*)c);
@@ -199,7 +199,7 @@ internal partial class Module1
             ((int*)((IntPtr)c + 52))[0] = (int)value2;
         }
         ((int*)((IntPtr)c + 76))[0] = (int)_File;
-        ((int*)((IntPtr)c + 68))[0] = cou;
+        ((int*)((IntPtr)c + 68))[0] = InitialConversionState;
         ((int*)((IntPtr)c + 60))[0] = 0;
     }
 
@@ -239,14 +239,14 @@ internal partial class Module1
     /// Reports that nothing was converted: both mid pointers are left at the start of their ranges
     /// and 3 is returned. ConvertPassThrough behaves identically.
     /// </summary>
-    internal static unsafe int ConvertNoConversion(std.rq* c, int* _State, sbyte* _First1, sbyte* _Last1, sbyte** _Mid1, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
+    internal static unsafe int ConvertNoConversion(std.CodeConverter* c, int* _State, sbyte* _First1, sbyte* _Last1, sbyte** _Mid1, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
     {
         ((int*)(void*)_Mid1)[0] = (int)_First1;
         ((int*)(void*)_Mid2)[0] = (int)_First2;
         return 3;
     }
 
-    internal static unsafe int ConvertPassThrough(std.rq* c, int* _State, sbyte* _First1, sbyte* _Last1, sbyte** _Mid1, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
+    internal static unsafe int ConvertPassThrough(std.CodeConverter* c, int* _State, sbyte* _First1, sbyte* _Last1, sbyte** _Mid1, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
     {
         ((int*)(void*)_Mid1)[0] = (int)_First1;
         ((int*)(void*)_Mid2)[0] = (int)_First2;
@@ -257,7 +257,7 @@ internal partial class Module1
     /// Works like ConvertNoConversion but with only an output range: _Mid2 is set to _First2 and 3
     /// is returned.
     /// </summary>
-    internal static unsafe int ConvertSecondOnly(std.rq* c, int* _State, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
+    internal static unsafe int ConvertSecondOnly(std.CodeConverter* c, int* _State, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
     {
         ((int*)(void*)_Mid2)[0] = (int)_First2;
         return 3;
@@ -267,7 +267,7 @@ internal partial class Module1
     /// Returns the smaller of _Count and the byte length of the range from _First1 to _Last1.
     /// Example: a 10-byte range with _Count 4 gives 4; with _Count 20 it gives 10.
     /// </summary>
-    internal static unsafe int CalcCopyLength(std.rq* c, int* _State, sbyte* _First1, sbyte* _Last1, uint _Count)
+    internal static unsafe int CalcCopyLength(std.CodeConverter* c, int* _State, sbyte* _First1, sbyte* _Last1, uint _Count)
     {
         uint num = (uint)(int)(_Last1 - _First1);
         uint result = ((_Count >= num) ? num : _Count);
@@ -348,13 +348,13 @@ internal partial class Module1
     {
         if (_Ppf != null && ((int*)((IntPtr)_Ppf))[0] == 0)
         {
-            std.rq* ptr = null;
+            std.CodeConverter* ptr = null;
             bool flag = false;
             // flag is set on both paths through the try, so the finally deletes the 8-byte block
             // only when ConstructCodeConverter throws. In that case the exception propagates and the slot stays zero.
             try
             {
-                if ((ptr = (std.rq*)@new(8u)) != null)
+                if ((ptr = (std.CodeConverter*)@new(8u)) != null)
                 {
                     ptr = ConstructCodeConverter(ptr, 0u);
                     flag = true;
@@ -377,7 +377,7 @@ internal partial class Module1
         return 2u;
     }
 
-    internal unsafe static void InitLocaleInfo(std.rq* c, std._Locinfo* _Lobj)
+    internal unsafe static void InitLocaleInfo(std.CodeConverter* c, std._Locinfo* _Lobj)
     {
     }
 
@@ -420,7 +420,7 @@ internal partial class Module1
     /// Forwards to FtpRetrieve with a fixed final argument of 3; callers cannot change that value through
     /// this method.
     /// </summary>
-    internal unsafe static int FtpCommandWithRetries(apFtpManager* c, sbyte* directory, sbyte* fileName)
+    internal unsafe static int FtpRetrieveWithRetries(apFtpManager* c, sbyte* directory, sbyte* fileName)
     {
         return FtpRetrieve(c, directory, fileName, 3);
     }
@@ -764,7 +764,7 @@ internal partial class Module1
         ((int*)((IntPtr)c + 36))[0] = (int)value;
     }
 
-    internal unsafe static apString* GetIndexSecondaryString(apIndex* c)
+    internal unsafe static apString* GetIndexNolot(apIndex* c)
     {
         return ((apString**)((IntPtr)c + 40))[0];
     }
@@ -773,7 +773,7 @@ internal partial class Module1
     /// Uses the same allocate, construct and store pattern as SetIndexPrimaryString, copying the
     /// text of desc and writing the new pointer to offset 40.
     /// </summary>
-    internal unsafe static void SetIndexSecondaryString(apIndex* c, apString* desc)
+    internal unsafe static void SetIndexNolot(apIndex* c, apString* desc)
     {
         apString* ptr = (apString*)@new(40u);
         bool flag = false;
@@ -804,7 +804,7 @@ internal partial class Module1
     /// <summary>
     /// Builds the copy from the character pointer desc and stores it at offset 40.
     /// </summary>
-    internal unsafe static void SetIndexSecondaryString(apIndex* c, sbyte* desc)
+    internal unsafe static void SetIndexNolot(apIndex* c, sbyte* desc)
     {
         apString* ptr = (apString*)@new(40u);
         bool flag = false;
@@ -1139,7 +1139,7 @@ internal partial class Module1
     /// Uses the same pattern for the sort key, copying the text of albumEntry into a new apString
     /// stored at offset 20.
     /// </summary>
-    internal static unsafe void SetIndexEntrySortKey(apIndexEntry* c, apString* albumEntry)
+    internal static unsafe void SetIndexEntryKey(apIndexEntry* c, apString* albumEntry)
     {
         apString* ptr = (apString*)@new(40u);
         bool flag = false;
@@ -1170,7 +1170,7 @@ internal partial class Module1
     /// <summary>
     /// Builds the sort key copy from the character pointer albumEntry and stores it at offset 20.
     /// </summary>
-    internal static unsafe void SetIndexEntrySortKey(apIndexEntry* c, sbyte* albumEntry)
+    internal static unsafe void SetIndexEntryKey(apIndexEntry* c, sbyte* albumEntry)
     {
         apString* ptr = (apString*)@new(40u);
         bool flag = false;
@@ -1198,7 +1198,7 @@ internal partial class Module1
         ((int*)((IntPtr)c + 20))[0] = (int)value;
     }
 
-    internal static unsafe apString* GetIndexEntrySortKey(apIndexEntry* c)
+    internal static unsafe apString* GetIndexEntryKey(apIndexEntry* c)
     {
         return ((apString**)((IntPtr)c + 20))[0];
     }

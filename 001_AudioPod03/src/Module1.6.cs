@@ -392,7 +392,7 @@ internal partial class Module1
 	/// The double at offset 56 also serves FindPartIndexAt as its upper bound, and
 	/// HasRequiredFields needs it to be non-zero.
 	/// </summary>
-	internal static unsafe double GetVolume(apProfile* c)
+	internal static unsafe double GetBookEnd(apProfile* c)
 	{
 		return *(double*)((nint)c + 56);
 	}
@@ -400,17 +400,17 @@ internal partial class Module1
 	/// <summary>
 	/// Parsed with atof, so text that is not numeric stores 0.
 	/// </summary>
-	internal static unsafe void SetVolume(apProfile* c, sbyte* e)
+	internal static unsafe void SetBookEnd(apProfile* c, sbyte* e)
 	{
 		*(double*)((nint)c + 56) = atof(e);
 	}
 
-	internal static unsafe void SetVolume(apProfile* c, int e)
+	internal static unsafe void SetBookEnd(apProfile* c, int e)
 	{
 		*(double*)((nint)c + 56) = e;
 	}
 
-	internal static unsafe void SetVolume(apProfile* c, double e)
+	internal static unsafe void SetBookEnd(apProfile* c, double e)
 	{
 		*(double*)((nint)c + 56) = e;
 	}
@@ -532,12 +532,12 @@ internal partial class Module1
 		*(int*)((nint)c + 16) = (int)NewString(e);
 	}
 
-	internal static unsafe void SetPriority(apProfile* c, int e)
+	internal static unsafe void SetCurrentPartIndex(apProfile* c, int e)
 	{
 		*(int*)((nint)c + 104) = e;
 	}
 
-	internal static unsafe int GetPriority(apProfile* c)
+	internal static unsafe int GetCurrentPartIndex(apProfile* c)
 	{
 		return *(int*)((nint)c + 104);
 	}
@@ -601,12 +601,12 @@ internal partial class Module1
 		return *(int*)((nint)c + 136);
 	}
 
-	internal static unsafe void SetIndex(apProfile* c, int e)
+	internal static unsafe void SetDownloadFlag(apProfile* c, int e)
 	{
 		*(int*)((nint)c + 80) = e;
 	}
 
-	internal static unsafe int GetIndex(apProfile* c)
+	internal static unsafe int GetDownloadFlag(apProfile* c)
 	{
 		return *(int*)((nint)c + 80);
 	}
@@ -678,42 +678,42 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint NextRandom(apProfile* c, uint max)
 	{
-		if ((czt & 1u) == 0u)
+		if ((RandomSeedGuard & 1u) == 0u)
 		{
-			czt = czt | 1u;
-			czs = 0.7071067811865476;
+			RandomSeedGuard = RandomSeedGuard | 1u;
+			RandomSeed = 0.7071067811865476;
 		}
-		czs = czs * 31.41592653589793 * 27.182818284590454;
-		double value = czs;
-		czs = value - (uint)value;
-		if (czs < 0d)
+		RandomSeed = RandomSeed * 31.41592653589793 * 27.182818284590454;
+		double value = RandomSeed;
+		RandomSeed = value - (uint)value;
+		if (RandomSeed < 0d)
 		{
-			czs = czs * -1d;
+			RandomSeed = RandomSeed * -1d;
 		}
-		return (uint)(max * czs);
+		return (uint)(max * RandomSeed);
 	}
 
 	internal static unsafe uint NextRandom(apProfile* c, int seed, uint max)
 	{
-		if ((czt & 1u) == 0u)
+		if ((RandomSeedGuard & 1u) == 0u)
 		{
-			czt = czt | 1u;
-			czs = 0.7071067811865476;
+			RandomSeedGuard = RandomSeedGuard | 1u;
+			RandomSeed = 0.7071067811865476;
 		}
 		// A seed of zero or more restarts the sequence from seed+1, so the same seed and max
 		// always give the same result. A negative seed continues the shared sequence.
 		if (seed >= 0)
 		{
-			czs = seed + 1;
+			RandomSeed = seed + 1;
 		}
-		czs = czs * 31.41592653589793 * 27.182818284590454;
-		double value = czs;
-		czs = value - (uint)value;
-		if (czs < 0d)
+		RandomSeed = RandomSeed * 31.41592653589793 * 27.182818284590454;
+		double value = RandomSeed;
+		RandomSeed = value - (uint)value;
+		if (RandomSeed < 0d)
 		{
-			czs = czs * -1d;
+			RandomSeed = RandomSeed * -1d;
 		}
-		return (uint)(max * czs);
+		return (uint)(max * RandomSeed);
 	}
 
 	/// <summary>

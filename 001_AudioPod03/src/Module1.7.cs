@@ -234,7 +234,7 @@ internal partial class Module1
     /// <summary>
     /// Returns the raw 32-bit value stored at offset 16 of the manager, as an int.
     /// </summary>
-    internal static unsafe int GetServerList(apServerManager* manager)
+    internal static unsafe int GetServerCount(apServerManager* manager)
     {
         return *(int*)((nint)manager + 16);
     }

@@ -1000,7 +1000,7 @@ internal partial class Module1
 	internal static a.w bqv;
 
 	[FixedAddressValueType]
-	internal unsafe static int* bqw;
+	internal unsafe static int* LocaleIdCounter;
 
 	[FixedAddressValueType]
 	internal unsafe static std.cy* bqy;
@@ -1491,7 +1491,7 @@ internal partial class Module1
 	internal static std.locale.LocaleId cos;
 
 	[FixedAddressValueType]
-	internal static int cou;
+	internal static int InitialConversionState;
 
 	[FixedAddressValueType]
 	internal static a.ip cov;
@@ -1700,10 +1700,10 @@ internal partial class Module1
 	internal static a.l czq;
 
 	[FixedAddressValueType]
-	internal static double czs;
+	internal static double RandomSeed;
 
 	[FixedAddressValueType]
-	internal static uint czt;
+	internal static uint RandomSeedGuard;
 
 	[FixedAddressValueType]
 	internal static a.ip czu;

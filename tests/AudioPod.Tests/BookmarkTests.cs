@@ -25,13 +25,13 @@ namespace AudioPod.Tests
                 foreach (var (nolot, title, seconds) in new[] { ("1001", "Tide & <Time>", 12.5), ("2002", "Second", 0.0), ("3003", "Third", 7261.25) })
                 {
                     apBookmark* bookmark = (apBookmark*)M.NewZeroed(44u);
-                    M.SetBookmarkLabelFromText(bookmark, Native.Text(nolot));
+                    M.SetBookmarkNolotFromText(bookmark, Native.Text(nolot));
                     M.SetTitleText(bookmark, Native.Text(title));
-                    M.SetBookmarkTimeA(bookmark, seconds);
-                    M.SetBookmarkTimeB(bookmark, seconds / 2);
+                    M.SetBookmarkAudioTime(bookmark, seconds);
+                    M.SetBookmarkEbookTime(bookmark, seconds / 2);
                     M.AddBookmark(set, bookmark);
                 }
-                M.MarkModifiedFromTemporary(set);
+                M.MarkModifiedFromTimestamp(set);
                 M.SaveBookmarks(workspace.Manager, set);
                 Assert.False(M.IsModified(set));
 
@@ -39,10 +39,10 @@ namespace AudioPod.Tests
                 Assert.Equal(3, Count(loaded));
                 for (int index = 0; index < 3; index++)
                 {
-                    Assert.Equal(Native.Of(M.GetBookmarkLabel(At(set, index))), Native.Of(M.GetBookmarkLabel(At(loaded, index))));
+                    Assert.Equal(Native.Of(M.GetBookmarkNolot(At(set, index))), Native.Of(M.GetBookmarkNolot(At(loaded, index))));
                     Assert.Equal(Native.Of(M.GetTitleText(At(set, index))), Native.Of(M.GetTitleText(At(loaded, index))));
-                    Assert.Equal(M.GetBookmarkTimeA(At(set, index)), M.GetBookmarkTimeA(At(loaded, index)));
-                    Assert.Equal(M.GetBookmarkTimeB(At(set, index)), M.GetBookmarkTimeB(At(loaded, index)));
+                    Assert.Equal(M.GetBookmarkAudioTime(At(set, index)), M.GetBookmarkAudioTime(At(loaded, index)));
+                    Assert.Equal(M.GetBookmarkEbookTime(At(set, index)), M.GetBookmarkEbookTime(At(loaded, index)));
                 }
                 Assert.Equal("Tide & <Time>", Native.Of(M.GetTitleText(At(loaded, 2))));
             }
@@ -76,7 +76,7 @@ namespace AudioPod.Tests
                     form.PositionVirtualMediaStream(9.0);
                     form.BookmarkCurrentBook(0.0);
                     Assert.Equal(1, Count(form.ActiveBookmarks));
-                    Assert.Equal(9.0, M.GetBookmarkTimeA(At(form.ActiveBookmarks, 0)));
+                    Assert.Equal(9.0, M.GetBookmarkAudioTime(At(form.ActiveBookmarks, 0)));
 
                     form.LaunchBookmarkDialog();
                     var dialog = form.BookmarkDlg;

@@ -76,7 +76,7 @@ namespace AudioPod.Tests
                 File.WriteAllText(Path.Combine(ads, "local", "ad2.txt"), "Read more at the harbour library");
                 using (var form = new PlayerForm())
                 {
-                    Assert.True(form.AdvertAvtive);
+                    Assert.True(form.AdvertActive);
                     Assert.True(form.LoadBook(Native.Text("1001"), 0.0));
                     MethodInfo advertising = typeof(PlayerForm).GetMethod("AdvertisingProcess", BindingFlags.NonPublic | BindingFlags.Instance);
                     form.CurrentPlayerMode = 3;

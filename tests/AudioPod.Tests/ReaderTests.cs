@@ -35,10 +35,10 @@ namespace AudioPod.Tests
 
                 var second = M.GetParagraph(chapter, 1);
                 Assert.Equal(0, M.iFindLineForTimeOffset(chapter, 0.0));
-                Assert.Equal(M.GetFirstNumber(second), M.iFindLineForTimeOffset(chapter, M.GetStartTime(second)));
+                Assert.Equal(M.GetFirstLineNumber(second), M.iFindLineForTimeOffset(chapter, M.GetStartTime(second)));
                 double middle = (M.GetStartTime(second) + M.GetEndTime(second)) / 2;
                 int found = M.iFindLineForTimeOffset(chapter, middle);
-                Assert.InRange(found, M.GetFirstNumber(second) + 1, M.GetLastNumber(second));
+                Assert.InRange(found, M.GetFirstLineNumber(second) + 1, M.GetLastLineNumber(second));
                 Assert.Equal(lines - 1, M.iFindLineForTimeOffset(chapter, 50.0));
             }
         }

@@ -43,7 +43,7 @@ namespace AudioPod03
 
         public bool VolumeControlActive;
 
-        public bool AdvertAvtive;
+        public bool AdvertActive;
 
         public unsafe apProperties* properties;
 
@@ -913,7 +913,7 @@ namespace AudioPod03
                     bookmark = *(apBookmark**)node;
                     if (bookmark != null)
                     {
-                        if (RunAsEbookReader())
+                        if (IsEbookReaderOpen())
                         {
                             startPosition = *(double*)((IntPtr)bookmark + 24);
                         }
@@ -1168,7 +1168,7 @@ namespace AudioPod03
                 if (currentPlayerMode == 1 || currentPlayerMode == 4)
                 {
                     this.PositionVirtualMediaStream(*(double*)((IntPtr)this.CurrentBook + 120));
-                    this.MemoryManager();
+                    this.StartContentDownload();
                 }
                 this.CurrentPlayerMode = mode;
                 switch (mode)
@@ -1199,7 +1199,7 @@ namespace AudioPod03
                             this.PositionVirtualMediaStream(*(double*)((IntPtr)this.CurrentBook + 120));
                             apProfile* currentBook = this.CurrentBook;
                             this.PlayAudioSegment(*(int*)((IntPtr)currentBook + 104), *(double*)((IntPtr)currentBook + 112));
-                            this.MemoryManager();
+                            this.StartContentDownload();
                             break;
                         }
                     case 4:
@@ -1427,7 +1427,7 @@ namespace AudioPod03
                 if (updateDisplay)
                 {
                     this.UpdateTimeCounter();
-                    this.UpdatePageCounter(Module1.FindPartIndexAt(this.CurrentBook, (double)position));
+                    this.UpdatePartCounter(Module1.FindPartIndexAt(this.CurrentBook, (double)position));
                     this.UpdateVirtualPositionSlider();
                     this.IllustrationProcess();
                     if (advanced)
@@ -1683,7 +1683,7 @@ namespace AudioPod03
                     this.SetPlayerMode(2);
                 }
                 this.PositionVirtualMediaStream((double)newPosition);
-                this.MemoryManager();
+                this.StartContentDownload();
                 *(int*)((IntPtr)this.CurrentBook + 80) = -1;
                 if (wasPlaying)
                 {
@@ -1751,7 +1751,7 @@ namespace AudioPod03
                 {
                     this.LoadAudioSegment(partIndex);
                 }
-                this.UpdatePageCounter(*(int*)((IntPtr)this.CurrentBook + 104));
+                this.UpdatePartCounter(*(int*)((IntPtr)this.CurrentBook + 104));
                 this.UpdateTimeCounter();
                 this.UpdateContentBitmap();
                 this.UpdateVirtualPositionSlider();
@@ -1979,7 +1979,7 @@ namespace AudioPod03
                         double partStart = *(double*)((IntPtr)Module1.GetAudioPart(currentBook, partIndex) + 32);
                         *(int*)((IntPtr)currentBook + 104) = partIndex;
                         *(double*)((IntPtr)this.CurrentBook + 120) = partStart;
-                        this.UpdatePageCounter(partIndex);
+                        this.UpdatePartCounter(partIndex);
                         this.UpdateTimeCounter();
                         this.UpdatePositionCounter();
                         this.UpdateVirtualPositionSlider();
@@ -2221,7 +2221,7 @@ namespace AudioPod03
             if (newState == (int)WMPLib.WMPPlayState.wmppsPlaying)
             {
                 this.BookmarkCurrentBook(0.0);
-                this.MemoryManager();
+                this.StartContentDownload();
             }
             else if (newState == (int)WMPLib.WMPPlayState.wmppsMediaEnded)
             {
@@ -2395,7 +2395,7 @@ namespace AudioPod03
             return result;
         }
 
-        private unsafe void MemoryManager()
+        private unsafe void StartContentDownload()
         {
             if (this.CurrentBook != null && this.PauseComms == 0)
             {
@@ -2522,7 +2522,7 @@ namespace AudioPod03
             if (currentBook != null)
             {
                 apAdSet* adSet = this.CurrentAdSet;
-                if (adSet != null && this.AdvertAvtive)
+                if (adSet != null && this.AdvertActive)
                 {
                     int advertCount = *(int*)((IntPtr)adSet + 12);
                     if (advertCount > 0 && this.CurrentPlayerMode == 3)
@@ -2673,7 +2673,7 @@ namespace AudioPod03
             {
                 if (paused == 0)
                 {
-                    this.MemoryManager();
+                    this.StartContentDownload();
                 }
                 else if (*(int*)((IntPtr)currentBook + 80) != 0)
                 {

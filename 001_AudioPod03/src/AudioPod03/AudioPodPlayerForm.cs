@@ -47,7 +47,7 @@ namespace AudioPod03
                 Module1.SaveBookmarks(this.fileManager, this.ActiveBookmarks);
             }
             this.CurrentAdSet = Module1.LoadAdSet(this.fileManager);
-            this.AdvertAvtive = this.CurrentAdSet != null;
+            this.AdvertActive = this.CurrentAdSet != null;
             this.InitFileWatcher.Path = settingsFolder;
             this.BookmarkFileWatcher.Path = workspace;
             this.BookmarkFileWatcher.Filter = "Bookmarks.xml";
@@ -235,7 +235,7 @@ namespace AudioPod03
                 int count = this.ActiveBookmarks == null ? 0 : *(int*)((IntPtr)this.ActiveBookmarks + 12);
                 for (int bookmark = 0; bookmark < count && index < 0; bookmark++)
                 {
-                    apString* label = Module1.GetBookmarkLabel((apBookmark*)Module1.GetArrayItem((apArrayList*)this.ActiveBookmarks, bookmark));
+                    apString* label = Module1.GetBookmarkNolot((apBookmark*)Module1.GetArrayItem((apArrayList*)this.ActiveBookmarks, bookmark));
                     if (label != null && Module1.CompareTo(label, nolot) == 0)
                     {
                         index = bookmark;
@@ -716,7 +716,7 @@ namespace AudioPod03
             positionCounterElapsed = 0;
             positionCounterLastTick = (int)Module1.GetTickCount();
             player.Ctlcontrols.play();
-            this.UpdatePageCounter(part);
+            this.UpdatePartCounter(part);
             this.UpdateTimeCounter();
         }
 
@@ -733,7 +733,7 @@ namespace AudioPod03
         }
 
         /// <summary>The part counter: the part (from 1) and the book's part count.</summary>
-        public unsafe void UpdatePageCounter(int part)
+        public unsafe void UpdatePartCounter(int part)
         {
             if (this.CurrentBook != null)
             {
@@ -796,7 +796,7 @@ namespace AudioPod03
             }
             sbyte* nolot = Module1.NativeText(Module1.ParseNumber(book).ToString());
             sbyte* profile = Module1.NativeText("Profile.xml");
-            Module1.FtpCommandWithRetries(ftp, nolot, profile);
+            Module1.FtpRetrieveWithRetries(ftp, nolot, profile);
             Module1.free(profile);
             Module1.free(nolot);
             for (int part = Math.Max(0, *(int*)((IntPtr)book + 104)); part < *(int*)((IntPtr)book + 64) && !this.ContentWorker.CancellationPending && book == this.CurrentBook && *(int*)((IntPtr)book + 80) != 0; part++)
@@ -893,7 +893,7 @@ namespace AudioPod03
             {
                 apBookmark* bookmark = (apBookmark*)Module1.GetArrayItem((apArrayList*)global, 0);
                 Module1.RemoveAt((apArrayList*)global, 0);
-                if (Module1.FindBookmarkByString(this.ActiveBookmarks, Module1.GetBookmarkLabel(bookmark)) == null)
+                if (Module1.FindBookmarkByString(this.ActiveBookmarks, Module1.GetBookmarkNolot(bookmark)) == null)
                 {
                     Module1.AddBookmark(this.ActiveBookmarks, bookmark);
                     added = true;
@@ -1067,14 +1067,14 @@ namespace AudioPod03
             if (bookmark == null)
             {
                 bookmark = (apBookmark*)Module1.NewZeroed(44u);
-                Module1.SetBookmarkLabelFromText(bookmark, Module1.GetCString(book));
+                Module1.SetBookmarkNolotFromText(bookmark, Module1.GetCString(book));
                 if (this.CurrentBook != null && *(apString**)((IntPtr)this.CurrentBook + 52) != null)
                 {
                     Module1.SetTitleText(bookmark, Module1.GetCString(*(apString**)((IntPtr)this.CurrentBook + 52)));
                 }
             }
-            Module1.SetBookmarkTimeA(bookmark, Math.Max(0.0, position + delta));
-            Module1.SetBookmarkTimeB(bookmark, Math.Max(0.0, position + delta));
+            Module1.SetBookmarkAudioTime(bookmark, Math.Max(0.0, position + delta));
+            Module1.SetBookmarkEbookTime(bookmark, Math.Max(0.0, position + delta));
             // The latest bookmark goes first, as the one the next start loads.
             Module1.AddBookmark(this.ActiveBookmarks, bookmark);
             this.BookmarkFileWatcher.EnableRaisingEvents = false;
@@ -1116,7 +1116,7 @@ namespace AudioPod03
         }
 
         /// <summary>True while the eBook reader is open: bookmarks then take their eBook time.</summary>
-        public bool RunAsEbookReader()
+        public bool IsEbookReaderOpen()
         {
             return this.eBookReaderDlg != null;
         }

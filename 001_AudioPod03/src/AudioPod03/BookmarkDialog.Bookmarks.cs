@@ -47,10 +47,10 @@ namespace AudioPod03
                 for (int index = 0; index < count; index++)
                 {
                     apBookmark* bookmark = (apBookmark*)Module1.GetArrayItem((apArrayList*)bookmarks, index);
-                    apString* nolot = Module1.GetBookmarkLabel(bookmark);
+                    apString* nolot = Module1.GetBookmarkNolot(bookmark);
                     apProfile* book = Module1.LoadProfile(this.fileManager, nolot);
                     apString* cover = book == null ? null : Module1.GetCoverFileName(this.fileManager, book);
-                    apString* tags = Module1.CreateDragTags(nolot, Module1.GetBookmarkTimeA(bookmark));
+                    apString* tags = Module1.CreateDragTags(nolot, Module1.GetBookmarkAudioTime(bookmark));
                     this.BookmarkLayoutPanel.Controls.Add(this.CreateBookCoverThumbnail(cover == null ? null : Module1.TextOf(cover), Module1.TextOf(Module1.GetTitleText(bookmark)), Module1.TextOf(tags)));
                     if (cover != null)
                     {

@@ -116,7 +116,7 @@ namespace AudioPod03
             for (int index = 0; index < count; index++)
             {
                 apEbookPara* para = Module1.GetParagraph(chapter, index);
-                if (Module1.GetFirstNumber(para) <= line && line <= Module1.GetLastNumber(para) && Module1.GetLineCount(para, 0) > 0)
+                if (Module1.GetFirstLineNumber(para) <= line && line <= Module1.GetLastLineNumber(para) && Module1.GetLineCount(para, 0) > 0)
                 {
                     return para;
                 }
@@ -133,14 +133,14 @@ namespace AudioPod03
                 return null;
             }
             apArrayList* lines = *(apArrayList**)((IntPtr)para + 72);
-            return (apString*)Module1.GetArrayItem(lines, Module1.GetLineCount(para, 0) - 1 - (line - Module1.GetFirstNumber(para)));
+            return (apString*)Module1.GetArrayItem(lines, Module1.GetLineCount(para, 0) - 1 - (line - Module1.GetFirstLineNumber(para)));
         }
 
         /// <summary>When a line of the chapter is read: its paragraph's start and its share of the paragraph's time.</summary>
         private static double LineTime(apEbookChapter* chapter, int line)
         {
             apEbookPara* para = ParagraphOfLine(chapter, line);
-            return para == null ? Module1.GetChapterEnd(chapter) : Module1.GetStartTime(para) + Module1.GetOffsetForIndex(para, line - Module1.GetFirstNumber(para));
+            return para == null ? Module1.GetChapterEnd(chapter) : Module1.GetStartTime(para) + Module1.GetOffsetForIndex(para, line - Module1.GetFirstLineNumber(para));
         }
 
         /// <summary>
@@ -182,9 +182,9 @@ namespace AudioPod03
                 apEbookPara* para = Module1.GetParagraph(chapter, index);
                 this.GenerateParaLines(para);
                 Module1.RecalculateLineStep(para);
-                Module1.SetFirstNumber(para, line);
+                Module1.SetFirstLineNumber(para, line);
                 line += Module1.GetLineCount(para, 0);
-                Module1.SetLastNumber(para, line - 1);
+                Module1.SetLastLineNumber(para, line - 1);
             }
             *(int*)((IntPtr)chapter + 64) = line;
 
@@ -287,7 +287,7 @@ namespace AudioPod03
             {
                 return;
             }
-            this.eBook->dragPosition = 1;
+            this.eBook->pageDirection = 1;
             if (chapter->currentPage + 1 < Module1.GetPageCount(chapter))
             {
                 this.PositionToPage(chapter->currentPage + 1);
@@ -487,7 +487,7 @@ namespace AudioPod03
                     continue;
                 }
                 sbyte* name = Module1.NativeText("chapter" + chapter + ".txt");
-                int result = Module1.FtpCommandWithRetries(ftp, nolot, name);
+                int result = Module1.FtpRetrieveWithRetries(ftp, nolot, name);
                 Module1.free(name);
                 if (result != 0)
                 {

@@ -170,7 +170,7 @@ namespace AudioPod03
             int chapterIndex;
             int downOnePage;
 
-            eBook->dragPosition = -1;
+            eBook->pageDirection = -1;
             ebook = eBook;
             if (ebook != null)
             {
@@ -243,7 +243,7 @@ namespace AudioPod03
 
                 offset = -1.0;
 
-                if (chapter != null && chapter->paraListCount != 0)
+                if (chapter != null && chapter->pageList != 0)
                 {
                     page = Module1.iGetPage(chapter, pageNum);
                     if (page != null)
@@ -454,7 +454,7 @@ namespace AudioPod03
                 this.baseFont = new Font(baseFont.Name.ToString(), size, FontStyle.Regular, GraphicsUnit.Pixel, 0);
 
                 this.LoadChapter(this.eBook->chapterIndex, true);
-                this.eBook->dragPosition = 0;
+                this.eBook->pageDirection = 0;
 
                 this.RenderPage();
                 this.TurnPage(0);
@@ -462,7 +462,7 @@ namespace AudioPod03
             else if (nothingChanged)
             {
                 this.LoadChapter(this.eBook->chapterIndex, true);
-                this.eBook->dragPosition = 0;
+                this.eBook->pageDirection = 0;
 
                 this.RenderPage();
                 this.TurnPage(0);
@@ -962,7 +962,7 @@ namespace AudioPod03
             ebook = eBook;
             if (ebook != null)
             {
-                ebook->dragPosition = 1;
+                ebook->pageDirection = 1;
             }
 
             form = (AudioPodPlayerForm)myParentForm;

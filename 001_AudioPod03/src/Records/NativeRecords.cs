@@ -32,7 +32,7 @@ public unsafe struct apString
 [StructLayout(LayoutKind.Explicit, Size = 80)]
 public struct apEbook
 {
-    [FieldOffset(64)] public int dragPosition;   // GetDirection/SetDirection
+    [FieldOffset(64)] public int pageDirection;   // GetDirection/SetDirection
     [FieldOffset(72)] public int chapterIndex;   // GetCurrentChapterIndex
     [FieldOffset(76)] public int chapterCount;   // GetChapterCount
 }
@@ -42,7 +42,7 @@ public struct apEbookChapter
 {
     [FieldOffset(12)] public int chapterNum;     // GetChapterNumber
     [FieldOffset(16)] public int currentPage;
-    [FieldOffset(20)] public int paraListCount;  // the page list, tested before iGetPage
+    [FieldOffset(20)] public int pageList;  // the page list, tested before iGetPage
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 52)]
@@ -153,11 +153,11 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 40)] public struct ios_base { }
     [StructLayout(LayoutKind.Sequential, Size = 52)] public struct cz { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] public struct CharConverter { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct rq { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct CodeConverter { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] public struct _Mutex { }
 
     [StructLayout(LayoutKind.Sequential, Size = 80)]
-    public struct ro
+    public struct FileBuffer
     {
         public enum _Initfl { _Newfl, _Openfl, _Closefl }
     }
