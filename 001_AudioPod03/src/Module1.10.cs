@@ -1,7 +1,7 @@
 /*
- * The player's native members that its Module1 files call and no file held: the C++ library's
- * stream and locale helpers, the string overloads, the record destructors, the ebook lists, the
- * spooler's file list, and the file manager that finds a book's files in the workspace.
+ * The C++ library's stream and locale helpers, the string overloads, the record destructors, the
+ * ebook lists, the spooler's file list, and the file manager that finds a book's files in the
+ * workspace.
  *
  * Workspace layout (the folder named by the Workspace setting):
  *   AudioPod.ini              the settings, one name=value a line

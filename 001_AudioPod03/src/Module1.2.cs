@@ -455,11 +455,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns 4294967295, one more than GetMaxStringSize.
+    /// Returns uint.MaxValue, one more than GetMaxStringSize.
     /// </summary>
     internal static unsafe uint GetMaxAllocationSize(NativeValue* c)
     {
-        return 4294967295u;
+        return uint.MaxValue;
     }
 
     /// <summary>

@@ -222,20 +222,16 @@ internal partial class Module1
 
     internal static unsafe void SetCurrentTime(apEbookPara* para, sbyte* buffer)
     {
-        double val_5;
-        val_5 = 0d;
         if ((buffer != null))
             *(double*)((nint)para + 32) = (((double)(int)(atof(buffer) * 1000d)) / 1000d);
         else
-            *(double*)((nint)para + 32) = (((double)(int)(val_5 * 1000d)) / 1000d);
+            *(double*)((nint)para + 32) = 0d;
         return;
     }
 
     internal static unsafe void ResetCurrentTime(apEbookPara* para)
     {
-        double val;
-        val = 0d;
-        *(double*)((nint)para + 32) = (((double)(int)(val * 1000d)) / 1000d);
+        *(double*)((nint)para + 32) = 0d;
         return;
     }
 

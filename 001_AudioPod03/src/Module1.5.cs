@@ -289,11 +289,10 @@ internal partial class Module1
         ((int*)((IntPtr)c + 40))[0] = (int)_Strbuf;
         ((int*)((IntPtr)c + 44))[0] = 0;
         ((sbyte*)((IntPtr)c + 48))[0] = WidenChar((std.cz*)c, (sbyte)32);
-        // With a null buffer, 4 is ORed into the state at offset 8 without re-raising. ORing 4
-        // twice and adding 0 amounts to a single OR.
+        // With a null buffer, 4 is ORed into the state at offset 8 without re-raising.
         if (((int*)((IntPtr)c + 40))[0] == 0)
         {
-            int mask = ((((int*)((IntPtr)c + 8))[0] | 4) | 4) + 0;
+            int mask = ((int*)((IntPtr)c + 8))[0] | 4;
             SetState((std.ios_base*)c, mask, false);
         }
         // Only a standard stream goes through AddStandardStream; any other stream has offset 4
@@ -1612,8 +1611,7 @@ internal partial class Module1
         }
         else
         {
-            int num2 = 0;
-            num = num2;
+            num = 0;
         }
         return (byte)num != 0;
     }

@@ -1,7 +1,7 @@
 /*
  * String growth, construction and destruction, the XML tag writers and parser, file import and
- * write, and the list removal that both programs call and neither held. The loader compiles this
- * file too, so it uses only the externs of Module1.cs and members that both programs hold.
+ * write, and the list removal, which both programs call. The loader compiles this file too, so it
+ * uses only the externs of Module1.cs and members that both programs hold.
  */
 using System;
 using System.Runtime.InteropServices;

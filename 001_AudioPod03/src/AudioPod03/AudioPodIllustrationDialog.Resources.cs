@@ -2,7 +2,7 @@ using System;
 
 namespace AudioPod03
 {
-    /// <summary>The illustration dialog's member that its file calls and no file held.</summary>
+    /// <summary>The illustration dialog's release of its picture.</summary>
     public partial class AudioPodIllustrationDialog
     {
         /// <summary>Lets the shown picture go.</summary>

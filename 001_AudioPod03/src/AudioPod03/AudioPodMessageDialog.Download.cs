@@ -2,7 +2,7 @@ using System;
 
 namespace AudioPod03
 {
-    /// <summary>The message dialog's members that its file calls and no file held.</summary>
+    /// <summary>The message dialog's countdown, its transfer report and its release of timers and strings.</summary>
     public partial class AudioPodMessageDialog
     {
         public AudioPodMessageDialog()

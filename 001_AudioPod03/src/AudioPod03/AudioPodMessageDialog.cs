@@ -395,7 +395,6 @@ namespace AudioPod03
                 System.IO.FileInfo[] allFiles = srcPath.GetFiles();
                 for (int i = 0; i < allFiles.Length; i++)
                 {
-                    System.IO.FileInfo fi = allFiles[i];
                     numFiles = numFiles + 1;
                 }
                 System.IO.DirectoryInfo[] subDirs = srcPath.GetDirectories();

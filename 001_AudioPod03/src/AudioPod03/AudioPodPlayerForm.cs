@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace AudioPod03
 {
-    /// <summary>The player's members that its designer file calls and no file held.</summary>
+    /// <summary>The player's start and close, its settings, books, parts, workers, drags, adverts, dialogs and launches.</summary>
     public partial class AudioPodPlayerForm
     {
         /// <summary>The name of the mutex that one running player holds.</summary>

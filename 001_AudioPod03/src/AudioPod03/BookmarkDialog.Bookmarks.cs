@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace AudioPod03
 {
-    /// <summary>The bookmark dialog's members that its file calls and no file held.</summary>
+    /// <summary>The bookmark dialog's covers, selection, copy, delete, drag and workspace watch.</summary>
     public unsafe partial class BookmarkDialog
     {
         public BookmarkDialog()

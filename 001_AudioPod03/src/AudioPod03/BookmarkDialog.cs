@@ -268,15 +268,15 @@ namespace AudioPod03
         {
             e.Handled = false;
 
-            switch ((int)e.KeyCode)
+            switch (e.KeyCode)
             {
-                case 9:     // tab
+                case Keys.Tab:
                     TabThroughBookmarks(!(e.Shift));
                     e.Handled = true;
                     break;
 
-                case 13:    // enter, return
-                case 32:    // space
+                case Keys.Enter:
+                case Keys.Space:
                     {
                         // find the selected cover and play any bookmarks associated with it...
                         Control selected = null;
@@ -297,31 +297,31 @@ namespace AudioPod03
                         break;
                     }
 
-                case 27:    // escape
+                case Keys.Escape:
                     Close();
                     e.Handled = true;
                     break;
 
-                case 33:    // page up
-                case 34:    // page down
-                case 35:    // end
-                case 36:    // home
+                case Keys.PageUp:
+                case Keys.PageDown:
+                case Keys.End:
+                case Keys.Home:
                     e.Handled = true;
                     break;
 
-                case 37:    // left arrow
-                case 38:    // up arrow
+                case Keys.Left:
+                case Keys.Up:
                     TabThroughBookmarks(false);
                     e.Handled = true;
                     break;
 
-                case 39:    // right arrow
-                case 40:    // down arrow
+                case Keys.Right:
+                case Keys.Down:
                     TabThroughBookmarks(true);
                     e.Handled = true;
                     break;
 
-                case 46:    // delete
+                case Keys.Delete:
                     if (e.Shift)
                     {
                         CopySelected();
@@ -333,7 +333,7 @@ namespace AudioPod03
                     e.Handled = true;
                     break;
 
-                case 67:    // "C" key
+                case Keys.C:
                     if (e.Control)
                     {
                         CopySelected();
@@ -341,7 +341,7 @@ namespace AudioPod03
                     }
                     break;
 
-                case 88:    // "X" key
+                case Keys.X:
                     if (e.Control)
                     {
                         CopySelected();
@@ -349,7 +349,7 @@ namespace AudioPod03
                     }
                     break;
 
-                case 115:   // F4
+                case Keys.F4:
                     if (e.Alt)
                     {
                         Close();

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace AudioPod03
 {
     /// <summary>
-    /// The reader's members that its files call and no file held: loading a book's text
-    /// (Books/NOLOT/chapterN.txt, with its time span kept in chapterN.tags), laying it out in
-    /// lines and pages, drawing, turning and highlighting, and keeping the audio in step.
+    /// The reader's loading of a book's text (Books/NOLOT/chapterN.txt, with its time span kept
+    /// in chapterN.tags), laying it out in lines and pages, drawing, turning and highlighting, and
+    /// keeping the audio in step.
     /// </summary>
     public unsafe partial class eBookReader
     {
