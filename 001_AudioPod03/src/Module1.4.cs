@@ -400,19 +400,19 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsTypeOne(apFileEntryType* entry)
+    internal static unsafe bool IsAudioPartFile(apFileEntryType* entry)
     {
         return ((byte)((*(int*)((nint)entry + 16) == 1) ? 1 : 0) != 0);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsTypeTwo(apFileEntryType* entry)
+    internal static unsafe bool IsProfileFile(apFileEntryType* entry)
     {
         return ((byte)((*(int*)((nint)entry + 16) == 2) ? 1 : 0) != 0);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsTypeThree(apFileEntryType* entry)
+    internal static unsafe bool IsPictureFile(apFileEntryType* entry)
     {
         return ((byte)((*(int*)((nint)entry + 16) == 3) ? 1 : 0) != 0);
     }
@@ -424,7 +424,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsTypeFive(apFileEntryType* entry)
+    internal static unsafe bool IsTextFile(apFileEntryType* entry)
     {
         return ((byte)((*(int*)((nint)entry + 16) == 5) ? 1 : 0) != 0);
     }
@@ -448,7 +448,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsTypeSeven(apFileEntryType* entry)
+    internal static unsafe bool IsOtherFile(apFileEntryType* entry)
     {
         return ((byte)((*(int*)((nint)entry + 16) == 7) ? 1 : 0) != 0);
     }

@@ -617,17 +617,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// This int overload and FindPartIndexAt2 below both go through the double overload of
-	/// FindPartIndexAt.
+	/// This int overload goes through the double overload of FindPartIndexAt.
 	/// </summary>
 	internal static unsafe int FindPartIndexAt(apProfile* c, int pos)
 	{
 		return FindPartIndexAt(c, (double)pos);
-	}
-
-	internal static unsafe int FindPartIndexAt2(apProfile* c, int virtualPosition)
-	{
-		return FindPartIndexAt(c, (double)virtualPosition);
 	}
 
 	/// <summary>
