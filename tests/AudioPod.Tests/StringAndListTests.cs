@@ -8,7 +8,7 @@ using NativeStringData = player::std.NativeStringData;
 
 namespace AudioPod.Tests
 {
-    /// <summary>The player's string and list code (Module1.2, Module1.7 and the shared code).</summary>
+    /// <summary>The player's string and list code (Module1.StringsAdvertsAndParts, Module1.ServersStringsAndXml and Module1.Shared).</summary>
     public unsafe class StringAndListTests
     {
         private static NativeStringData* Body(apString* s) => (NativeStringData*)((byte*)s + 12);
