@@ -1,6 +1,6 @@
 /*
  * The loader's names for members that its Module1 files and the shared code call and no file
- * held. Most are the player's shared code (001_AudioPod03/src/Module1.Shared.cs, compiled here too)
+ * held. Most are the player's shared code (AudioPod03/src/Module1.Shared.cs, compiled here too)
  * under the loader's names and its string-body type, NativeStd.StringBuffer, which is the
  * player's NativeStringData; the list, property and string members that the shared code calls
  * by the player's names are given those names here.
