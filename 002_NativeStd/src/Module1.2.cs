@@ -55,20 +55,20 @@ internal partial class Module1
 	{
 		if (value != null)
 		{
-			Module1.rnp(value);
+			Module1.DestroyString(value);
 			Module1.@delete((void*)value);
 		}
 		return null;
 	}
 
-	internal static unsafe void ClearFacetTwoA()
+	internal static unsafe void ClearLocaleFacetK()
 	{
-		Module1.LocaleFacetTwo = null;
+		Module1.CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ClearFacetOneA()
+	internal static unsafe void ClearCtypeFacetK()
 	{
-		Module1.LocaleFacetOne = null;
+		Module1.CachedCtypeFacet = null;
 	}
 
 	internal static unsafe tm* ConvertLocalTime(long* _Time)
@@ -178,7 +178,7 @@ internal partial class Module1
 				}
 				if (tagEnd - tag > 0)
 				{
-					result = Module1.FindSubstring2(buffer, tag);
+					result = Module1.FindSubstring(buffer, tag);
 				}
 			}
 		}
@@ -481,10 +481,10 @@ internal partial class Module1
 				{
 					profileName = (sbyte*)((byte*)profileBuffer + 4);
 				}
-				apProfile* profile = Module1.FindProfile(fm, profileName);
+				apProfile* profile = Module1.LoadProfile(fm, profileName);
 				if (profile == null)
 				{
-					Module1.iak((apArrayList*)bookmarks, index);
+					Module1.RemoveAt((apArrayList*)bookmarks, index);
 					result = true;
 				}
 				else
@@ -493,7 +493,7 @@ internal partial class Module1
 				}
 				if (profile != null)
 				{
-					Module1.pbr(profile);
+					Module1.DestroyProfile(profile);
 					Module1.@delete((void*)profile);
 				}
 				count = *(int*)((byte*)bookmarks + 12);
@@ -509,7 +509,7 @@ internal partial class Module1
 		bool result = true;
 		if (set1 != null && set2 != null)
 		{
-			result = Module1.PropertyModified(Module1.GetPropertyValue(set1, prop), Module1.GetPropertyValue(set2, prop));
+			result = Module1.PropertyModified(Module1.GetProperty(set1, prop), Module1.GetProperty(set2, prop));
 		}
 		return result;
 	}
@@ -619,7 +619,7 @@ internal partial class Module1
 
 	internal unsafe static void* ReleaseLibraryCard(apLibraryCard* card, uint flags)
 	{
-		Module1.nlz(card);
+		Module1.DestroyLibraryCard(card);
 		if ((flags & 1U) != 0U)
 		{
 			Module1.@delete((void*)card);
@@ -644,37 +644,37 @@ internal partial class Module1
 		if (prop != null)
 		{
 			valid = true;
-			if (px != null && Module1.GetPropertyValue(prop, px) == null)
+			if (px != null && Module1.GetProperty(prop, px) == null)
 			{
 				valid = false;
 			}
-			if (py != null && Module1.GetPropertyValue(prop, py) == null)
+			if (py != null && Module1.GetProperty(prop, py) == null)
 			{
 				valid = false;
 			}
-			if (pdx != null && Module1.GetPropertyValue(prop, pdx) == null)
+			if (pdx != null && Module1.GetProperty(prop, pdx) == null)
 			{
 				valid = false;
 			}
-			if (pdy != null && Module1.GetPropertyValue(prop, pdy) == null)
+			if (pdy != null && Module1.GetProperty(prop, pdy) == null)
 			{
 				valid = false;
 			}
 			else if (valid)
 			{
-				if (px != null && Module1.atoi(Module1.GetPropertyValue(prop, px)) < -20)
+				if (px != null && Module1.atoi(Module1.GetProperty(prop, px)) < -20)
 				{
 					valid = false;
 				}
-				if (py != null && Module1.atoi(Module1.GetPropertyValue(prop, py)) < -20)
+				if (py != null && Module1.atoi(Module1.GetProperty(prop, py)) < -20)
 				{
 					valid = false;
 				}
-				if (pdx != null && Module1.atoi(Module1.GetPropertyValue(prop, pdx)) <= 0)
+				if (pdx != null && Module1.atoi(Module1.GetProperty(prop, pdx)) <= 0)
 				{
 					valid = false;
 				}
-				if (pdy != null && Module1.atoi(Module1.GetPropertyValue(prop, pdy)) <= 0)
+				if (pdy != null && Module1.atoi(Module1.GetProperty(prop, pdy)) <= 0)
 				{
 					valid = false;
 				}
@@ -917,7 +917,7 @@ internal partial class Module1
 		{
 			if (startTag != null)
 			{
-				result = Module1.FindSubstring2(start, startTag);
+				result = Module1.FindSubstring(start, startTag);
 			}
 		}
 		if (startTag != null)
@@ -958,14 +958,14 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ClearFacetTwoB()
+	internal static unsafe void ClearLocaleFacetL()
 	{
-		Module1.LocaleFacetTwo = null;
+		Module1.CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ClearFacetOneB()
+	internal static unsafe void ClearCtypeFacetL()
 	{
-		Module1.LocaleFacetOne = null;
+		Module1.CachedCtypeFacet = null;
 	}
 
 	internal unsafe static sbyte* GetDaisyProfile(sbyte* path)
@@ -978,24 +978,24 @@ internal partial class Module1
 		return Module1.DaisyAudioSegmentTag(null, file, start, duration);
 	}
 
-	internal static unsafe void ClearFacetTwoC()
+	internal static unsafe void ClearLocaleFacetM()
 	{
-		Module1.LocaleFacetTwo = null;
+		Module1.CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ClearFacetOneC()
+	internal static unsafe void ClearCtypeFacetM()
 	{
-		Module1.LocaleFacetOne = null;
+		Module1.CachedCtypeFacet = null;
 	}
 
-	internal static unsafe void ClearFacetTwoD()
+	internal static unsafe void ClearLocaleFacetN()
 	{
-		Module1.LocaleFacetTwo = null;
+		Module1.CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ClearFacetOneD()
+	internal static unsafe void ClearCtypeFacetN()
 	{
-		Module1.LocaleFacetOne = null;
+		Module1.CachedCtypeFacet = null;
 	}
 
 	internal static unsafe msMTPDevice* PassThroughDevice(msMTPDevice* device)
@@ -1003,14 +1003,14 @@ internal partial class Module1
 		return device;
 	}
 
-	internal static unsafe void ClearFacetTwoE()
+	internal static unsafe void ClearLocaleFacetO()
 	{
-		Module1.LocaleFacetTwo = null;
+		Module1.CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ClearFacetOneE()
+	internal static unsafe void ClearCtypeFacetO()
 	{
-		Module1.LocaleFacetOne = null;
+		Module1.CachedCtypeFacet = null;
 	}
 
 	[STAThread]
@@ -1024,7 +1024,7 @@ internal partial class Module1
 
 	internal unsafe static void* ReleaseBookmark(apBookmark* bookmark, uint flags)
 	{
-		Module1.iuy(bookmark);
+		Module1.DestroyBookmark(bookmark);
 		if ((flags & 1U) != 0U)
 		{
 			Module1.@delete((void*)bookmark);
@@ -1032,13 +1032,13 @@ internal partial class Module1
 		return bookmark;
 	}
 
-	internal static unsafe void ClearFacetTwoF()
+	internal static unsafe void ClearLocaleFacetP()
 	{
-		Module1.LocaleFacetTwo = null;
+		Module1.CachedLocaleFacet = null;
 	}
 
-	internal static unsafe void ClearFacetOneF()
+	internal static unsafe void ClearCtypeFacetP()
 	{
-		Module1.LocaleFacetOne = null;
+		Module1.CachedCtypeFacet = null;
 	}
 }

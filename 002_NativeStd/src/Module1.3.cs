@@ -1,9 +1,8 @@
 /*
- * The loader's names for members that its Module1 files and the shared code call and no file
- * held. Most are the player's shared code (AudioPod03/src/Module1.Shared.cs, compiled here too)
- * under the loader's names and its string-body type, NativeStd.StringBuffer, which is the
- * player's NativeStringData; the list, property and string members that the shared code calls
- * by the player's names are given those names here.
+ * The string body's members over NativeStd.StringBuffer, the player's NativeStringData (most go
+ * to the player's shared code, AudioPod03/src/Module1.Shared.cs, compiled here too); the list,
+ * property and string members that the shared code calls by the player's names; the library
+ * card's release, the C string searches and the DAISY audio clip tag.
  */
 using System;
 using System.Runtime.CompilerServices;
@@ -11,12 +10,6 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    [FixedAddressValueType]
-    internal static void* LocaleFacetOne;
-
-    [FixedAddressValueType]
-    internal static void* LocaleFacetTwo;
-
     internal static NativeStd.StringBuffer* AppendChars(NativeStd.StringBuffer* buffer, sbyte* text, uint count)
     {
         return (NativeStd.StringBuffer*)Append((NativeStringData*)buffer, text, count);
@@ -90,16 +83,6 @@ internal unsafe partial class Module1
         return GetStringPointer((NativeStd.StringBuffer*)c);
     }
 
-    internal static void rnp(apString* text)
-    {
-        DestroyString(text);
-    }
-
-    internal static void iak(apArrayList* list, int index)
-    {
-        RemoveAt(list, index);
-    }
-
     /// <summary>Item index of a list (count at 12, head at 24), or null outside it.</summary>
     internal static apObject* GetArrayItem(apArrayList* list, int index)
     {
@@ -128,7 +111,7 @@ internal unsafe partial class Module1
 
     internal static void* DeleteString(apString* text, uint flags)
     {
-        rnp(text);
+        DestroyString(text);
         if ((flags & 1u) != 0u)
         {
             @delete(text);
@@ -136,28 +119,13 @@ internal unsafe partial class Module1
         return text;
     }
 
-    internal static void pbr(apProfile* profile)
-    {
-        DestroyProfile(profile);
-    }
-
-    internal static void iuy(apBookmark* bookmark)
-    {
-        DestroyBookmark(bookmark);
-    }
-
     /// <summary>Frees the library card's barcode, pin, holder and note (malloc'd C strings).</summary>
-    internal static void nlz(apLibraryCard* card)
+    internal static void DestroyLibraryCard(apLibraryCard* card)
     {
         free(*(sbyte**)((byte*)card + 12));
         free(*(sbyte**)((byte*)card + 16));
         free(*(sbyte**)((byte*)card + 20));
         free(*(sbyte**)((byte*)card + 28));
-    }
-
-    internal static apProfile* FindProfile(apFileManager* manager, sbyte* name)
-    {
-        return LoadProfile(manager, name);
     }
 
     /// <summary>The text of the setting called name in a name/value list (pairs: +12 name, +16 value), or null.</summary>
@@ -176,44 +144,14 @@ internal unsafe partial class Module1
         return null;
     }
 
-    internal static sbyte* GetPropertyValue(apProperties* properties, sbyte* name)
-    {
-        return GetProperty(properties, name);
-    }
-
     internal static sbyte* FindFirstOccurrence(sbyte* text, int ch)
     {
         return strchr(text, ch);
     }
 
-    internal static sbyte* FindSubstring2(sbyte* text, sbyte* part)
+    internal static sbyte* FindSubstring(sbyte* text, sbyte* part)
     {
         return strstr(text, part);
-    }
-
-    internal static void AppendTagOpen(apString* output, int indent, [MarshalAs(UnmanagedType.U1)] bool newLine, sbyte* tag, sbyte* attributes)
-    {
-        AppendXmlOpenTag(output, indent, newLine, tag, attributes);
-    }
-
-    internal static void AppendTagClose(apString* output, int indent, [MarshalAs(UnmanagedType.U1)] bool newLine, sbyte* tag)
-    {
-        AppendXmlCloseTag(output, indent, newLine, tag);
-    }
-
-    internal static void LoadRawData(apXmlDoc* document)
-    {
-        Parse(document);
-    }
-
-    internal static void ResetDefaults(apServer* server, sbyte* xmlTags)
-    {
-        ResetServer(server, xmlTags);
-    }
-
-    internal static apArrayList* GetServerList(apServerManager* manager, sbyte* name)
-    {
-        return FindServersByName(manager, name);
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ internal unsafe partial class Module1
             sbyte* text;
             if (*(uint*)((byte*)buffer + 24) >= 16) text = (sbyte*)*(int*)((byte*)buffer + 4);
             else text = (sbyte*)((byte*)buffer + 4);
-            ResetDefaults(server, text);
+            ResetServer(server, text);
         }
     }
 
@@ -193,14 +193,14 @@ internal unsafe partial class Module1
         *(int*)((byte*)server + 32) = (int)((float)*(int*)((byte*)server + 32) * 0.95);
     }
 
-    internal static void ClearSecondaryFacetA()
+    internal static void ClearLocaleFacetA()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetA()
+    internal static void ClearCtypeFacetA()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static apArrayList* GetServerList(apServerManager* manager, apString* buffer)
@@ -212,7 +212,7 @@ internal unsafe partial class Module1
             sbyte* text;
             if (*(uint*)((byte*)chars + 24) >= 16) text = (sbyte*)*(int*)((byte*)chars + 4);
             else text = (sbyte*)((byte*)chars + 4);
-            list = GetServerList(manager, text);
+            list = FindServersByName(manager, text);
         }
         return list;
     }
@@ -222,14 +222,14 @@ internal unsafe partial class Module1
         return *(int*)((byte*)manager + 16);
     }
 
-    internal static void ClearSecondaryFacetB()
+    internal static void ClearLocaleFacetB()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetB()
+    internal static void ClearCtypeFacetB()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static apObject* PopObject(apStack* stack)
@@ -291,14 +291,14 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static void ClearSecondaryFacetC()
+    internal static void ClearLocaleFacetC()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetC()
+    internal static void ClearCtypeFacetC()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static sbyte* GetCString(apString* str)
@@ -616,14 +616,14 @@ internal unsafe partial class Module1
         return null;
     }
 
-    internal static void ClearSecondaryFacetD()
+    internal static void ClearLocaleFacetD()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetD()
+    internal static void ClearCtypeFacetD()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -638,14 +638,14 @@ internal unsafe partial class Module1
         return FindFirstOccurrence(vp, (int)c) != null;
     }
 
-    internal static void ClearSecondaryFacetE()
+    internal static void ClearLocaleFacetE()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetE()
+    internal static void ClearCtypeFacetE()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static void InitEntry(apTableOfContentPart* entry)
@@ -759,14 +759,14 @@ internal unsafe partial class Module1
         return *(double*)((byte*)entry + 24);
     }
 
-    internal static void ClearSecondaryFacetF()
+    internal static void ClearLocaleFacetF()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetF()
+    internal static void ClearCtypeFacetF()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static void SetInterval(apTimer* timer, int seconds)
@@ -800,14 +800,14 @@ internal unsafe partial class Module1
         return *(byte*)((byte*)timer + 16) != 0;
     }
 
-    internal static void ClearSecondaryFacetG()
+    internal static void ClearLocaleFacetG()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetG()
+    internal static void ClearCtypeFacetG()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static apString* GetArgName(apXmlArg* arg)
@@ -830,14 +830,14 @@ internal unsafe partial class Module1
         *(int*)((byte*)arg + 16) = (int)v;
     }
 
-    internal static void ClearSecondaryFacetH()
+    internal static void ClearLocaleFacetH()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetH()
+    internal static void ClearCtypeFacetH()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static apString* GetArgValueByName(apXmlArgList* list, apString* name)
@@ -876,20 +876,20 @@ internal unsafe partial class Module1
         return null;
     }
 
-    internal static void ClearSecondaryFacetI()
+    internal static void ClearLocaleFacetI()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetI()
+    internal static void ClearCtypeFacetI()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static void LoadRawData(apXmlDoc* doc, apString* rawData)
     {
         *(int*)((byte*)doc + 12) = (int)rawData;
-        LoadRawData(doc);
+        Parse(doc);
     }
 
     internal static apXmlNode* GetRootNode(apXmlDoc* doc)
@@ -899,24 +899,24 @@ internal unsafe partial class Module1
 
     internal static void AppendTag(apString* target, int indent, [MarshalAs(UnmanagedType.U1)] bool topLevel, sbyte* prefix, sbyte* uri, sbyte* name)
     {
-        AppendTagOpen(target, indent, false, prefix, uri);
+        AppendXmlOpenTag(target, indent, false, prefix, uri);
         if (name != null)
         {
             sbyte* end = name;
             while (*end != 0) end++;
             AppendChars((NativeStd.StringBuffer*)((byte*)target + 12), name, (uint)(end - name));
         }
-        AppendTagClose(target, 0, topLevel, prefix);
+        AppendXmlCloseTag(target, 0, topLevel, prefix);
     }
 
-    internal static void ClearSecondaryFacetJ()
+    internal static void ClearLocaleFacetJ()
     {
-        LocaleFacetTwo = null;
+        CachedLocaleFacet = null;
     }
 
-    internal static void ClearPrimaryFacetJ()
+    internal static void ClearCtypeFacetJ()
     {
-        LocaleFacetOne = null;
+        CachedCtypeFacet = null;
     }
 
     internal static apString* GetNodeName(apXmlNode* node)
