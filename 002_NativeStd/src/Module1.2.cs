@@ -51,7 +51,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe apString* DeleteString(apXmlNode* node, apString* value)
+	internal static unsafe apString* ReleaseString(apXmlNode* node, apString* value)
 	{
 		if (value != null)
 		{
@@ -76,7 +76,7 @@ internal partial class Module1
 		return Module1._localtime64(_Time);
 	}
 
-	internal static unsafe long ConvertUnixTime(long* _Time)
+	internal static unsafe long GetCurrentUnixTime(long* _Time)
 	{
 		return Module1._time64(_Time);
 	}

@@ -138,12 +138,12 @@ internal unsafe partial class Module1
         *(int*)((byte*)server + 20) = port;
     }
 
-    internal static void BoostTransferDelta(apServer* server)
+    internal static void AddMediumPenalty(apServer* server)
     {
         *(int*)((byte*)server + 32) = (int)(*(int*)((byte*)server + 32) + 2000.0);
     }
 
-    internal static void PenalizeTransferDelta(apServer* server)
+    internal static void AddHeavyPenalty(apServer* server)
     {
         *(int*)((byte*)server + 32) = (int)(*(int*)((byte*)server + 32) + 10000.0);
     }
@@ -633,7 +633,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ContainsChar(apStringTokenizer* tokenizer, sbyte c, sbyte* vp)
+    internal static bool IsDelimiter(apStringTokenizer* tokenizer, sbyte c, sbyte* vp)
     {
         return FindFirstOccurrence(vp, (int)c) != null;
     }
@@ -789,9 +789,9 @@ internal unsafe partial class Module1
         return *(int*)((byte*)timer + 24);
     }
 
-    internal static void SetRunning(apTimer* timer, [MarshalAs(UnmanagedType.U1)] bool autoReset)
+    internal static void SetRunning(apTimer* timer, [MarshalAs(UnmanagedType.U1)] bool running)
     {
-        *(bool*)((byte*)timer + 16) = autoReset;
+        *(bool*)((byte*)timer + 16) = running;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -897,16 +897,16 @@ internal unsafe partial class Module1
         return (apXmlNode*)*(int*)((byte*)doc + 24);
     }
 
-    internal static void AppendTag(apString* target, int indent, [MarshalAs(UnmanagedType.U1)] bool topLevel, sbyte* prefix, sbyte* uri, sbyte* name)
+    internal static void AppendXmlElement(apString* target, int indent, [MarshalAs(UnmanagedType.U1)] bool newLine, sbyte* tag, sbyte* attributes, sbyte* content)
     {
-        AppendXmlOpenTag(target, indent, false, prefix, uri);
-        if (name != null)
+        AppendXmlOpenTag(target, indent, false, tag, attributes);
+        if (content != null)
         {
-            sbyte* end = name;
+            sbyte* end = content;
             while (*end != 0) end++;
-            AppendChars((NativeStd.StringBuffer*)((byte*)target + 12), name, (uint)(end - name));
+            AppendChars((NativeStd.StringBuffer*)((byte*)target + 12), content, (uint)(end - content));
         }
-        AppendXmlCloseTag(target, 0, topLevel, prefix);
+        AppendXmlCloseTag(target, 0, newLine, tag);
     }
 
     internal static void ClearLocaleFacetJ()

@@ -41,9 +41,9 @@ namespace AudioPod.Tests
             Assert.Equal(1000, L.GetTransferDelta(server));
             L.UpdateTransferDelta(server, 3000, 4096);
             Assert.Equal(2000, L.GetTransferDelta(server));
-            L.BoostTransferDelta(server);
+            L.AddMediumPenalty(server);
             Assert.Equal(4000, L.GetTransferDelta(server));
-            L.PenalizeTransferDelta(server);
+            L.AddHeavyPenalty(server);
             Assert.Equal(14000, L.GetTransferDelta(server));
             L.DecayTransferDelta(server);
             Assert.Equal(13300, L.GetTransferDelta(server));

@@ -100,8 +100,8 @@ namespace ZenviTiaLoader
             }
             if (this.server != null)
             {
-                Module1.DeleteString((apXmlNode*)null, Module1.GetHostName(this.server));
-                Module1.DeleteString((apXmlNode*)null, Module1.GetRootDirectory(this.server));
+                Module1.ReleaseString(null, Module1.GetHostName(this.server));
+                Module1.ReleaseString(null, Module1.GetRootDirectory(this.server));
                 Module1.@delete(this.server);
                 this.server = null;
             }
