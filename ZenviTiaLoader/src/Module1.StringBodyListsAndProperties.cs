@@ -73,11 +73,6 @@ internal unsafe partial class Module1
         return (sbyte*)((byte*)buffer + 4);
     }
 
-    internal static sbyte* GetStringChars(NativeStd.StringBuffer* buffer)
-    {
-        return GetStringPointer(buffer);
-    }
-
     internal static sbyte* GetStringData(NativeStringData* c)
     {
         return GetStringPointer((NativeStd.StringBuffer*)c);

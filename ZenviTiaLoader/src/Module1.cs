@@ -605,7 +605,7 @@ internal unsafe partial class Module1
                     if (Grow(buffer, newLength, false))
                     {
                         oldLength = (uint)*(int*)((byte*)buffer + 20);
-                        memcpy_s((byte*)GetStringPointer(buffer) + (int)oldLength, (uint)*(int*)((byte*)buffer + 24) - oldLength, (byte*)GetStringChars(right) + (int)pos, cnt);
+                        memcpy_s((byte*)GetStringPointer(buffer) + (int)oldLength, (uint)*(int*)((byte*)buffer + 24) - oldLength, (byte*)GetStringPointer(right) + (int)pos, cnt);
                         SetSize(buffer, newLength);
                     }
                 }
