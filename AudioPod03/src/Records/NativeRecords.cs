@@ -32,7 +32,7 @@ public unsafe struct apString
 [StructLayout(LayoutKind.Explicit, Size = 80)]
 public struct apEbook
 {
-    [FieldOffset(64)] public int pageDirection;   // GetDirection/SetDirection
+    [FieldOffset(64)] public int pageDirection;  // GetDirection/SetDirection
     [FieldOffset(72)] public int chapterIndex;   // GetCurrentChapterIndex
     [FieldOffset(76)] public int chapterCount;   // GetChapterCount
 }
@@ -42,7 +42,7 @@ public struct apEbookChapter
 {
     [FieldOffset(12)] public int chapterNum;     // GetChapterNumber
     [FieldOffset(16)] public int currentPage;
-    [FieldOffset(20)] public int pageList;  // the page list, tested before iGetPage
+    [FieldOffset(20)] public int pageList;       // the page list, tested before iGetPage
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 52)]
